@@ -1,0 +1,168 @@
+using System;
+using System.Collections;
+using MelleVan.Ft.Domain;
+using MelleVan.Ft;
+using MelleVan.Ft.Script;
+using MelleVan.Ft.Sys;
+using MelleVan.Ft.Util;
+using Interop.SAPScripting;
+
+namespace MelleVan.Ft.Domain.SAP
+{
+	public class SAPGuiCtrlGridViewProxy : SAPGuiShellProxy
+	{
+		#region Attribute Fields
+		protected const string PROPERTY_CURRENTCELLROW 			= "CurrentCellRow";
+		protected const string PROPERTY_CURRENTCELLCOLUMN 		= "CurrentCellColumn";
+		protected const string PROPERTY_SELECTEDCOLUMNS    		= "SelectedColumns";
+		protected const string PROPERTY_SELECTEDROWS			= "SelectedRows";
+		protected const string PROPERTY_FIRSTVISIBLEROW 		= "FirstVisibleRow";
+		protected const string PROPERTY_FIRSTVISIBLECOLUMN 		= "FirstVisibleColumn";
+		protected const string PROPERTY_SELECTEDCELLS    		= "SelectedCells";
+		protected const string PROPERTY_COLUMNORDER = "ColumnOrder";
+		protected const string PROPERTY_TITLE = "Title";
+		protected const string PROPERTY_TOOLBARBUTTONCOUNT = "ToolbarButtonCount";
+		protected const string PROPERTY_FROZENCOLUMNCOUNT = "FrozenColumnCount";
+		protected const string PROPERTY_ROWCOUNT = "RowCount";
+		protected const string PROPERTY_COLUMNCOUNT = "ColumnCount";
+		protected const string PROPERTY_SELECTIONMODE = "SelectionMode";
+		protected const string PROPERTY_VISIBLEROWCOUNT = "VisibleRowCount";
+
+		// Test Data Types
+		protected  const string TESTDATA_LIST 						= "list";
+		protected  const string TESTDATA_SELECTED 					= "selected";		
+		protected  const string TESTDATA_CURRENTCELL 				= "currentcell";
+		protected  const string TESTDATA_SELECTED_FREE				= "selectedcells";
+		protected  const string TESTDATA_TOOLBARITEMS 				= "toolbaritems";
+
+		protected readonly string TESTDATA_LIST_DESCRIPTION = Message.Fmt("sap.control.datavp_list");
+		protected readonly string TESTDATA_SELECTED_DESCRIPTION = Message.Fmt("sap.grid.datavp_selected");
+		protected readonly string TESTDATA_CURRENTCELL_DESCRIPTION = Message.Fmt("sap.grid.datavp_currentcell");
+		protected readonly string TESTDATA_SELECTED_DESCRIPTION_FREE = Message.Fmt("sap.grid.datavp_selectedcells"); 
+		protected readonly string TESTDATA_TOOLBARITEMS_DESCRIPTION = Message.Fmt("sap.grid.datavp_toolbaritems"); 
+	
+		public string [] columnTitles = null;
+		#endregion
+
+		#region Construction
+		public SAPGuiCtrlGridViewProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject) : 
+                    base(domain, channel, theTestObject)
+		{
+		}
+		#endregion
+
+		public override string GetTestObjectClassName()
+		{
+			return "SAPGuiCtrlGridViewTestObject";
+		}
+
+		public override string GetRole()
+		{
+			return "Grid";
+		}
+		public override bool ShouldBeMapped()
+		{
+			return true;
+		}
+
+		public override Hashtable  GetProperties()
+		{
+			Hashtable props = (Hashtable) base.GetProperties();
+
+			props.Add(PROPERTY_CURRENTCELLROW, GetPropertyInternal(PROPERTY_CURRENTCELLROW));
+			props.Add(PROPERTY_CURRENTCELLCOLUMN, GetPropertyInternal(PROPERTY_CURRENTCELLCOLUMN));
+			props.Add(PROPERTY_SELECTEDROWS, GetPropertyInternal(PROPERTY_SELECTEDROWS));
+			props.Add(PROPERTY_FIRSTVISIBLEROW, GetPropertyInternal(PROPERTY_FIRSTVISIBLEROW));
+			props.Add(PROPERTY_FIRSTVISIBLECOLUMN, GetPropertyInternal(PROPERTY_FIRSTVISIBLECOLUMN));
+			props.Add(PROPERTY_TITLE, GetPropertyInternal(PROPERTY_TITLE));
+			props.Add(PROPERTY_TOOLBARBUTTONCOUNT, GetPropertyInternal(PROPERTY_TOOLBARBUTTONCOUNT));
+			props.Add(PROPERTY_FROZENCOLUMNCOUNT, GetPropertyInternal(PROPERTY_FROZENCOLUMNCOUNT));
+			props.Add(PROPERTY_ROWCOUNT, GetPropertyInternal(PROPERTY_ROWCOUNT));
+			props.Add(PROPERTY_COLUMNCOUNT, GetPropertyInternal(PROPERTY_COLUMNCOUNT));
+			props.Add(PROPERTY_SELECTIONMODE, GetPropertyInternal(PROPERTY_SELECTIONMODE));
+			props.Add(PROPERTY_VISIBLEROWCOUNT, GetPropertyInternal(PROPERTY_VISIBLEROWCOUNT));
+			
+		
+			return props;
+		}
+		public override Hashtable GetNonValueProperties()
+		{
+			Hashtable ht = (Hashtable) base.GetNonValueProperties();
+			ht.Add(PROPERTY_SELECTEDCOLUMNS, GetPropertyInternal(PROPERTY_SELECTEDCOLUMNS));
+			ht.Add(PROPERTY_SELECTEDCELLS, GetPropertyInternal(PROPERTY_SELECTEDCELLS));
+			ht.Add(PROPERTY_COLUMNORDER, GetPropertyInternal(PROPERTY_COLUMNORDER));
+
+			return ht;
+		}
+
+
+		/// <summary>
+		/// Takes the next-to-last comma-separated part of the id and reads the number after its
+		/// last '['; for "x[1,4],y" that part is "x[1" and gives 1. Returns -1 for null, no comma,
+		/// or text that is not a number.
+		/// </summary>
+		public int GetColumnNumberFromIdProperty(string id)
+		{	
+			int colIndex = -1;
+			if(id == null)
+			{
+				return colIndex;
+			}
+			string[] split = id.Split(',');
+			if(split.Length > 1)
+			{
+				string tmp = split[split.Length-2];
+				string[] split2 = tmp.Split('[');
+				string s;
+				if(split2.Length > 0)
+				{
+					s = split2[split2.Length-1];
+					// A part that does not parse leaves the result at -1.
+					try
+					{
+						colIndex = int.Parse(s);
+					}
+					catch(Exception)
+					{
+						// do nothing
+					}
+				}
+			}
+			return colIndex;
+		}
+
+		/// <summary>
+		/// Expands "2,5-7" into {2, 5, 6, 7}. Each number is followed by a comma, so the split
+		/// leaves one empty entry at the end, which the array length of Length-1 leaves out.
+		/// </summary>
+		private int[] GetSelectedRows(string selectedRowsString)
+		{
+			string delim = "";
+			string[] preArray = selectedRowsString.Split(',');
+			for(int i=0; i < preArray.Length; i++)
+			{
+				if(preArray[i].LastIndexOf("-") >= 0)
+				{
+					string[] test = preArray[i].Split('-');
+					// Only the first two pieces of a dash are read, so "1-3-9" is treated as
+					// "1-3".
+					for(int z = System.Convert.ToInt32(test[0]); z <= System.Convert.ToInt32(test[1]); z++)
+					{
+						delim = delim + z.ToString() + ","; 
+					}
+				}
+				else
+				{
+					delim = delim + preArray[i] + ","; 
+				}
+			}
+			string[] dataArray = delim.Split(',');
+			int[] rows = new int[dataArray.Length-1];
+			for(int i=0; i < dataArray.Length-1; i++)
+			{
+				rows[i] = System.Convert.ToInt32(dataArray[i]);				
+			}
+			return rows;
+		}
+	}
+}

@@ -1,0 +1,37 @@
+using System.Collections;
+using MelleVan.Ft.Script;
+using MelleVan.Ft.Sys;
+using Interop.SAPScripting;
+
+namespace MelleVan.Ft.Domain.SAP
+{
+	public class SAPGuiCtrlHTMLViewerProxy : SAPGuiShellProxy
+	{
+		#region Construction
+		public SAPGuiCtrlHTMLViewerProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject) : 
+                    base(domain, channel, theTestObject)
+		{
+		}
+		#endregion
+		public override bool ShouldBeMapped()
+		{
+			return true;
+		}
+		public override string GetTestObjectClassName()
+		{
+			return "SAPGuiCtrlHTMLViewerTestObject";
+		}
+		public override string GetRole()
+		{
+			return "Html";
+		}
+
+		/// <summary>
+		/// A null table means this control offers no test data types.
+		/// </summary>
+		public override Hashtable GetTestDataTypes()
+		{
+			return null;
+		}
+	}
+}

@@ -1,0 +1,69 @@
+using MelleVan.Ft.Domain.RTHost;
+using MelleVan.Ft.Domain.SAP.GuiInterfaces;
+using MelleVan.Ft.Sys;
+using System.Collections;
+
+namespace MelleVan.Ft.Domain.SAP
+{
+    /// <summary>
+    /// Proxy for SAP GUI toolbar controls: adds a read-only ButtonCount to the shell properties and
+    /// offers a single list test data type.
+    /// </summary>
+    public class SAPGuiCtrlToolbarProxy : SAPGuiShellProxy
+    {
+        protected const string PROPERTY_BUTTONCOUNT = "ButtonCount";
+
+        protected const string TESTDATA_LIST = "list";
+        protected readonly string TESTDATA_LIST_DESCRIPTION = MelleVan.Ft.Util.Message.Fmt("sap.control.datavp_list");
+
+        public SAPGuiCtrlToolbarProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject)
+            : base(domain, channel, theTestObject)
+        { }
+
+        public override bool ShouldBeMapped() { return true; }
+
+        public override string GetTestObjectClassName()
+        {
+            return "SAPGuiCtrlToolbarTestObject";
+        }
+
+        public override string GetRole()
+        {
+            return "ToolBar";
+        }
+
+        public override Hashtable GetProperties()
+        {
+            Hashtable Properties = base.GetProperties();
+
+            // Hashtable.Add throws if the base set already holds a ButtonCount key.
+            Properties.Add(PROPERTY_BUTTONCOUNT, this.GetPropertyInternal(PROPERTY_BUTTONCOUNT));
+
+            return Properties;
+        }
+
+        public override void SetProperty(string propertyName, object propertyValue)
+        {
+            switch (propertyName)
+            {
+                case PROPERTY_BUTTONCOUNT:
+                    // ButtonCount is read-only, so any attempt to set it fails here before
+                    // reaching the base class; other property names fall through to
+                    // base.SetProperty.
+                    throw new PropertyAccessException(this.GetObjectClassName() + "." + propertyName);
+            }
+
+            base.SetProperty(propertyName, propertyValue);
+        }
+
+        public override Hashtable GetTestDataTypes()
+        {
+            // Built fresh rather than from the base, so "list" is the only test data type offered.
+            Hashtable TestDataTypes = new HashtableEx();
+
+            TestDataTypes.Add(TESTDATA_LIST, this.TESTDATA_LIST_DESCRIPTION);
+
+            return TestDataTypes;
+        }
+    }
+}
