@@ -9,7 +9,6 @@ using MelleVan.Ft.Async;
 using MelleVan.Ft.Datapool;
 using MelleVan.Ft.Applet;
 using MelleVan.Ft;
-using MelleVan.Ft.Exception;
 using MelleVan.Ft.Object.Interfaces;
 using MelleVan.Ft.Object.Interfaces.GUI;
 

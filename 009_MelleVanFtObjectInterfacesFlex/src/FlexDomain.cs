@@ -44,7 +44,7 @@ namespace MelleVan.Ft.Object.Interfaces.Flex
 		/// array of arguments for the connected methodSignature </param>
 		/// <returns> output of the given method
 		/// @since RPF 7.6.1 </returns>
-		protected internal virtual object InvokeProxyWithGuiDelay(string method, string methodSignature, object[] args)
+		protected internal virtual object InvokeProxyWithGuiDelay(string method, string methodSignature, params object[] args)
 		{
 			// The option is read in seconds on every call, so a change made while the script runs
 			// applies to the next action.
@@ -149,7 +149,7 @@ namespace MelleVan.Ft.Object.Interfaces.Flex
 			object[] args = new object[2];
 			args[0] = shiftKey;
 			args[1] = keyCode;
-		    InvokeProxyWithGuiDelay("changeFocus", "(ZL.String;)", new object[] {args});
+		    InvokeProxyWithGuiDelay("changeFocus", "(ZL.String;)", args);
 		}
 
 		public void changeFocus(string keyCode)
@@ -173,7 +173,7 @@ namespace MelleVan.Ft.Object.Interfaces.Flex
 	    public virtual FlexObjectTestObject getAutomationChildAt(int childIndex)
 		{
 			// The "(I)" signature marks an integer index argument.
-			object obj = InvokeProxyWithGuiDelay("getAutomationChildAt", "(I)", new object[] {new object[]{childIndex}});
+			object obj = InvokeProxyWithGuiDelay("getAutomationChildAt", "(I)", new object[]{childIndex});
 			// A null result from the proxy is returned as null rather than being cast.
 			if (obj != null)
 			{

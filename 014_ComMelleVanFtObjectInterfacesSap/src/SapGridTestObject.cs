@@ -2,7 +2,7 @@ using System;
 using MelleVan.Ft.Object;
 using MelleVan.Ft.Object.Interfaces;
 using MelleVan.Ft.Object.Map;
-using TestObject = MelleVan.Ft.Object.Interfaces.TestObject;
+using TestObject = MelleVan.Ft.Object.TestObject;
 
 namespace Com.MelleVan.Ft.Object.Interfaces.SapWebPortal
 {

@@ -3,7 +3,7 @@ using MelleVan.Ft.Object;
 using MelleVan.Ft.Object.Interfaces;
 using MelleVan.Ft.Object.Map;
 using MelleVan.Ft.Script;
-using TestObject = MelleVan.Ft.Object.Interfaces.TestObject;
+using TestObject = MelleVan.Ft.Object.TestObject;
 
 namespace Com.MelleVan.Ft.Object.Interfaces.SapWebPortal
 {

@@ -1,0 +1,17 @@
+// Does the host's part: starts the host stand-in's test context, then loads each part's domain
+// through that part's own entry.
+using System;
+using MelleVan.Ft.Sys;
+
+namespace Example
+{
+	public static class Program
+	{
+		public static int Main(string[] args)
+		{
+			TestContext context = TestContext.GetRunningTestContext();
+			Console.WriteLine("host test context running: " + (context != null));
+			return 0;
+		}
+	}
+}

@@ -1,0 +1,131 @@
+// Stand-in for the host test tool: the root of the script-side test objects.
+// The real host sends a test object's calls to its proxy in the application's process; here a
+// test object is bound to an object in this process and calls the named method on it by reflection.
+using System;
+using System.Reflection;
+using MelleVan.Ft.Object.Map;
+using MelleVan.Ft.Script;
+using MelleVan.Ft.Util;
+using MelleVan.Ft.Vp;
+
+namespace MelleVan.Ft.Object
+{
+	public class TestObject
+	{
+		/// <summary>The host's GUI delay option, in seconds, waited before each GUI action.</summary>
+		public const string DELAY_BEFORE_GUI_ACTION = "rt.time.delay_before_gui_action";
+
+		private readonly System.Object boundObject;
+
+		public TestObject(SpyMappedTestObject mappedObject) : this(mappedObject, null) { }
+		public TestObject(SpyMappedTestObject mappedObject, TestObject anchor) : this(mappedObject, anchor, 0) { }
+		public TestObject(SpyMappedTestObject mappedObject, TestObject anchor, long scriptCommandFlags)
+		{
+			boundObject = mappedObject.GetObject();
+		}
+		public TestObject(TestObjectReference reference)
+		{
+			boundObject = reference.GetObject();
+		}
+		public TestObject(TestObject obj)
+		{
+			boundObject = obj.boundObject;
+		}
+
+		public virtual System.Object InvokeProxy(string method)
+		{
+			return InvokeProxy(method, null, null);
+		}
+
+		/// <summary>
+		/// Calls the public method <paramref name="method"/> of the bound object whose parameters
+		/// take <paramref name="args"/>, and returns its result. The signature string names the
+		/// proxy's overload for the real host; here the arguments choose it.
+		/// </summary>
+		public virtual System.Object InvokeProxy(string method, string methodSignature, params System.Object[] args)
+		{
+			if (args == null)
+				args = new System.Object[0];
+			foreach (MethodInfo candidate in boundObject.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+			{
+				if (candidate.Name != method || !Accepts(candidate.GetParameters(), args))
+					continue;
+				try
+				{
+					return candidate.Invoke(boundObject, args);
+				}
+				catch (TargetInvocationException e)
+				{
+					throw e.InnerException;
+				}
+			}
+			throw new MissingMethodException(boundObject.GetType().FullName, method + methodSignature);
+		}
+
+		public virtual System.Object InvokeProxyWithGuiDelay(string method)
+		{
+			return InvokeProxyWithGuiDelay(method, null, null);
+		}
+
+		public virtual System.Object InvokeProxyWithGuiDelay(string method, string methodSignature, params System.Object[] args)
+		{
+			double delay = OptionManager.GetDouble(DELAY_BEFORE_GUI_ACTION);
+			if (delay > 0)
+				Transaction.Sleep((int)(delay * 1000));
+			return InvokeProxy(method, methodSignature, args);
+		}
+
+		public virtual bool PerformTest(IFtVerificationPoint baseline)
+		{
+			return baseline.PerformTest(this);
+		}
+
+		private static bool Accepts(ParameterInfo[] parameters, System.Object[] args)
+		{
+			if (parameters.Length != args.Length)
+				return false;
+			for (int i = 0; i < args.Length; ++i)
+			{
+				Type type = parameters[i].ParameterType;
+				if (args[i] == null ? type.IsValueType : !type.IsInstanceOfType(args[i]))
+					return false;
+			}
+			return true;
+		}
+	}
+
+	/// <summary>Stand-in for the host test tool: a reference to an object the test object is bound to.</summary>
+	public class TestObjectReference
+	{
+		private readonly System.Object theObject;
+
+		public TestObjectReference(System.Object theObject)
+		{
+			this.theObject = theObject;
+		}
+
+		public System.Object GetObject()
+		{
+			return theObject;
+		}
+	}
+}
+
+namespace MelleVan.Ft.Object.Map
+{
+	/// <summary>Stand-in for the host test tool: an object-map entry, bound to an object in this process.</summary>
+	public class SpyMappedTestObject
+	{
+		private readonly System.Object theObject;
+
+		public SpyMappedTestObject(System.Object theObject)
+		{
+			this.theObject = theObject;
+		}
+
+		public System.Object GetObject()
+		{
+			return theObject;
+		}
+	}
+}
