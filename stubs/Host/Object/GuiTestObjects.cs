@@ -3,7 +3,7 @@ using MelleVan.Ft.Object.Map;
 
 namespace MelleVan.Ft.Object.Interfaces
 {
-	public class GuiTestObject : TestObject
+	public partial class GuiTestObject : TestObject
 	{
 		public GuiTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) { }
 		public GuiTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) { }
@@ -12,7 +12,7 @@ namespace MelleVan.Ft.Object.Interfaces
 		public GuiTestObject(TestObject obj) : base(obj) { }
 	}
 
-	public class GuiSubitemTestObject : GuiTestObject
+	public partial class GuiSubitemTestObject : GuiTestObject
 	{
 		public GuiSubitemTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) { }
 		public GuiSubitemTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) { }
@@ -21,7 +21,7 @@ namespace MelleVan.Ft.Object.Interfaces
 		public GuiSubitemTestObject(TestObject obj) : base(obj) { }
 	}
 
-	public class StatelessGuiSubitemTestObject : GuiSubitemTestObject
+	public partial class StatelessGuiSubitemTestObject : GuiSubitemTestObject
 	{
 		public StatelessGuiSubitemTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) { }
 		public StatelessGuiSubitemTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) { }
@@ -30,7 +30,7 @@ namespace MelleVan.Ft.Object.Interfaces
 		public StatelessGuiSubitemTestObject(TestObject obj) : base(obj) { }
 	}
 
-	public class SelectGuiSubitemTestObject : GuiSubitemTestObject
+	public partial class SelectGuiSubitemTestObject : GuiSubitemTestObject
 	{
 		public SelectGuiSubitemTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) { }
 		public SelectGuiSubitemTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) { }
@@ -39,7 +39,7 @@ namespace MelleVan.Ft.Object.Interfaces
 		public SelectGuiSubitemTestObject(TestObject obj) : base(obj) { }
 	}
 
-	public class TopLevelTestObject : GuiTestObject
+	public partial class TopLevelTestObject : GuiTestObject
 	{
 		public TopLevelTestObject(SpyMappedTestObject mappedObject) : base(mappedObject) { }
 		public TopLevelTestObject(SpyMappedTestObject mappedObject, TestObject anchor) : base(mappedObject, anchor) { }

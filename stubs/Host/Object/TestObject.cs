@@ -3,6 +3,7 @@
 // test object is bound to an object in this process and calls the named method on it by reflection.
 using System;
 using System.Reflection;
+using MelleVan.Ft.Domain;
 using MelleVan.Ft.Object.Map;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Util;
@@ -10,7 +11,7 @@ using MelleVan.Ft.Vp;
 
 namespace MelleVan.Ft.Object
 {
-	public class TestObject
+	public partial class TestObject
 	{
 		/// <summary>The host's GUI delay option, in seconds, waited before each GUI action.</summary>
 		public const string DELAY_BEFORE_GUI_ACTION = "rt.time.delay_before_gui_action";
@@ -40,7 +41,9 @@ namespace MelleVan.Ft.Object
 		/// <summary>
 		/// Calls the public method <paramref name="method"/> of the bound object whose parameters
 		/// take <paramref name="args"/>, and returns its result. The signature string names the
-		/// proxy's overload for the real host; here the arguments choose it.
+		/// proxy's overload for the real host; here the arguments choose it. A bound proxy is called
+		/// on its channel; when it asks for a channel switch (ChannelSwitchException), the host's
+		/// part is done: the runnable runs on the base channel and its result is returned.
 		/// </summary>
 		public virtual System.Object InvokeProxy(string method, string methodSignature, params System.Object[] args)
 		{
@@ -50,16 +53,55 @@ namespace MelleVan.Ft.Object
 			{
 				if (candidate.Name != method || !Accepts(candidate.GetParameters(), args))
 					continue;
+				ProxyTestObject proxy = boundObject as ProxyTestObject;
+				IChannel channel = proxy == null ? null : proxy.GetChannel() ?? applicationChannel;
 				try
 				{
-					return candidate.Invoke(boundObject, args);
+					if (channel == null)
+						return Call(candidate, args);
+					return channel.Send(new CallRunnable(this, candidate, args));
 				}
-				catch (TargetInvocationException e)
+				catch (ChannelSwitchException e)
 				{
-					throw e.InnerException;
+					return e.RunOnBaseChannel();
 				}
 			}
 			throw new MissingMethodException(boundObject.GetType().FullName, method + methodSignature);
+		}
+
+		/// <summary>The channel of proxies that have none of their own (the application's side).</summary>
+		private static readonly IChannel applicationChannel = new ThreadChannel(IntPtr.Zero, 0);
+
+		private System.Object Call(MethodInfo method, System.Object[] args)
+		{
+			try
+			{
+				return method.Invoke(boundObject, args);
+			}
+			catch (TargetInvocationException e)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
+		}
+
+		private class CallRunnable : ChannelRunnable
+		{
+			private readonly TestObject testObject;
+			private readonly MethodInfo method;
+			private readonly System.Object[] args;
+
+			public CallRunnable(TestObject testObject, MethodInfo method, System.Object[] args)
+			{
+				this.testObject = testObject;
+				this.method = method;
+				this.args = args;
+			}
+
+			public override System.Object Send()
+			{
+				return testObject.Call(method, args);
+			}
 		}
 
 		public virtual System.Object InvokeProxyWithGuiDelay(string method)
@@ -95,7 +137,7 @@ namespace MelleVan.Ft.Object
 	}
 
 	/// <summary>Stand-in for the host test tool: a reference to an object the test object is bound to.</summary>
-	public class TestObjectReference
+	public partial class TestObjectReference
 	{
 		private readonly System.Object theObject;
 
@@ -114,7 +156,7 @@ namespace MelleVan.Ft.Object
 namespace MelleVan.Ft.Object.Map
 {
 	/// <summary>Stand-in for the host test tool: an object-map entry, bound to an object in this process.</summary>
-	public class SpyMappedTestObject
+	public partial class SpyMappedTestObject
 	{
 		private readonly System.Object theObject;
 

@@ -3,7 +3,7 @@ using System;
 
 namespace MelleVan.Ft.Script
 {
-	public class FlexTriggerEvents
+	public partial class FlexTriggerEvents
 	{
 		public const string MOUSE_CLICK = "Mouse Click";
 		public const string LEFT_DOUBLE_CLICK = "Left Double Click";

@@ -3,7 +3,7 @@ using System.Threading;
 
 namespace MelleVan.Ft.Script
 {
-	public class Transaction
+	public partial class Transaction
 	{
 		public static void Sleep(int milliseconds)
 		{

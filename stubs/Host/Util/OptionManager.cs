@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace MelleVan.Ft.Util
 {
-	public class OptionManager
+	public partial class OptionManager
 	{
 		private static readonly Dictionary<string, object> options = new Dictionary<string, object>();
 
@@ -14,6 +14,20 @@ namespace MelleVan.Ft.Util
 		{
 			lock (options)
 				options[name] = value;
+		}
+
+		/// <summary>The option's value, or null when it is not set.</summary>
+		public static object Get(string name)
+		{
+			object value;
+			lock (options)
+				return options.TryGetValue(name, out value) ? value : null;
+		}
+
+		public static void Remove(string name)
+		{
+			lock (options)
+				options.Remove(name);
 		}
 
 		public static double GetDouble(string name)

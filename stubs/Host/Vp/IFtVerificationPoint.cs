@@ -4,7 +4,7 @@ using MelleVan.Ft.Object;
 
 namespace MelleVan.Ft.Vp
 {
-	public interface IFtVerificationPoint
+	public partial interface IFtVerificationPoint
 	{
 		bool PerformTest(TestObject actual);
 	}
