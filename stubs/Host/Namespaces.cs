@@ -106,3 +106,5 @@ namespace MelleVan.Ft.ZenbeRo { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Value.Configure.Impl { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Value.TestData.Impl { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Value.Translate.DomainSpecific { public sealed class NamespaceMarker { } }
+namespace MelleVan.Ft.Domain.Net.Wpf.Utils { public sealed class NamespaceMarker { } }
+namespace MelleVan.Ft.Domain.SAP.GuiInterfaces { public sealed class NamespaceMarker { } }

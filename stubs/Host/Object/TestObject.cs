@@ -117,6 +117,36 @@ namespace MelleVan.Ft.Object
 			return InvokeProxy(method, methodSignature, args);
 		}
 
+		/// <summary>The value of a property of the test object, as its proxy gives it (GetProperty).</summary>
+		public virtual System.Object GetProperty(string propertyName)
+		{
+			return InvokeProxy("GetProperty", "(L.String;)", propertyName);
+		}
+
+		public virtual System.Object Invoke(string method)
+		{
+			return Invoke(method, null, null);
+		}
+
+		/// <summary>
+		/// Calls a method of the application's object itself (for a bound proxy: the object it stands
+		/// for, not the proxy), by name, with the given arguments.
+		/// </summary>
+		public virtual System.Object Invoke(string method, string methodSignature, System.Object[] args)
+		{
+			ProxyTestObject proxy = boundObject as ProxyTestObject;
+			System.Object target = proxy == null ? boundObject : proxy.GetObject();
+			try
+			{
+				return target.GetType().InvokeMember(method, BindingFlags.InvokeMethod | BindingFlags.Public | BindingFlags.Instance, null, target, args ?? new System.Object[0]);
+			}
+			catch (TargetInvocationException e)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
+		}
+
 		public virtual bool PerformTest(IFtVerificationPoint baseline)
 		{
 			return baseline.PerformTest(this);

@@ -11,9 +11,9 @@ namespace MelleVan.Ft.Sys.Graphical
 	/// <summary>One input action that the host sent to the screen.</summary>
 	public partial class InputEvent
 	{
-		/// <summary>What sent it: "Screen", "BaseChannelScreen" or "TopLevelWindow".</summary>
+		/// <summary>What sent it: "Screen", "BaseChannelScreen", "TopLevelWindow" or "LLMouseEvent".</summary>
 		public string Source { get; private set; }
-		/// <summary>The action: click, doubleClick, nClick, drag, nClickDrag, dragToScreenPoint, nClickDragToScreenPoint, mouseMove, hover, keyEmit, keyEmitUninterpreted, clickDisabled, activate, resize, maximize, minimize, restore.</summary>
+		/// <summary>The action: click, doubleClick, nClick, drag, nClickDrag, dragToScreenPoint, nClickDragToScreenPoint, mouseMove, hover, mouseDown, mouseUp, keyEmit, keyEmitUninterpreted, clickDisabled, activate, resize, maximize, minimize, restore.</summary>
 		public string Action { get; private set; }
 		/// <summary>The screen points, in order (for a drag: from, to).</summary>
 		public DrawingPoint[] Points { get; private set; }
@@ -114,6 +114,38 @@ namespace MelleVan.Ft.Sys.Graphical
 		public long WindowFromPoint(Point pt)
 		{
 			return Win32Layer.WindowFromPoint(pt).ToInt64();
+		}
+	}
+
+	/// <summary>A low-level input event that the host can send to the screen.</summary>
+	public abstract partial class Event
+	{
+		/// <summary>Sends the event (here: into the screen's input log).</summary>
+		public abstract void Emit();
+	}
+
+	/// <summary>A low-level mouse event: 1 button down, 2 button up, 3 move; the buttons and keys as MouseModifiers bits.</summary>
+	public partial class LLMouseEvent : Event
+	{
+		public const int DOWN = 1;
+		public const int UP = 2;
+		public const int MOVE = 3;
+
+		private readonly int type;
+		private readonly int modifiers;
+		private readonly DrawingPoint point;
+
+		public LLMouseEvent(int type, int modifiers, DrawingPoint point)
+		{
+			this.type = type;
+			this.modifiers = modifiers;
+			this.point = point;
+		}
+
+		public override void Emit()
+		{
+			string action = type == DOWN ? "mouseDown" : type == UP ? "mouseUp" : "mouseMove";
+			Screen.Record("LLMouseEvent", action, new MouseModifiers(modifiers), 0, point);
 		}
 	}
 

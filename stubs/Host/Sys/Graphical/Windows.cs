@@ -329,7 +329,7 @@ namespace MelleVan.Ft.Sys.Graphical
 	public partial class TopLevelWindow : Window
 	{
 		private const string SOURCE = "TopLevelWindow";
-		private bool iconified;
+		private static readonly HashSet<long> iconified = new HashSet<long>();
 
 		public TopLevelWindow(long handle) : base(handle)
 		{
@@ -355,9 +355,26 @@ namespace MelleVan.Ft.Sys.Graphical
 		}
 
 		public void Resize(int width, int height) { Record("resize", null, width, height); }
-		public void Maximize() { iconified = false; Record("maximize", null); }
-		public void Minimize() { iconified = true; Record("minimize", null); }
-		public void Restore() { iconified = false; Record("restore", null); }
-		public bool IsIconified() { return iconified; }
+		public void Maximize() { SetIconified(false); Record("maximize", null); }
+		public void Minimize() { SetIconified(true); Record("minimize", null); }
+		public void Restore() { SetIconified(false); Record("restore", null); }
+
+		/// <summary>True after Minimize, until Maximize or Restore (of any TopLevelWindow of the same handle).</summary>
+		public bool IsIconified()
+		{
+			lock (iconified)
+				return iconified.Contains(GetHandle());
+		}
+
+		private void SetIconified(bool value)
+		{
+			lock (iconified)
+			{
+				if (value)
+					iconified.Add(GetHandle());
+				else
+					iconified.Remove(GetHandle());
+			}
+		}
 	}
 }
