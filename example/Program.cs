@@ -11,6 +11,7 @@ namespace Example
 		{
 			TestContext context = TestContext.GetRunningTestContext();
 			Console.WriteLine("host test context running: " + (context != null));
+			UIADomain.Load(context);
 			return 0;
 		}
 	}

@@ -11,6 +11,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for the CallendarControl in Winforms.
 	/// </summary>

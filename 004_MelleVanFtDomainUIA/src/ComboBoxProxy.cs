@@ -12,6 +12,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UI Automation combo box, offering item selection and, when editable, text entry.
     /// </summary>
@@ -97,7 +98,7 @@ namespace MelleVan.Ft.Domain.UIA
         {
             Hashtable types = new HashtableEx();
             types.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
-            types.Add(TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION);
+            types.Add(TESTDATA_SELECTED, TESTDATA_LIST_SELECTED_DESCRIPTION);
 
             if (isEditable())
             {

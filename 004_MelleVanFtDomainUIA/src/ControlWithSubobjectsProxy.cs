@@ -12,6 +12,7 @@ using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.UIA 
 {
+	using Object = System.Object;
 	using MelleVan.Ft.Util;
  	using MelleVan.Ft.Script;
 	using MelleVan.Ft.Object.Interfaces;
@@ -245,7 +246,7 @@ namespace MelleVan.Ft.Domain.UIA
 			{
 				// The rectangle comes from GetScreenRectangle, so no scroll into view happens
 				// before this drag.
-				base.Drag(modifiers, new Point(rect.Left + rect.Width / 2 - 1, rect.Top + rect.Height / 2 - 1),
+				BaseChannelScreen.Drag(modifiers, new Point(rect.Left + rect.Width / 2 - 1, rect.Top + rect.Height / 2 - 1),
 				  new Point(rect.Left + rect.Width / 2 + 1, rect.Top + rect.Height / 2 + 1));
 			}
 			else

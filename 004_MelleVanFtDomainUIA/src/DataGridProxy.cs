@@ -15,6 +15,7 @@ using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     public class DataGridProxy : ControlWithSubobjectsProxy, ISubitem
     {
         protected string	TESTDATA_CONTENTS_DESCRIPTION = Message.Fmt("wpf.listview.datavp_tablecontents");
@@ -170,10 +171,11 @@ private void InitBeforeAction(IMouseActionInfo action)
 	AutomationElement actionControl = tsi.controlAtPoint;
 	AutomationElement tableControl = tsi.tableControl; 
 	
-	// Reset on every single-click down. isActionOnGroup is never cleared here, so once set it
-	// stays true for later clicks.
+	// Reset on every single-click down.
 	isGroupExpanded = false;
 	isActionOnCheckBoxCell = false;
+	isActionOnGroup = false;
+	isGroupStateChanged = false;
 
 	if (tableControl != null)
 	{

@@ -13,6 +13,7 @@ using RFT = MelleVan.Ft.Object.Interfaces;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UIA document; text is read and written through the ValuePattern.
     /// </summary>

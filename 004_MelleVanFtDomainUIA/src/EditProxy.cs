@@ -10,6 +10,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for text boxes that reads and writes text through the ValuePattern.
 	/// </summary>

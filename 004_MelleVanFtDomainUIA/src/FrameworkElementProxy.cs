@@ -5,6 +5,7 @@ using MelleVan.Ft.Domain;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Marked for the STA threading model.
     /// </summary>

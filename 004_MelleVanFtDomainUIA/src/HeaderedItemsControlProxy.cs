@@ -14,6 +14,7 @@ using MelleVan.Ft.Sys;
 using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.UIA 
 {
+    using Object = System.Object;
     using MelleVan.Ft.Script;
 
     /// <summary>

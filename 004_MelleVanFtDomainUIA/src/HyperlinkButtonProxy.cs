@@ -7,6 +7,7 @@ using MelleVan.Ft.Vp;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Hyperlink buttons reuse the ordinary button proxy behaviour unchanged; only construction is
     /// logged.

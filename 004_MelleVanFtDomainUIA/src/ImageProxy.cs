@@ -8,6 +8,7 @@ using MelleVan.Ft.Vp;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UIA image; it is always mapped and uses base behaviour for everything else.
     /// </summary>

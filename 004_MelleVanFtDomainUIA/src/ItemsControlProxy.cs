@@ -14,6 +14,7 @@ using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.UIA 
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Define an control that delegate is ItemsControl.
 	/// ItemsControlProxy will get the items.
@@ -226,7 +227,7 @@ namespace MelleVan.Ft.Domain.UIA
         {
             Hashtable h = new HashtableEx();
             h.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
-            h.Add(TESTDATA_SELECTED, c);
+            h.Add(TESTDATA_SELECTED, TESTDATA_LIST_SELECTED_DESCRIPTION);
             return h;
         }
 

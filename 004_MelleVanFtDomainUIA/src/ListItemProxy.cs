@@ -12,6 +12,7 @@ using MelleVan.Ft.Vp;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+	using Object = System.Object;
 	/// <summary>
 	/// ListItem Accessibles can be obtained in the FT testing by different ways
 	/// 1) Using Screen Captures across projects, get the List item that a Proxy (For SelectGuiSubitem verification point)
@@ -167,9 +168,9 @@ namespace MelleVan.Ft.Domain.UIA
 
 				if(parent != null)
 				{
-				    // The cast assumes the parent is always a ListProxy. If the parent is null,
-				    // items stays null and reading Count throws.
-				    items = ((ListProxy)parent).getChildListItems();	
+				    // The parent is a list or a combo box. If the parent is null, items stays null
+				    // and reading Count throws.
+				    items = ((ItemsControlProxy)parent).getChildListItems();	
 				}
 				// When the item is not found, i ends equal to length, so the recorded index is one
 				// past the last item (for example, 5 items give Index(5)).

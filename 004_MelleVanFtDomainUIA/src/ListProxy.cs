@@ -11,6 +11,7 @@ using RATIONAL = MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UIA list; items are addressed by index or by item text.
     /// </summary>
@@ -154,9 +155,7 @@ namespace MelleVan.Ft.Domain.UIA
             {
                 RATIONAL.Index index = (Index)subitem;
                 int indexValue = index.GetIndex();
-                // The check allows indexValue equal to Count, and indexing the collection then
-                // fails out of range.
-                if (children.Count < indexValue)
+                if (children.Count <= indexValue)
                 {
                     throw new InvalidOperationException("Index value greater than child items count");
 
@@ -232,7 +231,7 @@ namespace MelleVan.Ft.Domain.UIA
         public void Select(int index)
         {
             AutomationElementCollection children = getChildListItems();
-            if (children.Count < index)
+            if (children.Count <= index)
             {
                 throw new InvalidOperationException("Index value greater than child items count");
 
@@ -268,7 +267,7 @@ namespace MelleVan.Ft.Domain.UIA
             {
                 Index index = (Index)subitem;
                 int indexValue = index.GetIndex();
-                if (children.Count < indexValue)
+                if (children.Count <= indexValue)
                 {
                     throw new InvalidOperationException("Index value greater than child items count");
 

@@ -14,6 +14,7 @@ using MelleVan.Ft.Vp.Impl.Load;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UI Automation radio button, exposed to scripts as a toggle whose state comes
     /// from the SelectionItem pattern.
@@ -139,7 +140,7 @@ namespace MelleVan.Ft.Domain.UIA
         /// </summary>
         public void SetState(Script.State state)
         {
-            if (state == Script.State.Selected())
+            if (Script.State.Selected().Equals(state))
             {
                 Select();
             }

@@ -16,6 +16,7 @@ using MelleVan.Ft.Wpf;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// The RangeBaseProxy class is the base class for 
     /// proxies supporting the IRangeValue interface. 

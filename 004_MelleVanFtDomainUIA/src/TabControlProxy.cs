@@ -12,6 +12,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for a UI Automation tab control: exposes tab texts, selection and count as
 	/// verification data, selects tabs by index or text, and repairs bad tab bounds.

@@ -13,6 +13,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UIA label; its text test data is the element's Name.
     /// </summary>

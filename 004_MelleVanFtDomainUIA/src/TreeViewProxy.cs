@@ -16,6 +16,7 @@ using RFT = MelleVan.Ft;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a UIA tree control; subitems are tree items matched by the text of their "Header"
     /// child.

@@ -6,6 +6,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Domain-level proxy that has no properties or test data: the getters return null and property
 	/// access throws.

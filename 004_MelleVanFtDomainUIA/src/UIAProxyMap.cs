@@ -11,6 +11,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+	using Object = System.Object;
 	/// <summary>
 	/// This class is only an internal implementation to automatically 
 	/// map objects.

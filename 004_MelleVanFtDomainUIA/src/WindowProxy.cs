@@ -10,6 +10,8 @@ using MelleVan.Ft.Object.Interfaces;
 
 namespace MelleVan.Ft.Domain.UIA
 {
+    using Object = System.Object;
+    using Point = System.Drawing.Point;
     /// <summary>
     /// Proxy for a top-level window, covering keyboard input plus moving, resizing, closing and
     /// visual state changes.
