@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Threading;
 using System.Runtime.InteropServices;
 using MelleVan.Ft.Sys.Graphical;
+using Point = System.Drawing.Point;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Util;
 using MelleVan.Ft.Vp;

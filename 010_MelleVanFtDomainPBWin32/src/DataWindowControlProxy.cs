@@ -618,7 +618,7 @@ namespace MelleVan.Ft.Domain.PBWin32 {
 		 * @param point
 		 * @return
 		 */
-		protected ArrayList GetActionArgs(Point point) {
+		protected override ArrayList GetActionArgs(Point point) {
 			ArrayList argStrData = new ArrayList();
 
 			Subitem subItem = GetSubitemAtPoint(point, this.HWND);

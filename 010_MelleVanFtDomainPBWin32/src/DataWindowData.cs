@@ -8,6 +8,7 @@ using System.Text;
 
 namespace MelleVan.Ft.Domain.PBWin32
 {
+    using Object = System.Object;
     /// <summary>
     /// Holds a report grid's contents as an ArrayList of string arrays, one per line read, with row
     /// 0 used as column names by the lookups below.

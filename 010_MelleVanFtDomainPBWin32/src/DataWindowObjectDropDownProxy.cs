@@ -71,7 +71,7 @@ namespace MelleVan.Ft.Domain.PBWin32
             //get the target object name
             string targetObjectName = GetTargetObjectName();
             //get the child datawindow handle from the target object name
-            hWnd = PBUtils.PBNDataWindowGetChild(dwo.Handle, targetObjectName);
+            hWnd = (IntPtr)PBUtils.PBNDataWindowGetChild(dwo.Handle, targetObjectName);
             //create a datawindow data object from the handle
             childData = new DataWindowData(hWnd);
             // If RowCount is 0 the array size is -1 and this line throws; a child holding only the
@@ -148,7 +148,7 @@ namespace MelleVan.Ft.Domain.PBWin32
             string[] colNames;
             string[] colValues;
 
-            hWnd = PBUtils.PBNDataWindowGetChild(dwo.Handle, targetObjectName);
+            hWnd = (IntPtr)PBUtils.PBNDataWindowGetChild(dwo.Handle, targetObjectName);
             detailsDataWindowData = new DataWindowData(hWnd);
 
             valueColumn = PBUtils.Describe(dwo.Handle,targetObjectName+".dddw.DataColumn");
@@ -201,7 +201,7 @@ namespace MelleVan.Ft.Domain.PBWin32
             // 2. format and present it as a table
 			string DropDownWindowName = GetTargetObjectName();
             IntPtr hWnd;//get the child datawindow handle from the target object name
-            hWnd = PBUtils.PBNDataWindowGetChild(dwo.Handle, DropDownWindowName);
+            hWnd = (IntPtr)PBUtils.PBNDataWindowGetChild(dwo.Handle, DropDownWindowName);
             //create a datawindow data object from the handle
             DataWindowData dddwData = new DataWindowData(hWnd);
             // One table is built for every call but is returned only for the all-data type.

@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using MelleVan.Ft;
 using MelleVan.Ft.Vp;
+using MelleVan.Ft.Vp.Impl;
 using MelleVan.Ft.Domain;
 using MelleVan.Ft.Domain.Win;
 using MelleVan.Ft.Util;

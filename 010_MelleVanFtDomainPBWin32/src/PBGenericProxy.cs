@@ -6,6 +6,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.PBWin32
 {
+	using Object = System.Object;
 	public class PBGenericProxy : GenericProxy
 	{
 		public PBGenericProxy(WinTestDomainImplementation domain, IChannel channel, IWinControl theTestControl) : base(domain, channel, theTestControl)

@@ -9,6 +9,7 @@ using MelleVan.Ft.Domain.Win;
 using MelleVan.Ft.Recorder.NetRecorder;
 using MelleVan.Ft.Domain.Jfc;
 using MelleVan.Ft.Sys.Graphical;
+using Point = System.Drawing.Point;
 using MelleVan.Ft.Sys.FTView;
 using MelleVan.Ft.Sys.DotNetAgentLayer;
 

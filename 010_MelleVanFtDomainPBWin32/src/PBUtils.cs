@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using MelleVan.Ft.Sys;
 using MelleVan.Ft.Sys.Graphical;
+using Point = System.Drawing.Point;
 using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.PBWin32
@@ -16,6 +17,7 @@ namespace MelleVan.Ft.Domain.PBWin32
     public class PBUtils
     {
         public const int MAX_TEXT = 256;
+        public const uint TVIS_STATEIMAGEMASK = 0xF000;
 
         #region PowerBuilder Native
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using MelleVan.Ft.Domain.Win;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Sys.Graphical;
+using Point = System.Drawing.Point;
 using MelleVan.Ft.Util;
 using MelleVan.Ft.Sys;
 using MelleVan.Ft.Vp;
