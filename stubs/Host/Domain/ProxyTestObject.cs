@@ -220,25 +220,25 @@ namespace MelleVan.Ft.Domain
 		/// <summary>The script step that sets this object's value from a datapool, or null.</summary>
 		public virtual MethodSpecification GetDataDrivableCommand() { return null; }
 
-		/// <summary>The data-drivable commands of this object and its mappable descendants, at most <paramref name="maxCount"/>.</summary>
-		public virtual MethodSpecification[] GetDataDrivableCommands(int maxCount)
+		/// <summary>The data-drivable commands of this object and, when <paramref name="includeChildren"/> is not 0, of its mappable descendants.</summary>
+		public virtual MethodSpecification[] GetDataDrivableCommands(int includeChildren)
 		{
 			ArrayList commands = new ArrayList();
-			AddDataDrivableCommands(this, commands, maxCount);
+			AddDataDrivableCommands(this, commands, includeChildren);
 			return (MethodSpecification[])commands.ToArray(typeof(MethodSpecification));
 		}
 
-		protected virtual void AddDataDrivableCommands(ProxyTestObject proxy, ArrayList commands, int maxCount)
+		protected virtual void AddDataDrivableCommands(ProxyTestObject proxy, ArrayList commands, int includeChildren)
 		{
-			if (proxy == null || commands.Count >= maxCount)
+			if (proxy == null)
 				return;
 			MethodSpecification command = proxy.GetDataDrivableCommand();
 			if (command != null)
 				commands.Add(command);
-			ProxyTestObject[] children = proxy.GetMappableChildren();
+			ProxyTestObject[] children = includeChildren == 0 ? null : proxy.GetMappableChildren();
 			if (children != null)
 				foreach (ProxyTestObject child in children)
-					AddDataDrivableCommands(child, commands, maxCount);
+					AddDataDrivableCommands(child, commands, includeChildren);
 		}
 	}
 }
