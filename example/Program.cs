@@ -12,6 +12,7 @@ namespace Example
 			TestContext context = TestContext.GetRunningTestContext();
 			Console.WriteLine("host test context running: " + (context != null));
 			UIADomain.Load(context);
+			Siebel.Run();
 			return 0;
 		}
 	}

@@ -57,13 +57,13 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
 		private const int CASATTACH_EVENT = 100;
 		private const int CASDETACH_EVENT = 101;
 
-		private static uint IVORYMSG;
-		private static IntPtr HWND_BROADCAST;
+		private static uint IVORYMSG = RegisterWindowMessage("IvoryEvent");
+		private static IntPtr HWND_BROADCAST = new IntPtr(0xffff);
 
 		private int  m_hWnd;
 		private string m_frmName;
 			
-		private static FtDebug debug;
+		private static FtDebug debug = new FtDebug("SiebelDomain");
 
 		public SiebelNotificationListener()
 		{

@@ -100,8 +100,8 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
                 // children are skipped entirely.
                 if (Convert.ToInt32(objHeight) != 0)
                 {
-                    Marshal.ReleaseComObject(w);
-                    Marshal.ReleaseComObject(hfe);
+                    if (Marshal.IsComObject(w)) Marshal.ReleaseComObject(w);
+                    if (Marshal.IsComObject(hfe)) Marshal.ReleaseComObject(hfe);
                     continue;
                 }
                 debug.Debug("Frame name:" + w.name);
@@ -111,16 +111,16 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
                 // Frame documents from another origin may refuse access and throw; the exception
                 // reaches the caller's catch.
                 IHTMLDocument3 hFrameDoc = frame.contentWindow.document as IHTMLDocument3;
-                Marshal.ReleaseComObject(frame);
+                if (Marshal.IsComObject(frame)) Marshal.ReleaseComObject(frame);
                 if (hFrameDoc != null)
                 {
                     IHTMLElement e = hFrameDoc.getElementById("S_CAS");
-                    Marshal.ReleaseComObject(hFrameDoc);
+                    if (Marshal.IsComObject(hFrameDoc)) Marshal.ReleaseComObject(hFrameDoc);
                     if (e != null)
                     {
                         debug.Debug("Found element in frame:" + w.name);
-                        Marshal.ReleaseComObject(w);
-                        Marshal.ReleaseComObject(hfe);
+                        if (Marshal.IsComObject(w)) Marshal.ReleaseComObject(w);
+                        if (Marshal.IsComObject(hfe)) Marshal.ReleaseComObject(hfe);
                         return e;
                     }
                 }
@@ -128,12 +128,12 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
                 IHTMLElement pel0 = Find(w.frames);
                 if (pel0 != null)
                 {
-                    Marshal.ReleaseComObject(w);
-                    Marshal.ReleaseComObject(hfe);
+                    if (Marshal.IsComObject(w)) Marshal.ReleaseComObject(w);
+                    if (Marshal.IsComObject(hfe)) Marshal.ReleaseComObject(hfe);
                     return pel0;   // recurse only if not found yet
                 }
-                Marshal.ReleaseComObject(w);
-                Marshal.ReleaseComObject(hfe);
+                if (Marshal.IsComObject(w)) Marshal.ReleaseComObject(w);
+                if (Marshal.IsComObject(hfe)) Marshal.ReleaseComObject(hfe);
                 continue;
             }       // for
             return null; // not found

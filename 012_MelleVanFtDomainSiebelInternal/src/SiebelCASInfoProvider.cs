@@ -13,6 +13,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Siebel.Internal
 {
+    using Object = System.Object;
     /// <summary>
     /// This class is used to marshal the property ITransport
     /// from the IE process to the tool process using Remoting

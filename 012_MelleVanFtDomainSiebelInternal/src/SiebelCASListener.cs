@@ -20,6 +20,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Siebel.Internal
 {
+    using Object = System.Object;
     [ClassInterface(ClassInterfaceType.None)]
     [Guid("F4320422-0D32-45af-9AF6-E73966E92F0F")]
     public partial class SiebelCASListener : MarshalByRefObject, ISiebelCASListener, IInfestSiebel, IDisposable
@@ -159,7 +160,7 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
                 prv.StopRecording(out err);
 
                 // The field is cleared in finally, even if stopping the recording throws.
-                Marshal.ReleaseComObject(m_pAutomation);                
+                if (Marshal.IsComObject(m_pAutomation)) Marshal.ReleaseComObject(m_pAutomation);
             }
             finally
             {
@@ -232,13 +233,13 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
                         {
                             o = obj.@object;
                         }
-                        Marshal.ReleaseComObject(element);
+                        if (Marshal.IsComObject(element)) Marshal.ReleaseComObject(element);
                     }
                     // Unlike CASFinder, this path also releases the frames collection. It is not
                     // protected by finally, so an exception skips these releases.
                     if (fcol != null)
-                        Marshal.ReleaseComObject(fcol);
-                    Marshal.ReleaseComObject(doc);
+                        if (Marshal.IsComObject(fcol)) Marshal.ReleaseComObject(fcol);
+                    if (Marshal.IsComObject(doc)) Marshal.ReleaseComObject(doc);
                 }
             }
             catch (Exception e)

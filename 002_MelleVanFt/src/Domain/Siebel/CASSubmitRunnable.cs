@@ -9,6 +9,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+    using Object = System.Object;
     /// <summary>
     /// Carries one CAS submit call and holds its return code, value and error for the caller to
     /// read.

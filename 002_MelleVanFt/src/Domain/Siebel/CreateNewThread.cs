@@ -10,6 +10,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+    using Object = System.Object;
     /// <summary>
     /// Runs a CAS submit on a background worker so the caller waits at most the configured timeout
     /// for it.

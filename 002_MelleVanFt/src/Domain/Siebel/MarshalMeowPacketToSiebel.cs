@@ -8,6 +8,7 @@ using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Unmarshals a COM interface pointer from an HGLOBAL-backed stream and turns the resulting
 	/// HTML element into a proxy on the given channel.

@@ -7,6 +7,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Siebel
 {	
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for SiebelAppletObject TestObject.
 	/// </summary>

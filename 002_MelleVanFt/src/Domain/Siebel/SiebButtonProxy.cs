@@ -9,6 +9,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for SiebelObject with Role=Push Button.
 	/// </summary>

@@ -6,6 +6,7 @@ using MelleVan.Ft.Object.Interfaces;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	#region Siebel SiebList Proxy object
 	/// <summary>
 	/// TO various SWE actions on Siebel SiebList control.

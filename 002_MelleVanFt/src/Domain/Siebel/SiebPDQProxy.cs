@@ -8,6 +8,7 @@ using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// This is a proxy for Siebel's PDQs.
 	/// </summary>

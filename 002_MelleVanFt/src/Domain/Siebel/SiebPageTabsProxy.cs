@@ -55,10 +55,10 @@ namespace MelleVan.Ft.Domain.Siebel
 
 		protected override string SuggestEventName(string eventName)
 		{
-			// Maps any case of "goto" to "GoTo".
+			// Maps any case of "goto" to "Goto".
 			if(eventName.ToLower().CompareTo("goto")==0)
 			{
-				return "GoTo";
+				return "Goto";
 			}
 			else return eventName;
 		}

@@ -7,6 +7,7 @@ using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// This is a wrapper for rich text that is a visualization/picture of data
 	/// </summary>

@@ -10,6 +10,7 @@ using MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// This is a proxy for the entire Siebel application window. This object supports getting
 	///     and setting the properties and executing behavior of the entire Siebel application window.

@@ -10,6 +10,7 @@ using MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// This is a the wrapper for the Siebel views (tab list).
 	/// </summary>
@@ -78,10 +79,10 @@ namespace MelleVan.Ft.Domain.Siebel
 
 		protected override string SuggestEventName(string eventName)
 		{
-			// Any casing of "goto" is recorded as "GoTo", so recorded scripts use one spelling.
+			// Any casing of "goto" is recorded as "Goto", so recorded scripts use one spelling.
 			if (eventName.ToLower().CompareTo("goto") == 0)
 			{
-				return "GoTo";
+				return "Goto";
 			}
 			return eventName;
 		}
@@ -90,10 +91,10 @@ namespace MelleVan.Ft.Domain.Siebel
 		{
 			string pageTabName = GetProperty("ActiveView") as string;
 			string pageTabLevel = "";
-			// With no active view, a GoTo at level L2 with an empty datapool reference is
+			// With no active view, a Goto at level L2 with an empty datapool reference is
 			// recorded.
 			if (pageTabName == null)
-				return MethodSpecification.ProxyMethod(this, "GoTo", new object[]{MethodSpecification.DatapoolRef(""),"L2"});
+				return MethodSpecification.ProxyMethod(this, "Goto", new object[]{MethodSpecification.DatapoolRef(""),"L2"});
 
 			SiebelWrapperObject testObj = theTestObject as SiebelWrapperObject;
 			if (testObj == null) return null;
@@ -149,9 +150,9 @@ namespace MelleVan.Ft.Domain.Siebel
 				}
 			}
 
-			// If GetData fails or the active view is at no level, args stays null and GoTo is
+			// If GetData fails or the active view is at no level, args stays null and Goto is
 			// recorded without arguments.
-			return MethodSpecification.ProxyMethod(this, "GoTo", args);
+			return MethodSpecification.ProxyMethod(this, "Goto", args);
 		}
 
 		/// <summary>

@@ -19,7 +19,7 @@ namespace MelleVan.Ft.Domain.Siebel {
                                                       "StepCount", "TaskCount",
                                                       "ActiveStepNum", "ActiveTaskId", "ActiveTask"};
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTASKASSISTANTOBJECT_CLASSNAME;
+            return SIEBTASKASSISTANTOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

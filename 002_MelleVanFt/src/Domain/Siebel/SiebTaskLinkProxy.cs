@@ -21,7 +21,7 @@ namespace MelleVan.Ft.Domain.Siebel {
         static object[] m_properties = { "ClassName", "RepositoryName", "UIName"};
 
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTASKLINKOBJECT_CLASSNAME;
+            return SIEBTASKLINKOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

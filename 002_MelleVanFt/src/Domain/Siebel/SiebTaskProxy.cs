@@ -6,6 +6,7 @@ using MelleVan.Ft.Util;
 using MelleVan.Ft.Sys;
 
 namespace MelleVan.Ft.Domain.Siebel {
+    using Object = System.Object;
     
 
     /// <summary>
@@ -21,7 +22,7 @@ namespace MelleVan.Ft.Domain.Siebel {
         static object[] m_properties = { "ClassName", "RepositoryName", "UIName" };
 
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTASKOBJECT_CLASSNAME;
+            return SIEBTASKOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

@@ -22,7 +22,7 @@ namespace MelleVan.Ft.Domain.Siebel {
                                                       "TaskStepTitle", "TaskViewTitle", "UIName"
                                                     };
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTASKSTEPOBJECT_CLASSNAME;
+            return SIEBTASKSTEPOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

@@ -13,7 +13,7 @@ namespace MelleVan.Ft.Domain.Siebel {
                                                       "StepCount", "TaskCount",
                                                      "ActiveTask"};
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTASKUIPANEOBJECT_CLASSNAME;
+            return SIEBTASKUIPANEOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

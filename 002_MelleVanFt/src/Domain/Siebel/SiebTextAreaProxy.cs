@@ -21,7 +21,7 @@ namespace MelleVan.Ft.Domain.Siebel {
         }
 
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTEXTAREAOBJECT_CLASSNAME;
+            return SIEBTEXTAREAOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

@@ -20,7 +20,7 @@ namespace MelleVan.Ft.Domain.Siebel {
         }
 
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTEXTOBJECT_CLASSNAME;
+            return SIEBTEXTOBJECT_CLASSNAME;
         }
 
         public override string GetRole() {

@@ -23,7 +23,7 @@ namespace MelleVan.Ft.Domain.Siebel {
         }
 
         public override string GetTestObjectClassName() {
-            return GeneratedConsts.SIEBTHREADBAROBJECT_CLASSNAME;
+            return SIEBTHREADBAROBJECT_CLASSNAME;
         }
 
         public override string GetRole() {
@@ -42,13 +42,13 @@ namespace MelleVan.Ft.Domain.Siebel {
         }
 
         /// <summary>
-        /// Normalizes a recorded "goto" in any case to "GoTo", matching the name used by
+        /// Normalizes a recorded "goto" in any case to "Goto", matching the name used by
         /// GetDataDrivableCommand.
         /// </summary>
         protected override string SuggestEventName(string eventName) {
 
             if (eventName.ToLower().CompareTo("goto") == 0) {
-                return "GoTo";
+                return "Goto";
             }
             
             return eventName;
@@ -64,7 +64,7 @@ namespace MelleVan.Ft.Domain.Siebel {
 
             // The datapool default is the active thread item, or an empty string when there is
             // none.
-            return MethodSpecification.ProxyMethod(this, "GoTo", new object[] { MethodSpecification.DatapoolRef(value) });
+            return MethodSpecification.ProxyMethod(this, "Goto", new object[] { MethodSpecification.DatapoolRef(value) });
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+    using Object = System.Object;
     public class SiebToolbarProxy : SiebelObjectProxy
     {
         protected const string TESTDATA_LIST = "list";

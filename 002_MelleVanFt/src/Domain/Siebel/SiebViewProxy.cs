@@ -173,7 +173,7 @@ namespace MelleVan.Ft.Domain.Siebel
 
 		public int AppletCount()
 		{
-			int siebelVersion = SiebelWrapperObject.GetVersion();
+			string siebelVersion = SiebelWrapperObject.GetVersion();
 
 			// Versions whose comparison with siebel77Version is zero or less are rejected before
 			// anything is submitted.
@@ -208,7 +208,7 @@ namespace MelleVan.Ft.Domain.Siebel
 
 		public string ActiveApplet()
 		{
-			int siebelVersion = SiebelWrapperObject.GetVersion();
+			string siebelVersion = SiebelWrapperObject.GetVersion();
 
 			if (compareVersion(siebelVersion, siebel77Version) <= 0)
 			{

@@ -25,6 +25,8 @@ using MelleVan.Ft.Sys.Graphical;
 using MelleVan.Ft.Domain.Siebel.Internal;
 
 namespace MelleVan.Ft.Domain.Siebel {
+	using Point = System.Drawing.Point;
+	using Object = System.Object;
 	/// <summary>
 	/// Base class for all Siebel test objects.  
 	/// This class implements IProxyTestObject and handles all communications related

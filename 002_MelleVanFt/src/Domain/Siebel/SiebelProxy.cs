@@ -16,6 +16,7 @@ using MelleVan.Ft.Domain.Siebel.Internal;
 
 namespace MelleVan.Ft.Domain.Siebel
 {	
+  using Object = System.Object;
   public class SiebCheckboxProxy: SiebelObjectProxy
   {       
     /// <summary>
@@ -755,7 +756,7 @@ namespace MelleVan.Ft.Domain.Siebel
         }
         // The runtime wrapper is released as soon as the id is read, so the COM reference is not
         // held until finalisation.
-        Marshal.ReleaseComObject( objElm );
+        if (Marshal.IsComObject(objElm)) Marshal.ReleaseComObject(objElm);
       }
       return retVal;
     }
@@ -1139,7 +1140,7 @@ namespace MelleVan.Ft.Domain.Siebel
         debug.Warning("GetSiebelApplicationNameFromRegistry - Error trying to get default application name from registry. " + ex.Message);
       }
       debug.Verbose("Returning application name:{0}", appName);
-      return defaultValue;
+      return appName;
     }
 
     private static void SetSiebelApplicationNameInRegistry(String defaultValue)

@@ -20,6 +20,7 @@ using MelleVan.Ft.Sys.Graphical.Events;
 
 namespace MelleVan.Ft.Domain.Siebel
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Summary description for SiebelTestDomainImplementation.
 	/// </summary>

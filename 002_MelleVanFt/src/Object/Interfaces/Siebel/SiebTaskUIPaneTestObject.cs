@@ -38,26 +38,26 @@ namespace MelleVan.Ft.Object.Interfaces.Siebel
 			InvokeProxyWithGuiDelay("Close");
 		}
 		/// <summary>
-		/// This sends the proxy method "Close", the same call made by Close().
+		/// This sends the proxy method "GotoInbox".
 		/// </summary>
 		public virtual void GotoInBox()
 		{
-			InvokeProxyWithGuiDelay("Close");
+			InvokeProxyWithGuiDelay("GotoInbox");
 		}
 		/// <summary>
-		/// This sends "GetClassCount" with an int signature, and the result is unboxed as int.
+		/// This sends "GetTaskByIndex" with an int signature; the result is the task's name.
 		/// </summary>
-		public virtual int GetTaskByIndex(int taskIndex)
+		public virtual string GetTaskByIndex(int taskIndex)
 		{
 			object[] parms = new object[]{taskIndex};
-			return (int)InvokeProxyWithGuiDelay("GetClassCount", "(I;)", parms);
+			return (string)InvokeProxyWithGuiDelay("GetTaskByIndex", "(I;)", parms);
 		}
 		/// <summary>
-		/// This also sends "GetClassCount" with "(I;)", the same call made by GetTaskByIndex.
+		/// This sends "GetStepByIndex" with "(I;)"; the result is the step's name.
 		/// </summary>
-		public virtual int GetStepByIndex(int stepIndex)
+		public virtual string GetStepByIndex(int stepIndex)
 		{
 			object[] parms = new object[]{stepIndex};
-			return (int)InvokeProxyWithGuiDelay("GetClassCount", "(I;)", parms);
+			return (string)InvokeProxyWithGuiDelay("GetStepByIndex", "(I;)", parms);
 		}
 	}}
