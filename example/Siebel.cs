@@ -36,6 +36,7 @@ namespace Example
 			type.AddItem("Customer");
 			type.AddItem("Partner");
 			type.AddItem("Retired").Enabled = false;
+			CASObject newRecord = applet.Add("SiebButton", "NewRecord", "New");
 			CASObject list = applet.Add("SiebList", "Contacts");
 			list.Add("SiebText", "Last Name");
 			list.Add("SiebText", "City");
@@ -94,12 +95,20 @@ namespace Example
 			{
 				Console.WriteLine("siebel: Select(\"Retired\") -> " + e.GetType().Name);
 			}
+			try
+			{
+				((SiebButtonProxy)domain.GetProxy(SiebelWrapperObject.Get(newRecord.ODS, Rectangle.Empty))).PerformAction();
+			}
+			catch (TypeLoadException e)
+			{
+				Console.WriteLine("siebel: PerformAction: click submitted (CAS op " + cas.LastOpId + "), then ClearFocus -> " + e.GetType().Name + " (Win32, not here)");
+			}
 			Console.WriteLine("siebel: recorded: " + text.GetProxyEvents());
 			SiebelInfoProviderHelper.GetSiebelCASInfoProvider().StopRecording(out err);
 			TestContext.SetRecorderRunning(false);
 
 			// Verification data and the datapool command.
-			SiebelObjectProxy contacts = (SiebelObjectProxy)domain.GetProxy(SiebelWrapperObject.Get(list.ODS, System.Drawing.Rectangle.Empty));
+			SiebelObjectProxy contacts = (SiebelObjectProxy)domain.GetProxy(SiebelWrapperObject.Get(list.ODS, Rectangle.Empty));
 			MelleVan.Ft.Vp.Impl.TestDataTable table = (MelleVan.Ft.Vp.Impl.TestDataTable)contacts.GetTestData("table");
 			Console.WriteLine("siebel: list table data: " + table.GetRowCount() + " rows, row 1: " + table.GetCell(1, 0) + " " + table.GetCell(1, 1)
 				+ "; Name text data: " + ((MelleVan.Ft.Vp.Impl.TestDataText)text.GetTestData("Text")).GetText() + "; datapool: " + text.GetDataDrivableCommand());

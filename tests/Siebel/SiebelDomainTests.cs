@@ -163,6 +163,11 @@ namespace Tests.Siebel
 			Assert.Equal("1|2", contacts.GetProperty("SelectedRows"));
 			Assert.Equal("Contacts Screen", Proxy(app.PageTabs).GetProperty("ActiveScreen"));
 			Assert.Equal("Jones", contacts.GetCellText("Last Name", 1));
+
+			// The click is submitted; the focus reset after it needs Win32 (kernel32), which is not here.
+			string lastOp = Cas.LastOpId;
+			Assert.ThrowsAny<TypeLoadException>(() => ((SiebButtonProxy)Proxy(app.NewRecord)).PerformAction());
+			Assert.Equal(int.Parse(lastOp) + 1, int.Parse(Cas.LastOpId));
 		}
 
 		[Fact]
