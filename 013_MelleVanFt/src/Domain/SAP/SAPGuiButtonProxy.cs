@@ -9,6 +9,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Button proxy; it reports the toggle test object class but rejects every toggle-state method,
 	/// since a push button holds no state.

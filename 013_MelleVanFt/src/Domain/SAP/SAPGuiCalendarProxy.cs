@@ -101,6 +101,19 @@ namespace MelleVan.Ft.Domain.SAP
 			return hashtable;
 		}
 
+		public override object GetProperty(string propertyName)
+		{
+			switch (propertyName)
+			{
+				case PROPERTY_FOCUSDATE:
+				case PROPERTY_FIRSTVISIBLEDATE:
+				case PROPERTY_SELECTIONINTERVAL:
+				case PROPERTY_TODAY:
+					return ConvertProperty(Submit(propertyName, "getproperty", null));
+			}
+			return base.GetProperty(propertyName);
+		}
+
 		public override Hashtable GetTestDataTypes()
 		{
 			Hashtable hashtable = new HashtableEx();

@@ -11,6 +11,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	public partial class SAPGuiCheckBoxProxy : SAPGuiVComponentProxy
 	{
 		protected const string PROPERTY_SELECTED = "Selected";

@@ -11,6 +11,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Combo box proxy that exposes the key and value lists and the selected entry.
 	/// </summary>
@@ -70,6 +71,24 @@ namespace MelleVan.Ft.Domain.SAP
 			hashtable.Add(PROPERTY_KEYS, GetPropertyInternal(PROPERTY_KEYS));
 			hashtable.Add(PROPERTY_VALUES, GetPropertyInternal(PROPERTY_VALUES));
 			return hashtable;
+		}
+
+		public override Object GetProperty(string propertyName)
+		{
+			switch (propertyName)
+			{
+				case PROPERTY_KEY:
+					return ConvertProperty(((GuiComboBox)theTestObject).Key);
+				case PROPERTY_VALUE:
+					return ConvertProperty(((GuiComboBox)theTestObject).Value);
+				case PROPERTY_REQUIRED:
+					return ConvertProperty(((GuiComboBox)theTestObject).Required);
+				case PROPERTY_KEYS:
+					return GetKeys();
+				case PROPERTY_VALUES:
+					return GetValues();
+			}
+			return base.GetProperty(propertyName);
 		}
 
 		private string[] GetKeys()
@@ -132,6 +151,21 @@ namespace MelleVan.Ft.Domain.SAP
 			types.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
 			types.Add(TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION);
 			return types;
+		}
+
+		/// <summary>
+		/// list: the values of all entries, in order; selected: the value shown.
+		/// </summary>
+		public override ITestData GetTestData(string testDataType)
+		{
+			switch (testDataType)
+			{
+				case TESTDATA_LIST:
+					return new TestDataList(new TestDataElementList(GetValues()));
+				case TESTDATA_SELECTED:
+					return new TestDataList(new TestDataElementList(new object[] { GetPropertyInternal(PROPERTY_VALUE) }));
+			}
+			return base.GetTestData(testDataType);
 		}
 	}
 }

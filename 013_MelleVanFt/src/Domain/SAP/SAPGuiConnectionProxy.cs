@@ -6,6 +6,7 @@ using MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	public class SAPGuiConnectionProxy :  SAPGuiContainerProxy
 	{
 		#region Attribute Fields

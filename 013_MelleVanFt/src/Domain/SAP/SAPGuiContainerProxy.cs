@@ -22,6 +22,41 @@ namespace MelleVan.Ft.Domain.SAP
 		#endregion
 
 		/// <summary>
+		/// The proxies of the container's children (connections, sessions or windows), in the
+		/// order of its Children collection.
+		/// </summary>
+		public override ProxyTestObject[] GetChildren()
+		{
+			SAPScripting.GuiComponentCollection children = ((SAPScripting.GuiContainer)theTestObject).Children;
+			ProxyTestObject[] proxies = new ProxyTestObject[children.Length];
+			for (int i = 0; i < proxies.Length; i++)
+			{
+				proxies[i] = domain.GetProxy(children.ElementAt(i), GetChannel());
+			}
+			return proxies;
+		}
+
+		public override object GetProperty(string propertyName)
+		{
+			if (propertyName == PROPERTY_CHILDREN)
+			{
+				return GetChildren();
+			}
+			return base.GetProperty(propertyName);
+		}
+
+		/// <summary>
+		/// The proxy of the component with this id, relative to this container (e.g.
+		/// "wnd[0]/usr/txtA" from a session) or absolute ("/app/con[0]/..."). Null when there is
+		/// none and raise is false.
+		/// </summary>
+		public ProxyTestObject FindById(string id, bool raise)
+		{
+			SAPScripting.GuiComponent component = ((SAPScripting.GuiContainer)theTestObject).FindById(id, raise);
+			return component == null ? null : domain.GetProxy(component, GetChannel());
+		}
+
+		/// <summary>
 		/// Flattens the tree: each unmapped child is replaced by its own mappable children,
 		/// recursively. Returns null, not an empty array, when nothing is found.
 		/// </summary>

@@ -8,6 +8,7 @@ using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Forwards grid calls by name through Submit, with "Method", "GetProperty" or "SetProperty"
 	/// choosing how each name is sent.

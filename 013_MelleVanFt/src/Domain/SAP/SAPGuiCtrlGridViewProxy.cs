@@ -132,6 +132,28 @@ namespace MelleVan.Ft.Domain.SAP
 		}
 
 		/// <summary>
+		/// The title of the column at a position in display order, or null for a position out of
+		/// range. The titles are read once into columnTitles, as the table control does.
+		/// </summary>
+		public string GetColumnTitle(int colIndex)
+		{
+			if (colIndex < 0)
+				return null;
+			if (columnTitles == null || colIndex >= columnTitles.Length)
+			{
+				GuiCollection columns = Submit(PROPERTY_COLUMNORDER, "getproperty", null) as GuiCollection;
+				if (columns == null)
+					return null;
+				columnTitles = new string[columns.Length];
+				for (int i = 0; i < columns.Length; i++)
+				{
+					columnTitles[i] = Submit("GetDisplayedColumnTitle", "method", new object[] { columns.ElementAt(i) }) as string;
+				}
+			}
+			return colIndex < columnTitles.Length ? columnTitles[colIndex] : null;
+		}
+
+		/// <summary>
 		/// Expands "2,5-7" into {2, 5, 6, 7}. Each number is followed by a comma, so the split
 		/// leaves one empty entry at the end, which the array length of Length-1 leaves out.
 		/// </summary>

@@ -7,6 +7,7 @@ using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	public class SAPGuiCtrlTextEditProxy : SAPGuiShellProxy
 	{
 		#region Attribute Fields

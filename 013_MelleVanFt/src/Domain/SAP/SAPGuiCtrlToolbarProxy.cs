@@ -42,6 +42,15 @@ namespace MelleVan.Ft.Domain.SAP
             return Properties;
         }
 
+        public override object GetProperty(string propertyName)
+        {
+            if (propertyName == PROPERTY_BUTTONCOUNT)
+            {
+                return this.ConvertProperty(this.Submit(PROPERTY_BUTTONCOUNT, "getproperty", null));
+            }
+            return base.GetProperty(propertyName);
+        }
+
         public override void SetProperty(string propertyName, object propertyValue)
         {
             switch (propertyName)
@@ -64,6 +73,24 @@ namespace MelleVan.Ft.Domain.SAP
             TestDataTypes.Add(TESTDATA_LIST, this.TESTDATA_LIST_DESCRIPTION);
 
             return TestDataTypes;
+        }
+
+        /// <summary>
+        /// list: the text of each button, by position.
+        /// </summary>
+        public override MelleVan.Ft.Vp.ITestData GetTestData(string testDataType)
+        {
+            if (testDataType == TESTDATA_LIST)
+            {
+                object count = this.GetPropertyInternal(PROPERTY_BUTTONCOUNT);
+                object[] texts = new object[count == null ? 0 : (int)count];
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    texts[i] = this.Submit("GetButtonText", "method", new object[] { i });
+                }
+                return new MelleVan.Ft.Vp.Impl.TestDataList(new MelleVan.Ft.Vp.Impl.TestDataElementList(texts));
+            }
+            return base.GetTestData(testDataType);
         }
     }
 }

@@ -13,6 +13,7 @@ using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	/// <summary>
 	/// An SAPGuiCtrlTreeProxy serves as a local stand-in for the GuiCtrlTree in the Application Under Test (AUT). 
 	/// </summary>
@@ -1132,6 +1133,17 @@ namespace MelleVan.Ft.Domain.SAP
 		public virtual int GetTreeType()
 		{
 			return (int)Submit("GetTreeType", "Method", null);
+		}
+
+		public virtual int GetSelectionMode()
+		{
+			return (int)Submit("GetSelectionMode", "Method", null);
+		}
+
+		public virtual string GetItemText(string key, string name)
+		{
+			Object[] pArgs = new Object[]{key, name};
+			return (string)Submit("GetItemText", "Method", pArgs);
 		}
 
 		public virtual int GetItemType(string key, string name)

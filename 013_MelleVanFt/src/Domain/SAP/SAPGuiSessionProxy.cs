@@ -10,6 +10,7 @@ using Rational;
 using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for a GUI session: exposes session properties to the test tool and forwards commands,
 	/// transactions and position lookups to the wrapped session object.

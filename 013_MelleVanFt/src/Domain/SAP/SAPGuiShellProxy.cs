@@ -10,6 +10,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Shell proxy that exposes the shell subtype, window handle and context menu and forwards
 	/// context menu selection.

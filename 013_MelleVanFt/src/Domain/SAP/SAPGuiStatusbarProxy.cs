@@ -10,6 +10,7 @@ using Rational;
 using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for a status bar; all of its message properties are read-only through this proxy.
 	/// </summary>

@@ -10,6 +10,7 @@ using MelleVan.Ft.Sys;
 using MelleVan.Ft.Util;
 using MelleVan.Ft.Vu;
 using MelleVan.Ft.Vp;
+using MelleVan.Ft.Vp.Impl;
 using MelleVan.Ft.Mapping;
 using ArgumentException = System.ArgumentException;
 using ArgumentNullException = System.ArgumentNullException;
@@ -90,6 +91,21 @@ namespace MelleVan.Ft.Domain.SAP
         }
 
         /// <summary>
+        /// LeftTab and SelectedTab give the proxies of those tabs.
+        /// </summary>
+        public override object GetProperty(string propertyName)
+        {
+            switch (propertyName)
+            {
+                case PROPERTY_LEFTTAB:
+                    return domain.GetProxy(((GuiTabStrip)theTestObject).LeftTab, GetChannel());
+                case PROPERTY_SELECTEDTAB:
+                    return domain.GetProxy(((GuiTabStrip)theTestObject).SelectedTab, GetChannel());
+            }
+            return base.GetProperty(propertyName);
+        }
+
+        /// <summary>
         /// Override to throw PropertyAccessException if trying to 
         /// set a readonly propery.
         /// </summary>
@@ -121,6 +137,28 @@ namespace MelleVan.Ft.Domain.SAP
             hashTable.Add(TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION);
 
             return hashTable;
+        }
+
+        /// <summary>
+        /// tab list: the texts of the tabs, in order; selected: the text of the selected tab.
+        /// </summary>
+        public override ITestData GetTestData(string testDataType)
+        {
+            switch (testDataType)
+            {
+                case TESTDATA_LIST:
+                    ArrayList texts = new ArrayList();
+                    foreach (ProxyTestObject child in GetChildren())
+                    {
+                        if (child is SAPGuiTabProxy)
+                            texts.Add(child.GetProperty(PROPERTY_TEXT));
+                    }
+                    return new TestDataList(new TestDataElementList(texts.ToArray()));
+                case TESTDATA_SELECTED:
+                    ProxyTestObject selected = GetPropertyInternal(PROPERTY_SELECTEDTAB) as ProxyTestObject;
+                    return new TestDataList(new TestDataElementList(selected == null ? new object[0] : new object[] { selected.GetProperty(PROPERTY_TEXT) }));
+            }
+            return base.GetTestData(testDataType);
         }
     }
 }

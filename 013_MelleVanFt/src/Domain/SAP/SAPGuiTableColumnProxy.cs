@@ -10,6 +10,7 @@ using Rational;
 using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP {
+	using Object = System.Object;
 	/// <summary>
 	/// Proxy for one table column; Title and Fixed are readable only, Selected and Width can be
 	/// set.

@@ -8,6 +8,7 @@ using MelleVan.Ft;
 using MelleVan.Ft.Domain;
 using MelleVan.Ft.Util;
 using MelleVan.Ft.Vp;
+using MelleVan.Ft.Vp.Impl;
 using MelleVan.Ft.Sys.Extension;
 using MelleVan.Ft.Sys;
 using MelleVan.Ft.Util.Logging;
@@ -508,6 +509,62 @@ namespace MelleVan.Ft.Domain.SAP
             ht.Add(TESTDATA_SELECTED_ROWS, TESTDATA_SELECTED_ROWS_DESCRIPTION);
             ht.Add(TESTDATA_SELECTED_COLUMNS, TESTDATA_SELECTED_COLUMNS_DESCRIPTION);
             return ht;
+        }
+
+        /// <summary>
+        /// list: every row's cell texts under the column titles; selected_rows: the same for the
+        /// selected rows; selected_columns: the titles of the selected columns.
+        /// </summary>
+        public override ITestData GetTestData(string testDataType)
+        {
+            switch (testDataType)
+            {
+                case TESTDATA_LIST:
+                    return GetRowsData(false);
+                case TESTDATA_SELECTED_ROWS:
+                    return GetRowsData(true);
+                case TESTDATA_SELECTED_COLUMNS:
+                    ArrayList titles = new ArrayList();
+                    GuiCollection columns = ((GuiTableControl)(object)theTestObject).Columns;
+                    for (int i = 0; i < ((ISapGenericCollection)columns).Length; i++)
+                    {
+                        GuiTableColumn column = (GuiTableColumn)((ISapGenericCollection)columns).ElementAt(i);
+                        if (column.Selected)
+                            titles.Add(column.Title);
+                    }
+                    return new TestDataList(new TestDataElementList(titles.ToArray()));
+            }
+            return base.GetTestData(testDataType);
+        }
+
+        /// <summary>
+        /// The texts of the cells of all rows (or of the selected ones), a row's cells read by
+        /// position from the absolute row, with the column titles as headers.
+        /// </summary>
+        private TestDataTable GetRowsData(bool selectedOnly)
+        {
+            TestDataTable table = new TestDataTable();
+            GuiTableControl tableControl = (GuiTableControl)(object)theTestObject;
+            int columnCount = ((ISapGenericCollection)tableControl.Columns).Length;
+            for (int c = 0; c < columnCount; c++)
+            {
+                table.SetColumnHeader(c, GetColumnTitle(c));
+            }
+            int rowCount = (int)Submit("RowCount", "getproperty", null);
+            for (int r = 0; r < rowCount; r++)
+            {
+                GuiTableRow row = tableControl.GetAbsoluteRow(r);
+                if (selectedOnly && !row.Selected)
+                    continue;
+                object[] cells = new object[columnCount];
+                for (int c = 0; c < columnCount; c++)
+                {
+                    object cell = row.GetType().InvokeMember("ElementAt", System.Reflection.BindingFlags.InvokeMethod, null, row, new object[] { c });
+                    cells[c] = ((GuiVComponent)cell).Text;
+                }
+                table.Add(cells);
+            }
+            return table;
         }
 
         #endregion Event Mapping

@@ -8,6 +8,7 @@ using MelleVan.Ft.Sys;
 using MelleVan.Ft.Util;
 using MelleVan.Ft.Vu;
 using MelleVan.Ft.Vp;
+using MelleVan.Ft.Vp.Impl;
 using MelleVan.Ft.Mapping;
 using ArgumentException = System.ArgumentException;
 using ArgumentNullException = System.ArgumentNullException;
@@ -89,6 +90,25 @@ namespace MelleVan.Ft.Domain.SAP
             hashTable.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
 
             return hashTable;
+        }
+
+        /// <summary>
+        /// list: the descriptive name of each item of the toolbar (its text, else its tooltip,
+        /// ...), in order.
+        /// </summary>
+        public override ITestData GetTestData(string testDataType)
+        {
+            if (testDataType == TESTDATA_LIST)
+            {
+                ProxyTestObject[] items = GetChildren();
+                object[] names = new object[items.Length];
+                for (int i = 0; i < items.Length; i++)
+                {
+                    names[i] = items[i].GetDescriptiveName();
+                }
+                return new TestDataList(new TestDataElementList(names));
+            }
+            return base.GetTestData(testDataType);
         }
     }
 

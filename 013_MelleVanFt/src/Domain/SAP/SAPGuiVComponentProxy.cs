@@ -18,6 +18,7 @@ using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.SAP
 {	
+	using Point = System.Drawing.Point;
 	public class SAPGuiVComponentProxy : SAPGuiComponentProxy, IGraphical
 	{
 		protected const string PROPERTY_TEXT           = "Text";
@@ -41,6 +42,11 @@ namespace MelleVan.Ft.Domain.SAP
 		/// Width and height of -1 mark "no area"; clipping uses this value for an invisible result.
 		/// </summary>
 		public readonly System.Drawing.Rectangle NullRectangle = new Rectangle( 0, 0, -1, -1 );
+
+		public SAPGuiVComponentProxy(SAPTestDomainImplementation domain, IChannel channel, object theTestObject)
+			: base(domain, channel, theTestObject)
+		{
+		}
 
 		public override string GetTestObjectClassName()
 		{

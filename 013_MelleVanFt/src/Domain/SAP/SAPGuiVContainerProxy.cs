@@ -9,6 +9,7 @@ using MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Container proxy that is never mapped itself and flattens unmappable descendants into its
 	/// list of mappable children.
@@ -123,6 +124,38 @@ namespace MelleVan.Ft.Domain.SAP
 				}
 			}
 			return children;
+		}
+
+		/// <summary>
+		/// The proxies of the container's children, in the order of its Children collection.
+		/// </summary>
+		public override ProxyTestObject[] GetChildren()
+		{
+			GuiComponentCollection children = ((GuiVContainer)theTestObject).Children;
+			ProxyTestObject[] proxies = new ProxyTestObject[children.Length];
+			for (int i = 0; i < proxies.Length; i++)
+			{
+				proxies[i] = domain.GetProxy(children.ElementAt(i), GetChannel());
+			}
+			return proxies;
+		}
+
+		public override Object GetProperty(string propertyName)
+		{
+			if (propertyName == PROPERTY_CHILDREN)
+			{
+				return GetChildren();
+			}
+			return base.GetProperty(propertyName);
+		}
+
+		/// <summary>
+		/// The proxy of the first descendant with this name and SAP type (e.g. "GuiMenu"), or null.
+		/// </summary>
+		public ProxyTestObject FindByName(string name, string type)
+		{
+			GuiComponent component = ((GuiVContainer)theTestObject).FindByName(name, type);
+			return component == null ? null : domain.GetProxy(component, GetChannel());
 		}
 
 		/// <summary>

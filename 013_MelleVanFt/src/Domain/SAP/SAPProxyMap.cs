@@ -20,6 +20,7 @@ using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP
 {
+	using Object = System.Object;
     /// <summary>
     /// Summary description for SAPProxyMap.
     /// </summary>
@@ -63,7 +64,7 @@ namespace MelleVan.Ft.Domain.SAP
                 // Proxy constructors are looked up with this (domain, channel, test object)
                 // signature.
                 proxyConstructorSignature = new Type[]
-                {typeof (SAPTestDomainImplementation), typeof (IChannel), typeof (ProxyTestObject)};
+                {typeof (SAPTestDomainImplementation), typeof (IChannel), typeof (object)};
             }
         }
 
