@@ -13,6 +13,7 @@ namespace Example
 			Console.WriteLine("host test context running: " + (context != null));
 			UIADomain.Load(context);
 			Siebel.Run();
+			SapDomain.Load(context);
 			return 0;
 		}
 	}
