@@ -21,9 +21,19 @@ using static Tests.Siebel.SiebelPage;
 namespace Tests.Siebel
 {
 	/// <summary>
+	/// The running test context is the host's for the whole process, and other parts' tests delete
+	/// it: the Siebel tests run by themselves.
+	/// </summary>
+	[CollectionDefinition("Siebel", DisableParallelization = true)]
+	public class SiebelCollection
+	{
+	}
+
+	/// <summary>
 	/// The Siebel domain (parts 002, 012) on the Siebel stand-in, from the loader on. One class: the
 	/// tests share the process-wide provider, the loaded domain and the test context.
 	/// </summary>
+	[Collection("Siebel")]
 	public class SiebelDomainTests
 	{
 		private readonly SiebelApp app = Fresh(new SiebelApp());
