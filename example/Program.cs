@@ -12,7 +12,7 @@ namespace Example
 			TestContext context = TestContext.GetRunningTestContext();
 			Console.WriteLine("host test context running: " + (context != null));
 			UIADomain.Load(context);
-			Siebel.Run();
+			SiebelDomain.Load();
 			SapDomain.Load(context);
 			return 0;
 		}
