@@ -1353,7 +1353,7 @@ namespace MelleVan.Ft.Domain.Net
         /// <returns>The bounding rectangle of the display or clipped portion of the subobject that is on the screen display.</returns>
         public override Rectangle GetClippedSubitemRect( SubitemInfo info )
         {
-            Rectangle dataGridRect = base.GetSubitemRect( info );
+            Rectangle dataGridRect = GetSubitemRect( info );
             //dataGridRect has rect only in client area. GetScreenRectangle does not give rect in client area.
             //hence convert the result in screen rect.
 

@@ -1,7 +1,7 @@
 namespace MelleVan.Ft.Domain.Net
 {
 	using System.Windows.Forms;
-	using State = MelleVan.Ft.Domain.State;
+	using State = MelleVan.Ft.Script.State;
 	using vp = MelleVan.Ft.Vp;
 	using impl = MelleVan.Ft.Vp.Impl;
 	using sys = MelleVan.Ft.Sys;

@@ -13,6 +13,8 @@ using MelleVan.Ft.Script;
 
 namespace MelleVan.Ft.Domain.Net
 {
+	using Object = System.Object;
+
 	/// <summary>
 	/// The NET domain proxy for .NET System.Windows.Forms.ToolStripItem.
 	/// </summary>
@@ -286,9 +288,9 @@ namespace MelleVan.Ft.Domain.Net
             }
             else if (propertyName.Equals(INDEXPROPERTY))
             {
-                // Requires the item to have a current parent. Otherwise GetCurrentParent returns
-                // null and a NullReferenceException is thrown.
-                obj = myTestObject.GetCurrentParent().Items.IndexOf(myTestObject);
+                // An item of a drop-down that is not shown has no current parent; its owner
+                // holds it then.
+                obj = (myTestObject.GetCurrentParent() ?? myTestObject.Owner).Items.IndexOf(myTestObject);
             }
             else
             {
@@ -310,7 +312,7 @@ namespace MelleVan.Ft.Domain.Net
         {
             Hashtable props = new HashtableEx(10);
             props[TEXTPROPERTY] = GetItemText();
-            props[INDEXPROPERTY] = myTestObject.GetCurrentParent().Items.IndexOf(myTestObject);
+            props[INDEXPROPERTY] = (myTestObject.GetCurrentParent() ?? myTestObject.Owner).Items.IndexOf(myTestObject);
 
             //if control does not have addedRecognitionProperty then call the GetMappableParent like you do
             //for the rest of children
@@ -366,8 +368,8 @@ namespace MelleVan.Ft.Domain.Net
 
 		public override ProxyTestObject GetMappableParent()
 		{
-            // Throws a NullReferenceException when the item has no current parent.
-            ToolStrip parent = myTestObject.GetCurrentParent();
+            // An item of a drop-down that is not shown has no current parent; its owner is used.
+            ToolStrip parent = myTestObject.GetCurrentParent() ?? myTestObject.Owner;
             Object obj = parent;
             //the ToolStrip object could be an independent object if the ToolStripDropDown is not open
             if (parent.IsDropDown)

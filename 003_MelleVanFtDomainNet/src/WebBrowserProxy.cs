@@ -10,7 +10,7 @@ namespace MelleVan.Ft.Domain.Net
   using Clipboard = System.Windows.Forms.Clipboard;
   using Css = System.Drawing.KnownColor;
   using Color = System.Drawing.Color;
-  using State = MelleVan.Ft.Domain.State;
+  using State = MelleVan.Ft.Script.State;
   using vp = MelleVan.Ft.Vp;
   using impl = MelleVan.Ft.Vp.Impl;
   using sys = MelleVan.Ft.Sys;
