@@ -14,6 +14,7 @@ namespace Example
 			UIADomain.Load(context);
 			SiebelDomain.Load();
 			SapDomain.Load(context);
+			NetDomain.Load(context);
 			return 0;
 		}
 	}
