@@ -19,6 +19,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
     using MelleVan.Ft.Script;
     using MelleVan.Ft.Sys;
     using MelleVan.Ft.Util;
+    using Button = System.Windows.Controls.Button;
 
     /// <summary>
     /// Proxy for a WPF CalendarItem that records clicks as Date, Location or Text subitems and

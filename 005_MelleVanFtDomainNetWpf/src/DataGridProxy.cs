@@ -29,6 +29,7 @@ using System.Reflection;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Rect = System.Windows.Rect;
     /// <summary>
     /// The proxy reads WPF visual state and automation peers, which need the main UI thread.
     /// </summary>
@@ -953,10 +954,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
               if (subitem is SCRIPT.List)
               {
                   SCRIPT.List list = (SCRIPT.List)subitem;
-                  // A list with other than three parts is first handed to the base drag. The
-                  // resize handling below assumes the form header, edge, position.
+                  // A list with other than three parts goes to the base drag. The resize
+                  // handling below takes the form header, edge, position.
                   if (list.GetSubitemCount() != 3)
                       base.Drag(modifiers, subitem);
+                  else
                   {
                       int size = 0;
                

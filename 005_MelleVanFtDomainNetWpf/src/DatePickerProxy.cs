@@ -20,6 +20,9 @@ using System.Windows.Shapes;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
+    using Button = System.Windows.Controls.Button;
+    using Size = System.Windows.Size;
     /// <summary>
     ///DatePickerProxy - This proxy represents a DatePicker of the target.
     /// </summary>

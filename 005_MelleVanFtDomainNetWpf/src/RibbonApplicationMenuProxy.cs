@@ -12,6 +12,7 @@ using MelleVan.Ft.Script;
 using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Image = System.Windows.Controls.Image;
     /// <summary>
     /// Proxy for the ribbon application menu that finds nested menu items and reports their click
     /// points.

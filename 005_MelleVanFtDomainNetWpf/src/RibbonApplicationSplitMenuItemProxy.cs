@@ -6,6 +6,7 @@ using System.Windows.Controls.Ribbon;
 using MelleVan.Ft.Value;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+	using Object = System.Object;
 	/// <summary>
 	/// <p>
 	/// This class is a proxy for TestObject, and it subclasses the

@@ -16,6 +16,7 @@ using System.Windows.Controls.Ribbon;
 using MelleVan.Ft.Domain.Net.Wpf;
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     /// <summary>
     /// RibbonButtonProxy - This proxy represents a RibbonButton of the target
     /// </summary>

@@ -10,6 +10,7 @@ using MelleVan.Ft.Vp;
 using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a ribbon check box that uses the ribbon Label instead of content for its text and
     /// name.

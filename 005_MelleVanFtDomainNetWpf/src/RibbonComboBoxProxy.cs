@@ -16,6 +16,7 @@ using MelleVan.Ft.Vp.Impl;
 
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Combo box variant: records clickDropDown when its toggle area is hit and reports selection
     /// and item count.

@@ -8,6 +8,7 @@ using System.Windows.Controls.Ribbon;
 using System.Windows.Media;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a generic ribbon control; bounds are taken from its automation peer.
     /// </summary>

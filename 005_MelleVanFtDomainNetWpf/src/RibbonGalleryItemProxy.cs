@@ -19,6 +19,7 @@ using MelleVan.Ft.Domain.Net.Wpf;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for an item inside a ribbon gallery. When the item sits in a menu-like parent, actions
     /// are recorded against that parent's test object, with this item as a subitem.

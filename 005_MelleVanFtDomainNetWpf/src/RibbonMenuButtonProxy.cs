@@ -16,6 +16,7 @@ using MelleVan.Ft.Vp.Impl;
 
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a ribbon menu button; records clicks on its drop-down toggle as clickDropDown and
     /// resolves gallery items as subitems.

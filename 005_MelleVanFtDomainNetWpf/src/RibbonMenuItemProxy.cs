@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Ribbon;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+	using Object = System.Object;
 	/// <summary>
 	/// <p>
 	/// This class is a proxy for TestObject, and it subclasses the

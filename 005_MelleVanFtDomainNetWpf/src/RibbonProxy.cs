@@ -23,6 +23,7 @@ using MelleVan.Ft.Service;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     /// <summary>
     /// RibbonProxy - This proxy represents a RibbonProxy of the target
     /// </summary>

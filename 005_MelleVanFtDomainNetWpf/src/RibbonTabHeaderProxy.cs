@@ -13,6 +13,7 @@ using MelleVan.Ft.Util;
 using MelleVan.Ft.Value;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a ribbon tab header; clicks are recorded against the parent Ribbon with a Header
     /// subitem.

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Ribbon;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Text box proxy that names itself by the ribbon label.
     /// </summary>

@@ -13,6 +13,7 @@ using MelleVan.Ft.Vp;
 using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
+    using Object = System.Object;
     /// <summary>
     /// Proxy for a ribbon toggle button; it is mapped only under a ribbon control and otherwise
     /// hands mouse actions to a mappable ancestor.

@@ -4,6 +4,7 @@ using System.Windows.Media;
 
 namespace MelleVan.Ft.Value.Property
 {
+    using Object = System.Object;
     public class GeometryPropertyConverter : IConvertPropertyClass
     {
         private const String SOURCE_CLASSNAME = "System.Windows.Media.Geometry";

@@ -12,6 +12,7 @@ using MelleVan.Ft.Util;
 using MelleVan.Ft.Object.Impl.Wpf;
 
 namespace MelleVan.Ft.Value.Property {
+	using Object = System.Object;
 	public class SolidColorBrushPropertyConverter : IConvertPropertyClass {
 
 		private const string SOURCE_CLASSNAME = "System.Windows.Media.SolidColorBrush";

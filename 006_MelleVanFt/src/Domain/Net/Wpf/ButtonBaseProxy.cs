@@ -17,6 +17,7 @@ using ACCESS=System.Windows.Automation;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     [ThreadingModelAttribute(ThreadingModel.SingleThreaded)]
     public class ButtonBaseProxy : ContentControlProxy
     {

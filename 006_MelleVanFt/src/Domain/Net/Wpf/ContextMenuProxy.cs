@@ -7,6 +7,7 @@ using System.Windows;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     [ThreadingModelAttribute(ThreadingModel.Any)]
     public class ContextMenuProxy : MenuBaseProxy
     {

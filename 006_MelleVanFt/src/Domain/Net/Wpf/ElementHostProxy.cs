@@ -5,7 +5,7 @@ using System.Windows.Forms.Integration;
 
 namespace MelleVan.Ft.Domain.Net.Wpf {
 	[ThreadingModel(ThreadingModel.Privaro)]
-	public class ElementHostProxy : ControlProxy {
+	public class ElementHostProxy : MelleVan.Ft.Domain.Net.ControlProxy {
 
 		public ElementHostProxy(NetTestDomainImplementation domain, IChannel channel, object theTestObject)
 			: base(domain, channel, theTestObject) {

@@ -22,6 +22,10 @@ using System.Windows.Automation.Peers;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
+    using Button = System.Windows.Controls.Button;
+    using Separator = System.Windows.Controls.Separator;
+    using DocumentViewerBase = System.Windows.Controls.Primitives.DocumentViewerBase;
     [ThreadingModel(ThreadingModel.FTNET)]
     public class FrameworkElementProxy : UIElementProxy
     {
@@ -35,7 +39,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 
         //Initialized in the constructor.
         //using the refernce to the in a type saf manner
-        private MSAFrameworkElement myTestObject;
+        protected MSAFrameworkElement myTestObject;
 
         protected Rectangle PredownScreenRect = Rectangle.Empty;
 

@@ -6,6 +6,7 @@ using System.Windows;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     /// <summary>
     /// Only stores the typed splitter; everything else comes from ControlProxy.
     /// </summary>

@@ -18,6 +18,7 @@ using ACCESS=System.Windows.Automation;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     [ThreadingModelAttribute(ThreadingModel.SingleThreaded)]
     public class HeaderedContentControlProxy : ContentControlProxy
     {

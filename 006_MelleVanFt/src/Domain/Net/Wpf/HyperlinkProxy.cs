@@ -16,6 +16,7 @@ using MelleVan.Ft.Value;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+	using Object = System.Object;
 	/// <summary>
 	/// Summary description for HyperlinkProxy.
 	/// </summary>

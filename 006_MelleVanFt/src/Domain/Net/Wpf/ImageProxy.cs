@@ -16,6 +16,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     [ThreadingModelAttribute(ThreadingModel.Any)]
     public class ImageProxy : FrameworkElementProxy
     {

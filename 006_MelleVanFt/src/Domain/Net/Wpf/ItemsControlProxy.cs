@@ -174,6 +174,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf {
 		}
 		
 		protected virtual ArrayList GetItemContainers() {
+			GenerateContainersForItems();
 			return (ArrayList) GetItemContainers(myItemsControlObject);
 		}
 		

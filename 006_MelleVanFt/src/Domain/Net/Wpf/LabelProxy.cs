@@ -13,6 +13,7 @@ using ACCESS=System.Windows.Automation;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     [ThreadingModelAttribute(ThreadingModel.SingleThreaded)]
     public class LabelProxy : ContentControlProxy
     {

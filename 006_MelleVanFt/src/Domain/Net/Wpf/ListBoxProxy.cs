@@ -25,6 +25,7 @@ using Image = MelleVan.Ft.Script.Image;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     /// <summary>
 	/// Summary description for ListBoxProxy.
 	/// </summary>

@@ -20,6 +20,7 @@ using MelleVan.Ft.Util;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Image = System.Windows.Controls.Image;
     /// <summary>
     /// A ObjectProxy for ListViewItem
     /// </summary>

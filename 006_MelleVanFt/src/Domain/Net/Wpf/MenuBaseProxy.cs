@@ -13,9 +13,12 @@ using System.Drawing;
 using System.Windows.Automation;
 using System.Windows.Interop;
 using System.Windows.Automation.Peers;
+using MelleVan.Ft.Vp;
+using MelleVan.Ft.Vp.Impl;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     [ThreadingModelAttribute(ThreadingModel.Any)]
     public class MenuBaseProxy : ItemsControlProxy
     {

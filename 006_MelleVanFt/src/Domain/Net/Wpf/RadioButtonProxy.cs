@@ -18,6 +18,7 @@ using MelleVan.Ft.Value.Property;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+	using Object = System.Object;
 	/// <summary>
 	/// WPF (.NET) RadioButtonProxy TestObject proxy. 
 	/// </summary>

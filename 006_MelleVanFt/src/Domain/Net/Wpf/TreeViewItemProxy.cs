@@ -20,6 +20,7 @@ using Image = System.Windows.Controls.Image;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
+    using Object = System.Object;
     /// -----------------------------------------------------------------------
     /// <summary>
     ///     This class is a proxy for a TreeViewItem class on the client side. 
@@ -774,7 +775,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 Subitem child = header.GetHeader();
                 if (child is Text || child is Script.Image)
                 {
-                    subitemInfo = FindSubitemInHeader(myTreeViewItemObject, subitem);
+                    subitemInfo = FindSubitemInHeader(myTreeViewItemObject, child);
                 }
                 else
                 {
