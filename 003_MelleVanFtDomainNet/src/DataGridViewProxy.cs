@@ -20,6 +20,7 @@ using Screen = MelleVan.Ft.Sys.Graphical.Screen;
 using Action = MelleVan.Ft.Script.Action;
 using ColumnHeader = MelleVan.Ft.Script.ColumnHeader;
 using Point = System.Drawing.Point;
+using Size = System.Drawing.Size;
 
 namespace MelleVan.Ft.Domain.Net
 {
