@@ -191,8 +191,23 @@ namespace Interop.SAPScripting
 
 		public bool Busy { get; set; }
 		public int TestToolMode { get; set; }
-		/// <summary>While true, changes made through the model raise Change.</summary>
-		public bool Record { get; set; }
+		private bool record;
+
+		/// <summary>While true, changes made through the model raise Change. Switching it on makes the
+		/// active window report its working pane size first ({M, resizeWorkingPane, width, height,
+		/// false}), as a session does when it starts to record.</summary>
+		public bool Record
+		{
+			get { return record; }
+			set
+			{
+				bool starts = value && !record;
+				record = value;
+				GuiFrameWindowClass window = ActiveWindow as GuiFrameWindowClass;
+				if (starts && window != null)
+					window.Changed("M", "resizeWorkingPane", window.WorkingPaneWidth, window.WorkingPaneHeight, false);
+			}
+		}
 		public string RecordFile { get; set; }
 
 		internal void OnChange(GuiComponentClass component, object[][] commands)

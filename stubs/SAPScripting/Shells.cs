@@ -1,5 +1,6 @@
 // Stand-in for SAP GUI's scripting object model: shells (controls with Type "GuiShell" and a SubType)
-// and their context menus, and the shells Toolbar, Picture, HTMLViewer, Calendar and TextEdit. The
+// and their context menus, and the shells Toolbar, Picture, HTMLViewer, OfficeIntegration, Calendar and
+// TextEdit. The
 // tree and grid view shells are in Tree.cs and GridView.cs.
 using System;
 using System.Collections.Generic;
@@ -84,6 +85,18 @@ namespace Interop.SAPScripting
 				level = entry;
 			}
 			Choose(item => item == entry, "selectContextMenuItemByPosition", PositionDesc);
+		}
+
+		/// <summary>Selects an entry of the open menu (a button's menu or the context menu) by its
+		/// function code.</summary>
+		public void SelectMenuItem(string Id)
+		{
+			Choose(item => item.FunctionCode == Id, "selectMenuItem", Id);
+		}
+
+		public void SelectMenuItemByText(string Text)
+		{
+			Choose(item => item.Text == Text, "selectMenuItemByText", Text);
 		}
 
 		/// <summary>Selects an entry of the open menu, closes the menu and reports the call.</summary>
@@ -226,16 +239,6 @@ namespace Interop.SAPScripting
 			toolbar.OpenMenu(this, Id);
 			Changed("M", "pressContextButton", Id);
 		}
-
-		public void SelectMenuItem(string Id)
-		{
-			Choose(item => item.FunctionCode == Id, "selectMenuItem", Id);
-		}
-
-		public void SelectMenuItemByText(string Text)
-		{
-			Choose(item => item.Text == Text, "selectMenuItemByText", Text);
-		}
 	}
 
 	/// <summary>A picture control (SubType "Picture"): each click is a round trip reported with its
@@ -294,6 +297,71 @@ namespace Interop.SAPScripting
 		{
 			OpenMenu(null);
 			Changed("M", "contextMenu");
+		}
+	}
+
+	/// <summary>An Office integration control (SubType "OfficeIntegration"): a document (HTML) and the
+	/// named collections of rows its macros read. What happens to the document is reported to the
+	/// back end, each call as {M, name, args...}.</summary>
+	public class GuiOfficeIntegrationClass : GuiShellBase
+	{
+		private readonly Dictionary<string, List<string>> contents = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+
+		public override string SubType { get { return "OfficeIntegration"; } }
+
+		/// <summary>The document shown ("" before one is set).</summary>
+		public string Document { get; private set; }
+
+		/// <summary>The rows of a collection (empty when there is none); names are not case-sensitive.</summary>
+		public IList<string> GetContent(string name)
+		{
+			List<string> rows;
+			return contents.TryGetValue(name, out rows) ? rows.AsReadOnly() : new List<string>().AsReadOnly();
+		}
+
+		/// <summary>Only table 0 is supported.</summary>
+		public void SetDocument(int Index, string Document)
+		{
+			if (Index != 0)
+				throw Refuse(GuiErrorIds.InvalidValue, "The control " + Id + " has no table " + Index + ".");
+			this.Document = Document ?? "";
+			Changed("M", "setDocument", Index, Document);
+		}
+
+		public void AppendRow(string Name, string Row)
+		{
+			List<string> rows;
+			if (!contents.TryGetValue(Name, out rows))
+				contents[Name] = rows = new List<string>();
+			rows.Add(Row ?? "");
+			Changed("M", "appendRow", Name, Row);
+		}
+
+		public void RemoveContent(string Name)
+		{
+			contents.Remove(Name);
+			Changed("M", "removeContent", Name);
+		}
+
+		public void SaveDocument(int Cookie, bool Changed) { Notify("saveDocument", Cookie, Changed); }
+		public void CloseDocument(int Cookie, bool EverChanged, bool ChangedAfterSave) { Notify("closeDocument", Cookie, EverChanged, ChangedAfterSave); }
+
+		public void CustomEvent(int Cookie, string EventName, int ParamCount, object Par1, object Par2, object Par3, object Par4,
+			object Par5, object Par6, object Par7, object Par8, object Par9, object Par10, object Par11, object Par12)
+		{
+			object[] parameters = { Par1, Par2, Par3, Par4, Par5, Par6, Par7, Par8, Par9, Par10, Par11, Par12 };
+			object[] args = new object[2 + Math.Max(0, Math.Min(ParamCount, 12))];
+			args[0] = Cookie;
+			args[1] = EventName;
+			Array.Copy(parameters, 0, args, 2, args.Length - 2);
+			Notify("customEvent", args);
+		}
+
+		/// <summary>A notice to the back end: a round trip.</summary>
+		private void Notify(string command, params object[] args)
+		{
+			RoundTrip();
+			this.Changed("M", command, args);
 		}
 	}
 

@@ -278,6 +278,55 @@ namespace Interop.SAPScripting
 		public GuiScrollbarClass HorizontalScrollbar { get; private set; }
 		GuiScrollbar GuiUserArea.VerticalScrollbar { get { return VerticalScrollbar; } }
 		GuiScrollbar GuiUserArea.HorizontalScrollbar { get { return HorizontalScrollbar; } }
+
+		/// <summary>The field of this Type (any type when empty) that comes right after a label whose
+		/// text is Text, among the children of the label's container; null when there is none.</summary>
+		public GuiComponent FindByLabel(string Text, string Type)
+		{
+			foreach (GuiComponentClass d in Descendants())
+			{
+				GuiLabelClass label = d as GuiLabelClass;
+				if (label == null || label.Text != Text)
+					continue;
+				int next = label.owner.kids.IndexOf(label) + 1;
+				GuiComponentClass field = next < label.owner.kids.Count ? label.owner.kids[next] : null;
+				if (field != null && (string.IsNullOrEmpty(Type) || field.Type == Type))
+					return field;
+			}
+			return null;
+		}
+
+		private readonly List<string> contextMenuItems = new List<string>();
+
+		/// <summary>The function code of the last context menu entry selected.</summary>
+		public string SelectedFunctionCode { get; private set; }
+
+		/// <summary>Builds the model: an entry (a function code) of the screen's context menu.</summary>
+		public void AddContextMenuItem(string functionCode)
+		{
+			contextMenuItems.Add(functionCode);
+		}
+
+		public void SelectContextMenuItem(string FunctionCode)
+		{
+			ChooseContextMenuItem(contextMenuItems.IndexOf(FunctionCode), "selectContextMenuItem", FunctionCode);
+		}
+
+		/// <summary>The description is the entry's position in the menu, counting from 0.</summary>
+		public void SelectContextMenuItemByPosition(string PositionDesc)
+		{
+			int position;
+			ChooseContextMenuItem(int.TryParse(PositionDesc, out position) ? position : -1, "selectContextMenuItemByPosition", PositionDesc);
+		}
+
+		private void ChooseContextMenuItem(int position, string command, string argument)
+		{
+			if (position < 0 || position >= contextMenuItems.Count)
+				throw Refuse(GuiErrorIds.NotFound, "The context menu of " + Id + " has no entry " + argument + ".");
+			SelectedFunctionCode = contextMenuItems[position];
+			RoundTrip();
+			Changed("M", command, argument);
+		}
 	}
 
 	/// <summary>A scroll bar of a user area or table control. Moving it is a round trip, reported on the

@@ -107,6 +107,14 @@ namespace MelleVan.Ft.Domain.SAP
 			return base.GetProxySAPEventInfo(component, commandArray);
 		}
 
+		/// <summary>
+		/// Presses the button, as Press steps are recorded.
+		/// </summary>
+		public virtual void Press()
+		{
+			Invoke("Press");
+		}
+
 		public virtual void SetSelected(bool select)
 		{
 			throw new MelleVan.Ft.UnsupportedMethodException(GetObjectClassName(), "SetSelected");

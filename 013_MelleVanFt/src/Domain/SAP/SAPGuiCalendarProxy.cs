@@ -114,6 +114,25 @@ namespace MelleVan.Ft.Domain.SAP
 			return base.GetProperty(propertyName);
 		}
 
+		/// <summary>
+		/// FocusDate, FirstVisibleDate and SelectionInterval are written to the calendar by name
+		/// (yyyyMMdd dates); Today can only be read.
+		/// </summary>
+		public override void SetProperty(string propertyName, object propertyValue)
+		{
+			switch (propertyName)
+			{
+				case PROPERTY_FOCUSDATE:
+				case PROPERTY_FIRSTVISIBLEDATE:
+				case PROPERTY_SELECTIONINTERVAL:
+					Invoke("set_" + propertyName, null, new object[] { propertyValue.ToString() });
+					return;
+				case PROPERTY_TODAY:
+					throw new PropertyAccessException(String.Format("{0}.{1}", GetObjectClassName(), propertyName));
+			}
+			base.SetProperty(propertyName, propertyValue);
+		}
+
 		public override Hashtable GetTestDataTypes()
 		{
 			Hashtable hashtable = new HashtableEx();
@@ -206,6 +225,20 @@ namespace MelleVan.Ft.Domain.SAP
 			SetProperty(PROPERTY_SELECTIONINTERVAL, selectionInterval);
 		}
 
+
+		// The calendar's own calls, passed on to the SAP calendar by name; dates are yyyyMMdd.
+		public void ContextMenu(int ctxMenuId, int ctxMenuCellRow, int ctxMenuCellCol, String dateBegin, String dateEnd) { Invoke("ContextMenu", null, new object[] { ctxMenuId, ctxMenuCellRow, ctxMenuCellCol, dateBegin, dateEnd }); }
+		public String CreateDate(int day, int month, int year) { return (String)Invoke("CreateDate", null, new object[] { day, month, year }); }
+		public int GetDay(String date) { return (int)Invoke("GetDay", null, new object[] { date }); }
+		public int GetMonth(String date) { return (int)Invoke("GetMonth", null, new object[] { date }); }
+		public int GetYear(String date) { return (int)Invoke("GetYear", null, new object[] { date }); }
+		public String GetWeekday(String date) { return (String)Invoke("GetWeekday", null, new object[] { date }); }
+		public int GetWeekNumber(String date) { return (int)Invoke("GetWeekNumber", null, new object[] { date }); }
+		public int IsWeekend(String date) { return (int)Invoke("IsWeekend", null, new object[] { date }); }
+		public String GetToday() { return (String)Invoke("get_Today"); }
+		public void SelectMonth(int month, int year) { Invoke("SelectMonth", null, new object[] { month, year }); }
+		public void SelectWeek(int week, int year) { Invoke("SelectWeek", null, new object[] { week, year }); }
+		public void SelectRange(String from, String to) { Invoke("SelectRange", null, new object[] { from, to }); }
 
 		/// <summary>
 		/// Builds yyyyMMdd; month and day are padded to two digits, for example 2024-3-7 gives

@@ -24,6 +24,14 @@ namespace MelleVan.Ft.Domain.SAP
 			((GuiCheckBox)theTestObject).Selected = selected;
 		}
 
+		/// <summary>
+		/// A check box is set, not pressed (the toggle test object offers Press for buttons).
+		/// </summary>
+		public virtual void Press()
+		{
+			throw new MelleVan.Ft.UnsupportedMethodException(GetObjectClassName(), "Press");
+		}
+
 		public override Object GetProperty(string propertyName)
 		{
 			if (propertyName == PROPERTY_SELECTED)

@@ -91,6 +91,19 @@ namespace MelleVan.Ft.Domain.SAP
 			return base.GetProperty(propertyName);
 		}
 
+		/// <summary>
+		/// Chooses the entry with this key (SetKey) or this value (SetValue).
+		/// </summary>
+		public void SetKey(string key)
+		{
+			Invoke("set_Key", null, new Object[] { key });
+		}
+
+		public void SetValue(string value)
+		{
+			Invoke("set_Value", null, new Object[] { value });
+		}
+
 		private string[] GetKeys()
 		{
 			string[] keys = null;

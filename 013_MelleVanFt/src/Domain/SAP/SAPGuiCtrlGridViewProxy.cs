@@ -97,6 +97,104 @@ namespace MelleVan.Ft.Domain.SAP
 
 
 		/// <summary>
+		/// The value properties are read from the grid by name; SelectedColumns, SelectedCells and
+		/// ColumnOrder are collections, given as string arrays.
+		/// </summary>
+		public override object GetProperty(string propertyName)
+		{
+			switch (propertyName)
+			{
+				case PROPERTY_CURRENTCELLROW:
+				case PROPERTY_CURRENTCELLCOLUMN:
+				case PROPERTY_SELECTEDROWS:
+				case PROPERTY_FIRSTVISIBLEROW:
+				case PROPERTY_FIRSTVISIBLECOLUMN:
+				case PROPERTY_TITLE:
+				case PROPERTY_TOOLBARBUTTONCOUNT:
+				case PROPERTY_FROZENCOLUMNCOUNT:
+				case PROPERTY_ROWCOUNT:
+				case PROPERTY_COLUMNCOUNT:
+				case PROPERTY_SELECTIONMODE:
+				case PROPERTY_VISIBLEROWCOUNT:
+					return ConvertProperty(Submit(propertyName, "getproperty", null));
+				case PROPERTY_SELECTEDCOLUMNS:
+				case PROPERTY_SELECTEDCELLS:
+				case PROPERTY_COLUMNORDER:
+					GuiCollection collection = (GuiCollection)Submit(propertyName, "getproperty", null);
+					string[] values = new string[collection.Length];
+					for (int i = 0; i < values.Length; i++)
+					{
+						values[i] = collection.ElementAt(i).ToString();
+					}
+					return values;
+			}
+			return base.GetProperty(propertyName);
+		}
+
+		// The grid's own calls, passed on to the SAP grid view by name.
+		public void SetCurrentCellRow(int row) { Invoke("set_CurrentCellRow", null, new object[] { row }); }
+		public void SetCurrentCellColumn(string column) { Invoke("set_CurrentCellColumn", null, new object[] { column }); }
+		public void SetSelectedRows(string rows) { Invoke("set_SelectedRows", null, new object[] { rows }); }
+		public void SetFirstVisibleRow(int row) { Invoke("set_FirstVisibleRow", null, new object[] { row }); }
+		public void SetFirstVisibleColumn(string column) { Invoke("set_FirstVisibleColumn", null, new object[] { column }); }
+		public void SetCurrentCell(int row, string column) { Invoke("SetCurrentCell", null, new object[] { row, column }); }
+		public void SetColumnWidth(string column, int width) { Invoke("SetColumnWidth", null, new object[] { column, width }); }
+		public void SelectColumn(string column) { Invoke("SelectColumn", null, new object[] { column }); }
+		public void DeselectColumn(string column) { Invoke("DeselectColumn", null, new object[] { column }); }
+		public void SelectAll() { Invoke("SelectAll"); }
+		public void ClearSelection() { Invoke("ClearSelection"); }
+		public void SelectionChanged() { Invoke("SelectionChanged"); }
+		public void CurrentCellMoved() { Invoke("CurrentCellMoved"); }
+		public void Click(int row, string column) { Invoke("Click", null, new object[] { row, column }); }
+		public void DoubleClick(int row, string column) { Invoke("DoubleClick", null, new object[] { row, column }); }
+		public void PressButton(int row, string column) { Invoke("PressButton", null, new object[] { row, column }); }
+		public void PressTotalRow(int row, string column) { Invoke("PressTotalRow", null, new object[] { row, column }); }
+		public void ClickCurrentCell() { Invoke("ClickCurrentCell"); }
+		public void DoubleClickCurrentCell() { Invoke("DoubleClickCurrentCell"); }
+		public void PressButtonCurrentCell() { Invoke("PressButtonCurrentCell"); }
+		public void PressTotalRowCurrentCell() { Invoke("PressTotalRowCurrentCell"); }
+		public void PressColumnHeader(string column) { Invoke("PressColumnHeader", null, new object[] { column }); }
+		public void PressEnter() { Invoke("PressEnter"); }
+		public void PressF1() { Invoke("PressF1"); }
+		public void PressF4() { Invoke("PressF4"); }
+		public void ContextMenu() { Invoke("ContextMenu"); }
+		public void PressToolbarButton(string id) { Invoke("PressToolbarButton", null, new object[] { id }); }
+		public void PressToolbarContextButton(string id) { Invoke("PressToolbarContextButton", null, new object[] { id }); }
+		public void SelectToolbarMenuItem(string id) { Invoke("SelectToolbarMenuItem", null, new object[] { id }); }
+		public void ModifyCell(int row, string column, string value) { Invoke("ModifyCell", null, new object[] { row, column, value }); }
+		public void ModifyCheckBox(int row, string column, bool check) { Invoke("ModifyCheckBox", null, new object[] { row, column, check }); }
+		public void InsertRows(string rows) { Invoke("InsertRows", null, new object[] { rows }); }
+		public void DeleteRows(string rows) { Invoke("DeleteRows", null, new object[] { rows }); }
+		public void DuplicateRows(string rows) { Invoke("DuplicateRows", null, new object[] { rows }); }
+		public void MoveRows(int fromRow, int toRow, int destRow) { Invoke("MoveRows", null, new object[] { fromRow, toRow, destRow }); }
+		public string GetCellValue(int row, string column) { return (string)Invoke("GetCellValue", null, new object[] { row, column }); }
+		public string GetCellType(int row, string column) { return (string)Invoke("GetCellType", null, new object[] { row, column }); }
+		public bool GetCellChangeable(int row, string column) { return (bool)Invoke("GetCellChangeable", null, new object[] { row, column }); }
+		public bool GetCellCheckBoxChecked(int row, string column) { return (bool)Invoke("GetCellCheckBoxChecked", null, new object[] { row, column }); }
+		public int GetCellMaxLength(int row, string column) { return (int)Invoke("GetCellMaxLength", null, new object[] { row, column }); }
+		public int GetRowTotalLevel(int row) { return (int)Invoke("GetRowTotalLevel", null, new object[] { row }); }
+		public int GetColumnPosition(string column) { return (int)Invoke("GetColumnPosition", null, new object[] { column }); }
+		public string GetDisplayedColumnTitle(string column) { return (string)Invoke("GetDisplayedColumnTitle", null, new object[] { column }); }
+		public string GetToolbarButtonId(int buttonPos) { return (string)Invoke("GetToolbarButtonId", null, new object[] { buttonPos }); }
+		public string GetToolbarButtonText(int buttonPos) { return (string)Invoke("GetToolbarButtonText", null, new object[] { buttonPos }); }
+		public string GetToolbarButtonType(int buttonPos) { return (string)Invoke("GetToolbarButtonType", null, new object[] { buttonPos }); }
+		public bool GetToolbarButtonEnabled(int buttonPos) { return (bool)Invoke("GetToolbarButtonEnabled", null, new object[] { buttonPos }); }
+		public bool GetToolbarButtonChecked(int buttonPos) { return (bool)Invoke("GetToolbarButtonChecked", null, new object[] { buttonPos }); }
+
+		/// <summary>
+		/// The name of the first column (in display order) whose title is columnTitle, or null.
+		/// </summary>
+		public string GetColumnName(string columnTitle)
+		{
+			foreach (string column in (string[])GetProperty(PROPERTY_COLUMNORDER))
+			{
+				if (columnTitle == GetDisplayedColumnTitle(column))
+					return column;
+			}
+			return null;
+		}
+
+		/// <summary>
 		/// Takes the next-to-last comma-separated part of the id and reads the number after its
 		/// last '['; for "x[1,4],y" that part is "x[1" and gives 1. Returns -1 for null, no comma,
 		/// or text that is not a number.

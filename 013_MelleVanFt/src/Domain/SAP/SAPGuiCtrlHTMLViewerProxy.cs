@@ -26,6 +26,12 @@ namespace MelleVan.Ft.Domain.SAP
 			return "Html";
 		}
 
+		// The viewer's own calls, passed on to the SAP HTML viewer by name.
+		public void SapEvent(string frameName, string postData, string url) { Invoke("SapEvent", null, new object[] { frameName, postData, url }); }
+		public void ContextMenu() { Invoke("ContextMenu"); }
+		public void SelectMenuItem(string id) { Invoke("SelectMenuItem", null, new object[] { id }); }
+		public void SelectMenuItemByText(string text) { Invoke("SelectMenuItemByText", null, new object[] { text }); }
+
 		/// <summary>
 		/// A null table means this control offers no test data types.
 		/// </summary>

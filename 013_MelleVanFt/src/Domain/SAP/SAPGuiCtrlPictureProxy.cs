@@ -45,6 +45,27 @@ namespace MelleVan.Ft.Domain.SAP
 			return props;
 		}
 		
+		public override object GetProperty(string propertyName)
+		{
+			switch (propertyName)
+			{
+				case PROPERTY_DISPLAYMODE:
+				case PROPERTY_ICON:
+				case PROPERTY_URL:
+					return ConvertProperty(Submit(propertyName, "getproperty", null));
+			}
+			return base.GetProperty(propertyName);
+		}
+
+		// The picture's own calls, passed on to the SAP picture control by name; points are in
+		// the control's or the picture's pixels.
+		public void ClickControlArea(int x, int y) { Invoke("ClickControlArea", null, new object[] { x, y }); }
+		public void ClickPictureArea(int x, int y) { Invoke("ClickPictureArea", null, new object[] { x, y }); }
+		public void DoubleClickControlArea(int x, int y) { Invoke("DoubleClickControlArea", null, new object[] { x, y }); }
+		public void DoubleClickPictureArea(int x, int y) { Invoke("DoubleClickPictureArea", null, new object[] { x, y }); }
+		public void ContextMenu(int x, int y) { Invoke("ContextMenu", null, new object[] { x, y }); }
+		public void SelectMenuItemByText(string text) { Invoke("SelectMenuItemByText", null, new object[] { text }); }
+
 		/// <summary>
 		/// DisplayMode, Icon and Url can only be read; other names go to the base class.
 		/// </summary>

@@ -92,5 +92,20 @@ namespace MelleVan.Ft.Domain.SAP
             }
             return base.GetTestData(testDataType);
         }
+
+        // The toolbar's own calls, passed on to the SAP toolbar control by name; buttons by id or
+        // by position.
+        public void PressButton(string id) { this.Invoke("PressButton", null, new object[] { id }); }
+        public void PressContextButton(string id) { this.Invoke("PressContextButton", null, new object[] { id }); }
+        public void SelectMenuItem(string id) { this.Invoke("SelectMenuItem", null, new object[] { id }); }
+        public void SelectMenuItemByText(string text) { this.Invoke("SelectMenuItemByText", null, new object[] { text }); }
+        public string GetMenuItemIdFromPosition(int pos) { return (string)this.Invoke("GetMenuItemIdFromPosition", null, new object[] { pos }); }
+        public string GetButtonId(int pos) { return (string)this.Invoke("GetButtonId", null, new object[] { pos }); }
+        public string GetButtonText(int pos) { return (string)this.Invoke("GetButtonText", null, new object[] { pos }); }
+        public string GetButtonType(int pos) { return (string)this.Invoke("GetButtonType", null, new object[] { pos }); }
+        public string GetButtonTooltip(int pos) { return (string)this.Invoke("GetButtonTooltip", null, new object[] { pos }); }
+        public string GetButtonIcon(int pos) { return (string)this.Invoke("GetButtonIcon", null, new object[] { pos }); }
+        public bool GetButtonEnabled(int pos) { return (bool)this.Invoke("GetButtonEnabled", null, new object[] { pos }); }
+        public bool GetButtonChecked(int pos) { return (bool)this.Invoke("GetButtonChecked", null, new object[] { pos }); }
     }
 }

@@ -73,7 +73,8 @@ namespace MelleVan.Ft.Domain.SAP
 				if (nodePath.CompareTo("") != 0) //avoid crash if command spec contains invalid nodekey
 				{
 					SAPMethodInfo methodInfo;
-					methodInfo.method = methodName;
+					// The tree reports "changeCheckbox"; the proxy's methods are ChangeCheckBox(ByKey).
+					methodInfo.method = methodName.Replace("ChangeCheckbox", "ChangeCheckBox");
 					methodInfo.component = component;
 					
 					// Extra arguments start at index 3; for a command with five elements, count is
@@ -892,6 +893,13 @@ namespace MelleVan.Ft.Domain.SAP
 			string nodeKey = GetKeyFromSubitemPath( nodePath as List);
 			Object[] pArgs = new Object[]{nodeKey, itemName};
 			Submit("DoubleClickItem", "Method", pArgs);
+		}
+
+
+		public virtual void DoubleClickNodeByKey(string nodeKey)
+		{
+			Object[] pArgs = new Object[]{nodeKey};
+			Submit("DoubleClickNode", "Method", pArgs);
 		}
 
 

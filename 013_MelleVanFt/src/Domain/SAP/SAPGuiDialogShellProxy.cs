@@ -245,6 +245,32 @@ namespace MelleVan.Ft.Domain.SAP
         {
             throw new UnsupportedMethodException(GetObjectClassName(), "SendVKey");
         }
+
+        /// <see cref="TopWindow.Close"/>
+        public void Close()
+        {
+            Invoke("Close");
+        }
+
+        public void CreateSession()
+        {
+            throw new UnsupportedMethodException(GetObjectClassName(), "CreateSession");
+        }
+
+        public ProxyTestObject FindByLabel(string text, string type)
+        {
+            throw new UnsupportedMethodException(GetObjectClassName(), "FindByLabel");
+        }
+
+        public void SetVerticalScrollBar(Position position)
+        {
+            throw new UnsupportedMethodException(GetObjectClassName(), "SetVerticalScrollBar");
+        }
+
+        public void SetHorizontalScrollBar(Position position)
+        {
+            throw new UnsupportedMethodException(GetObjectClassName(), "SetHorizontalScrollBar");
+        }
         #endregion
 
 

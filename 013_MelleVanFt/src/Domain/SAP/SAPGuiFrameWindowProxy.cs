@@ -571,6 +571,30 @@ null,
               ((GuiFrameWindow)theTestObject).SendVKey(vKey);
         }
 
+        ///<see cref = "GuiFrameWindow.ResizeWorkingPane" />
+        public void ResizeWorkingPane(int width, int height, bool throwOnFail)
+        {
+            Invoke("ResizeWorkingPane", null, new Object[] { width, height, throwOnFail });
+        }
+
+        /// <summary>
+        /// The window's user area (usr) finds fields by label and scrolls.
+        /// </summary>
+        public ProxyTestObject FindByLabel(string text, string type)
+        {
+            return ((SAPGuiUserAreaProxy)FindById("usr", true)).FindByLabel(text, type);
+        }
+
+        public void SetVerticalScrollBar(Position position)
+        {
+            ((SAPGuiUserAreaProxy)FindById("usr", true)).SetVerticalScrollBar(position);
+        }
+
+        public void SetHorizontalScrollBar(Position position)
+        {
+            ((SAPGuiUserAreaProxy)FindById("usr", true)).SetHorizontalScrollBar(position);
+        }
+
         ///<see cref = "GuiFrameWindow.HardCopy" />
         public string HardCopy(string fileName)
         {

@@ -130,6 +130,27 @@ namespace MelleVan.Ft.Domain.SAP
             properties.Add(PROPERTY_HIGHLIGHTED, GetPropertyInternal(PROPERTY_HIGHLIGHTED));
             return properties;
         }
+        /// <summary>
+        /// MaxLength, Numerical, CaretPosition and Highlighted are read from the label by name.
+        /// </summary>
+        public override object GetProperty(String propertyName)
+        {
+            switch (propertyName)
+            {
+                case PROPERTY_MAXLENGTH:
+                case PROPERTY_NUMERICAL:
+                case PROPERTY_CARETPOSITION:
+                case PROPERTY_HIGHLIGHTED:
+                    return ConvertProperty(Submit(propertyName, "getproperty", null));
+            }
+            return base.GetProperty(propertyName);
+        }
+
+        public void SetCaretPosition(int position)
+        {
+            Invoke("set_CaretPosition", null, new object[] { position });
+        }
+
         /// <see cref="ValueProvider.SetText"/>
         /// <exception cref="UnsupportedMethodException">We do not allow the setting of labels.</exception>
         public override void SetText(String text)

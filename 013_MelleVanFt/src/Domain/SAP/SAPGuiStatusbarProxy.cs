@@ -73,6 +73,29 @@ namespace MelleVan.Ft.Domain.SAP {
             }
         }
 
+        /// <summary>
+        /// The message properties are read from the status bar by name.
+        /// </summary>
+        public override Object GetProperty(String propertyName) {
+
+            switch (propertyName) {
+
+                case PROPERTY_MESSAGETYPE:
+                case PROPERTY_MESSAGEID:
+                case PROPERTY_MESSAGENUMBER:
+                case PROPERTY_MESSAGEASPOPUP:
+                    return ConvertProperty(Submit(propertyName, "getproperty", null));
+            }
+            return base.GetProperty(propertyName);
+        }
+
         #endregion
+
+        /// <summary>
+        /// The parameter at this index of the message shown (the status bar's MessageParameter).
+        /// </summary>
+        public String get_MessageParameter(int index) {
+            return (String)Invoke("get_MessageParameter", null, new Object[] { index });
+        }
     }
 }

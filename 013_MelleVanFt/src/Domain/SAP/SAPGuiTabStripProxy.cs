@@ -129,6 +129,22 @@ namespace MelleVan.Ft.Domain.SAP
             }
         }
 
+        /// <summary>
+        /// Selects the first tab whose text is tabText.
+        /// </summary>
+        public void SelectTab(string tabText)
+        {
+            foreach (ProxyTestObject child in GetChildren())
+            {
+                if (child is SAPGuiTabProxy && tabText.Equals(child.GetProperty(PROPERTY_TEXT)))
+                {
+                    ((SAPGuiTabProxy)child).Select();
+                    return;
+                }
+            }
+            throw new SubitemNotFoundException(tabText);
+        }
+
         public override Hashtable GetTestDataTypes()
         {
             // A fresh table on each call, so callers may change it without affecting later calls.

@@ -167,6 +167,70 @@ namespace MelleVan.Ft.Domain.SAP
         }
 
         /// <summary>
+        /// The scroll bars' position, range and page size; -1 when the user area has no such
+        /// scroll bar, as for the table control.
+        /// </summary>
+        public override object GetProperty(string propertyName)
+        {
+            GuiScrollbar scrollbar = null;
+            if (propertyName.StartsWith(".Vert"))
+                scrollbar = ((GuiUserArea)theTestObject).VerticalScrollbar;
+            else if (propertyName.StartsWith(".Horz"))
+                scrollbar = ((GuiUserArea)theTestObject).HorizontalScrollbar;
+            else
+                return base.GetProperty(propertyName);
+
+            switch (propertyName)
+            {
+                case PROPERTY_VERT_POS:
+                case PROPERTY_HORZ_POS:
+                    return ConvertProperty(scrollbar == null ? -1 : ((ISapScrollbarTarget)scrollbar).Position);
+                case PROPERTY_VERT_MAX:
+                case PROPERTY_HORZ_MAX:
+                    return ConvertProperty(scrollbar == null ? -1 : ((ISapScrollbarTarget)scrollbar).Maximum);
+                case PROPERTY_VERT_MIN:
+                case PROPERTY_HORZ_MIN:
+                    return ConvertProperty(scrollbar == null ? -1 : ((ISapScrollbarTarget)scrollbar).Minimum);
+                case PROPERTY_VERT_PAGESIZE:
+                case PROPERTY_HORZ_PAGESIZE:
+                    return ConvertProperty(scrollbar == null ? -1 : ((ISapScrollbarTarget)scrollbar).PageSize);
+            }
+            return base.GetProperty(propertyName);
+        }
+
+        /// <summary>
+        /// Scrolls the user area, as SetVerticalScrollBar steps are recorded.
+        /// </summary>
+        public void SetVerticalScrollBar(Position position)
+        {
+            ((ISapScrollbarTarget)((GuiUserArea)theTestObject).VerticalScrollbar).Position = position.GetPosition();
+        }
+
+        public void SetHorizontalScrollBar(Position position)
+        {
+            ((ISapScrollbarTarget)((GuiUserArea)theTestObject).HorizontalScrollbar).Position = position.GetPosition();
+        }
+
+        /// <summary>
+        /// The proxy of the field of this type (any type for an empty one) that a label with this
+        /// text names, or null.
+        /// </summary>
+        public ProxyTestObject FindByLabel(string text, string type)
+        {
+            return ProxyOf(Invoke("FindByLabel", null, new object[] { text, type }));
+        }
+
+        public void SelectContextMenuItem(string functionCode)
+        {
+            Invoke("SelectContextMenuItem", null, new object[] { functionCode });
+        }
+
+        public void SelectContextMenuItemByPosition(string positionDescription)
+        {
+            Invoke("SelectContextMenuItemByPosition", null, new object[] { positionDescription });
+        }
+
+        /// <summary>
         /// Null, not an empty table, tells callers that the user area offers no test data types.
         /// </summary>
         public override Hashtable GetTestDataTypes()

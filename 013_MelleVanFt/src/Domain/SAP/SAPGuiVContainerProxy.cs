@@ -131,13 +131,28 @@ namespace MelleVan.Ft.Domain.SAP
 		/// </summary>
 		public override ProxyTestObject[] GetChildren()
 		{
-			GuiComponentCollection children = ((GuiVContainer)theTestObject).Children;
-			ProxyTestObject[] proxies = new ProxyTestObject[children.Length];
+			return ProxiesOf(((GuiVContainer)theTestObject).Children);
+		}
+
+		/// <summary>
+		/// The proxies of the components of a collection, in its order.
+		/// </summary>
+		protected ProxyTestObject[] ProxiesOf(GuiComponentCollection components)
+		{
+			ProxyTestObject[] proxies = new ProxyTestObject[components.Length];
 			for (int i = 0; i < proxies.Length; i++)
 			{
-				proxies[i] = domain.GetProxy(children.ElementAt(i), GetChannel());
+				proxies[i] = domain.GetProxy(components.ElementAt(i), GetChannel());
 			}
 			return proxies;
+		}
+
+		/// <summary>
+		/// The proxy of a component, or null for none.
+		/// </summary>
+		protected ProxyTestObject ProxyOf(object component)
+		{
+			return component == null ? null : domain.GetProxy(component, GetChannel());
 		}
 
 		public override Object GetProperty(string propertyName)
@@ -156,6 +171,38 @@ namespace MelleVan.Ft.Domain.SAP
 		{
 			GuiComponent component = ((GuiVContainer)theTestObject).FindByName(name, type);
 			return component == null ? null : domain.GetProxy(component, GetChannel());
+		}
+
+		/// <summary>
+		/// The proxy of the component with this id, relative to this container (e.g. "usr/txtA"
+		/// from a window) or absolute ("/app/con[0]/..."); null when there is none and raise is
+		/// false.
+		/// </summary>
+		public ProxyTestObject FindById(string id, bool raise)
+		{
+			return ProxyOf(Invoke("FindById", null, new object[] { id, raise }));
+		}
+
+		/// <summary>
+		/// The proxy of the first descendant with this name and SAP type number (TypeAsNumber), or
+		/// null.
+		/// </summary>
+		public ProxyTestObject FindByNameEx(string name, long type)
+		{
+			return ProxyOf(Invoke("FindByNameEx", null, new object[] { name, (int)type }));
+		}
+
+		/// <summary>
+		/// The proxies of all descendants with this name and SAP type (any type for an empty one).
+		/// </summary>
+		public ProxyTestObject[] FindAllByName(string name, string type)
+		{
+			return ProxiesOf((GuiComponentCollection)Invoke("FindAllByName", null, new object[] { name, type }));
+		}
+
+		public ProxyTestObject[] FindAllByNameEx(string name, long type)
+		{
+			return ProxiesOf((GuiComponentCollection)Invoke("FindAllByNameEx", null, new object[] { name, (int)type }));
 		}
 
 		/// <summary>

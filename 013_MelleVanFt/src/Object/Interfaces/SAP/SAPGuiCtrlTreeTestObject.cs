@@ -348,21 +348,14 @@ namespace MelleVan.Ft.Object.Interfaces.SAP
 			InvokeProxyWithGuiDelay("SelectNode", "(L.script.Subitem;)", nodePath); 
 		}
 
-		/// <summary>
-		/// The name sent is SelecteditemColumn, with a lowercase i. The proxy receives this string,
-		/// so keep its spelling.
-		/// </summary>
 		public virtual string SelectedItemColumn()
 		{
-			return (string)InvokeProxyWithGuiDelay("SelecteditemColumn"); 
+			return (string)InvokeProxyWithGuiDelay("SelectedItemColumn"); 
 		}
 
-		/// <summary>
-		/// Sent as SelecteditemNode, spelled the same way as SelecteditemColumn.
-		/// </summary>
 		public virtual string SelectedItemNode()
 		{
-			return (string)InvokeProxyWithGuiDelay("SelecteditemNode"); 
+			return (string)InvokeProxyWithGuiDelay("SelectedItemNode"); 
 		}
 
 		public virtual void  SelectItemByKey(string nodeKey, string itemName)
