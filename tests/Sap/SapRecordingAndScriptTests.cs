@@ -208,7 +208,7 @@ namespace Tests.Sap
 			usr.VerticalScrollbar.SetRange(0, 10, 5);
 			window.SetVerticalScrollBar(new Position(4));
 			Assert.Equal(4, Proxy(usr).GetProperty(".VertScrollBarPosition"));
-			Assert.Same(Proxy(user), window.InvokeProxy("FindByLabel", "(L.String;L.String;)", "User", "GuiTextField"));
+			Assert.Equal(Proxy(user).GetProperty("Id"), ((TestObject)window.InvokeProxy("FindByLabel", "(L.String;L.String;)", "User", "GuiTextField")).GetProperty("Id"));
 			sessionObject.StartTransaction("va01");
 			Assert.Equal("VA01", sessionObject.GetSessionInfo()["Transaction"]);
 			Assert.Equal("F1", sessionObject.GetVKeyDescription(1));
@@ -343,12 +343,12 @@ namespace Tests.Sap
 		{
 			SAPTopLevelTestObject window = new SAPTopLevelTestObject(new SpyMappedTestObject(Proxy(session.MainWindow)));
 
-			// The proxies a find gives back; the host hands them to the script as test objects.
-			Assert.Same(Proxy(user), window.InvokeProxy("FindById", "(L.String;Z)", "usr/txtUSER", false));
+			// The proxies a find gives back reach the script as test objects bound to them.
+			Assert.Equal(Proxy(user).GetProperty("Id"), ((TestObject)window.InvokeProxy("FindById", "(L.String;Z)", "usr/txtUSER", false)).GetProperty("Id"));
 			Assert.Null(window.InvokeProxy("FindById", "(L.String;Z)", "usr/txtNONE", false));
-			Assert.Same(Proxy(keep), window.InvokeProxy("FindByNameEx", "(L.String;J)", "KEEP", (long)keep.TypeAsNumber));
-			Assert.Equal(new[] { Proxy(usr.Children.ElementAt(0)), Proxy(user) },
-				(ProxyTestObject[])window.InvokeProxy("FindAllByName", "(L.String;L.String;)", "USER", ""));
+			Assert.Equal(Proxy(keep).GetProperty("Id"), ((TestObject)window.InvokeProxy("FindByNameEx", "(L.String;J)", "KEEP", (long)keep.TypeAsNumber)).GetProperty("Id"));
+			Assert.Equal(new[] { Proxy(usr.Children.ElementAt(0)).GetProperty("Id"), Proxy(user).GetProperty("Id") },
+				((TestObject[])window.InvokeProxy("FindAllByName", "(L.String;L.String;)", "USER", "")).Select(found => found.GetProperty("Id")));
 		}
 
 		// ----- playback of mouse actions -------------------------------------------------------

@@ -43,7 +43,9 @@ namespace MelleVan.Ft.Object
 		/// take <paramref name="args"/>, and returns its result. The signature string names the
 		/// proxy's overload for the real host; here the arguments choose it. A bound proxy is called
 		/// on its channel; when it asks for a channel switch (ChannelSwitchException), the host's
-		/// part is done: the runnable runs on the base channel and its result is returned.
+		/// part is done: the runnable runs on the base channel and its result is returned. A proxy
+		/// (or an array of proxies) that the method returns comes back as a test object bound to it,
+		/// of the class the proxy names, as the host hands it to the script.
 		/// </summary>
 		public virtual System.Object InvokeProxy(string method, string methodSignature, params System.Object[] args)
 		{
@@ -58,15 +60,29 @@ namespace MelleVan.Ft.Object
 				try
 				{
 					if (channel == null)
-						return Call(candidate, args);
-					return channel.Send(new CallRunnable(this, candidate, args));
+						return ToScriptValue(Call(candidate, args));
+					return ToScriptValue(channel.Send(new CallRunnable(this, candidate, args)));
 				}
 				catch (ChannelSwitchException e)
 				{
-					return e.RunOnBaseChannel();
+					return ToScriptValue(e.RunOnBaseChannel());
 				}
 			}
 			throw new MissingMethodException(boundObject.GetType().FullName, method + methodSignature);
+		}
+
+		private static System.Object ToScriptValue(System.Object value)
+		{
+			ProxyTestObject proxy = value as ProxyTestObject;
+			if (proxy != null)
+				return CreateTestObject(proxy);
+			ProxyTestObject[] proxies = value as ProxyTestObject[];
+			if (proxies == null)
+				return value;
+			TestObject[] testObjects = new TestObject[proxies.Length];
+			for (int i = 0; i < proxies.Length; ++i)
+				testObjects[i] = proxies[i] == null ? null : CreateTestObject(proxies[i]);
+			return testObjects;
 		}
 
 		/// <summary>The channel of proxies that have none of their own (the application's side).</summary>
