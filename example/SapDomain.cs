@@ -40,22 +40,6 @@ namespace Example
 			Console.WriteLine("SAP find /wnd[0]/usr/txtUSER: status " + found.GetStatus() + ", " + field.GetType().Name
 				+ ", text data \"" + field.GetTestData("text") + "\"");
 
-			// Recording, as the host's recorder starts it: a change in the session becomes a script step,
-			// and the recorder is told that the SAP domain has events. Playback of a step through the
-			// SAP test object of the main window.
-			var recorder = new BaseActionRecorderEventService();
-			ServiceBroker.GetServiceBroker().ProvideService(typeof(IActionRecorderEventService).FullName, recorder);
-			var domainProxy = (MelleVan.Ft.Domain.SAP.SAPDomainProxy)domain.GetDomainProxy();
-			domainProxy.PrepareDomainsForRecording();
-			for (int i = 0; i < 500 && !session.Record; i++)
-				System.Threading.Thread.Sleep(10);
-			((Interop.SAPScripting.GuiVComponent)field.GetObject()).Text = "ddic";
-			session.MainWindow.SendVKey(0);
-			Console.WriteLine("SAP recorded for domain " + recorder.GetPendingEventsDomain() + ": " + domainProxy.GetProxyEvents());
-			domainProxy.PrepareToStop();
-			var window = new MelleVan.Ft.Object.Interfaces.SAP.SAPTopLevelTestObject(new MelleVan.Ft.Object.Map.SpyMappedTestObject(domain.GetProxy(session.MainWindow)));
-			window.ResizeWorkingPane(100, 40, false);
-			Console.WriteLine("SAP played back ResizeWorkingPane(100, 40, False): working pane " + session.MainWindow.WorkingPaneWidth + "x" + session.MainWindow.WorkingPaneHeight);
 		}
 	}
 }
