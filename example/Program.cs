@@ -15,6 +15,7 @@ namespace Example
 			SiebelDomain.Load();
 			SapDomain.Load(context);
 			NetDomain.Load(context);
+			NetPBDomain.Load(context);
 			return 0;
 		}
 	}

@@ -27,6 +27,7 @@ namespace MelleVan.Ft.Domain.Net.PB
     using Rectangle = System.Drawing.Rectangle;
     using Screen = MelleVan.Ft.Sys.Graphical.Screen;
     using Message = MelleVan.Ft.Util.Message;
+    using Object = System.Object;
 
     /// <summary>
     /// Proxy for the DataWindow control.
@@ -486,7 +487,7 @@ namespace MelleVan.Ft.Domain.Net.PB
             int.TryParse(describeResult, out widthColumn);
 
 
-            int visibleTableWidth = myTestObject.Width; //DataWindow width, x-coordinate of RIGHT edge of visible area
+            int visibleTableWidth = ((Control)theTestObject).Width; //DataWindow width, x-coordinate of RIGHT edge of visible area
             // The column x, width and scroll position are all in DataWindow units, so the
             // control's pixel width is converted before it is compared with them.
             int visibleTableWidthUnits = UtilityWrapper.PixelsToUnits(visibleTableWidth, Axis.X);
@@ -708,7 +709,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 
                     // Column graphic objects and other detail objects are both named by the object
                     // name. The check only chooses which path builds the column.
-                    if (gob.GetType().Name.CompareTo("GraphicObjectColumn") == 0)
+                    if (gob.TypeName.CompareTo("GraphicObjectColumn") == 0)
                         column = getSubitemForColumn(gob);
                     else
                         column = new Column(new Name(gob.Name));
@@ -740,13 +741,13 @@ namespace MelleVan.Ft.Domain.Net.PB
             ObjectAtPointerWrapper objAtPointer = myTestObject.ObjectUnderMouse;
             GraphicObjectWrapper gobColumnObj = objAtPointer.Gob;
 
-            if (gobColumnObj.GetType().Name.CompareTo("GraphicObjectEditableColumn") == 0)
+            if (gobColumnObj.TypeName.CompareTo("GraphicObjectEditableColumn") == 0)
             {
 
                 Point localPoint = ((Control)theTestObject).PointToClient(point);
 
-                int ObjectX = UtilityWrapper.UnitsToPixels((int)gobColumnObj.X, Axis.X);
-                int ObjectY = UtilityWrapper.UnitsToPixels((int)gobColumnObj.Y, Axis.Y);
+                int ObjectX = UtilityWrapper.UnitsToPixels(gobColumnObj.X.Value, Axis.X);
+                int ObjectY = UtilityWrapper.UnitsToPixels(gobColumnObj.Y.Value, Axis.Y);
                 pointWRTCell.X = localPoint.X - ObjectX;
 
                 int rowNum = myTestObject.ObjectUnderMouse.RowNumber;

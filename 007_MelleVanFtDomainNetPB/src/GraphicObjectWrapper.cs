@@ -2,6 +2,8 @@ using System;
 using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
+    using Object = System.Object;
+
     /// <summary>
     /// Wraps a graphic object. Every property tolerates a null inner object and falls back to its
     /// default.
@@ -29,6 +31,14 @@ namespace MelleVan.Ft.Domain.Net.PB
                 return retVal;
             }
         }
+        /// <summary>
+        /// The class name of the wrapped graphic object; empty when there is none.
+        /// </summary>
+        public String TypeName
+        {
+            get { return graphicObject == null ? "" : graphicObject.GetType().Name; }
+        }
+
         /// <summary>
         /// Defaults to true, so an unreadable object reads as empty.
         /// </summary>

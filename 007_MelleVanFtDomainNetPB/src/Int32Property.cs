@@ -2,6 +2,8 @@ using System;
 using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
+    using Object = System.Object;
+
     /// <summary>
     /// Wraps a value object whose own Value property holds the int.
     /// </summary>

@@ -13,6 +13,8 @@ using MelleVan.Ft.Domain.Net;
 
 namespace MelleVan.Ft.Domain.Net.PB
 {
+	using Object = System.Object;
+
 	/// <summary>
 	/// RadioButtonProxy
 	/// </summary>
