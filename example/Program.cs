@@ -16,6 +16,7 @@ namespace Example
 			SapDomain.Load(context);
 			NetDomain.Load(context);
 			WpfProxies.Load(context);
+			NetPBDomain.Load(context);
 			return 0;
 		}
 	}
