@@ -23,7 +23,6 @@ namespace MelleVan.Ft.Object.Interfaces.SL { public sealed class NamespaceMarker
 namespace ZenbeRo { public sealed class NamespaceMarker { } }
 namespace ZenbeRoRuntimeProxies { public sealed class NamespaceMarker { } }
 namespace ZenbeRoStdlibProxies { public sealed class NamespaceMarker { } }
-namespace Rational { public sealed class NamespaceMarker { } }
 namespace rtxftnet { public sealed class NamespaceMarker { } }
 namespace MelleVan.Util { public sealed class NamespaceMarker { } }
 namespace MelleVan.Sys { public sealed class NamespaceMarker { } }
