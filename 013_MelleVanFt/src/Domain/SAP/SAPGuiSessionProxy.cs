@@ -5,7 +5,6 @@ using MelleVan.Ft.Script;
 using MelleVan.Ft.Domain;
 
 using MelleVan.Ft.Sys;
-using Rational;
 // If your test object is an SAP object then use Interop directly.
 using Interop.SAPScripting;
 
