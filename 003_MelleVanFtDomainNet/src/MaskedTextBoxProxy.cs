@@ -9,7 +9,6 @@ using MelleVan.Ft.Vp.Impl;
 namespace MelleVan.Ft.Domain.Net
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// The NET domain proxy for System.Windows.Forms.MaskedTextBox.
 	/// </summary>

@@ -14,7 +14,6 @@ using MelleVan.Ft.Script;
 namespace MelleVan.Ft.Domain.Net
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// The NET domain proxy for .NET System.Windows.Forms.ToolStripItem.
 	/// </summary>

@@ -140,7 +140,7 @@ namespace MelleVan.Ft.Domain.UIA
         /// </summary>
         public void SetState(Script.State state)
         {
-            if (Script.State.Selected().Equals(state))
+            if (state == Script.State.Selected())
             {
                 Select();
             }

@@ -17,7 +17,6 @@ using MelleVan.Ft.Domain.Net;
 namespace MelleVan.Ft.Domain.Net.PB
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// CheckBoxProxy is a proxy-object used for PowerClass recordings
 	/// in the .NET domain.

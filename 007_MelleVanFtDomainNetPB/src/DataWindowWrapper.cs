@@ -6,7 +6,6 @@ using System.Windows.Forms;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Wraps a PowerBuilder data-window object and forwards reads and calls to it by reflection, so
     /// this assembly never references the PowerBuilder types directly.

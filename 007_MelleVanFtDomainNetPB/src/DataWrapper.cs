@@ -4,7 +4,6 @@ using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Holds a data object but never reads it.
     /// </summary>

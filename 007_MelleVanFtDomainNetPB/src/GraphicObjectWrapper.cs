@@ -3,7 +3,6 @@ using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Wraps a graphic object. Every property tolerates a null inner object and falls back to its
     /// default.

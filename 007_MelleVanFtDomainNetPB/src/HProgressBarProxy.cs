@@ -5,7 +5,6 @@ using MelleVan.Ft.Domain;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     class HProgressBarProxy : ControlProxy
     {
         public HProgressBarProxy(NetTestDomainImplementation domain, IChannel channel, Object theTestObject) : base(domain,channel,theTestObject)

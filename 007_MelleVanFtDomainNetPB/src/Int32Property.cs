@@ -3,7 +3,6 @@ using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Wraps a value object whose own Value property holds the int.
     /// </summary>

@@ -4,7 +4,6 @@ using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Wraps a band object. Type falls back to BandType.None when the band cannot be read.
     /// </summary>

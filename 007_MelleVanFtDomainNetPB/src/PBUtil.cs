@@ -5,7 +5,6 @@ using System.Reflection;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     class PBUtil
     {
         static FtDebug debug = new FtDebug("RadioButtonProxy");

@@ -16,7 +16,6 @@ using Point = System.Drawing.Point;
 namespace MelleVan.Ft.Domain.Net.PB
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// PBFormProxy is a proxy-object used for PowerClass recordings
 	/// in the .NET domain.

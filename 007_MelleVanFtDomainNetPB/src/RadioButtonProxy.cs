@@ -14,7 +14,6 @@ using MelleVan.Ft.Domain.Net;
 namespace MelleVan.Ft.Domain.Net.PB
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// RadioButtonProxy
 	/// </summary>

@@ -17,7 +17,6 @@ using Point = System.Drawing.Point;
 namespace MelleVan.Ft.Domain.Net.PB
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// RichEditControlProxy is a class representing a .NET RichEditControl.
 	/// RichEditControls are used for simple text entry.

@@ -5,7 +5,6 @@ using System.Reflection;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     public class UtilityWrapper
     {
         static FtDebug debug = new FtDebug("UtilityWrapper");

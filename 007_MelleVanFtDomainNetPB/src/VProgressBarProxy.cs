@@ -16,7 +16,6 @@ using MelleVan.Ft.Vp.Impl;
 namespace MelleVan.Ft.Domain.Net.PB
 {
 	using Object = System.Object;
-
 	/// <summary>
 	/// Summary description for VProgressBarProxy.
 	/// </summary>

@@ -14,7 +14,6 @@ using Point = System.Drawing.Point;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Proxy for an owner-drawn WinForms MainMenu. It maps a subitem path onto screen rectangles by
     /// walking the managed menu tree and the accessible-object tree side by side.

@@ -3,7 +3,6 @@ using MelleVan.Ft.Util;
 namespace MelleVan.Ft.Domain.Net.PB
 {
     using Object = System.Object;
-
     /// <summary>
     /// Wraps a dwObject returned by Get_dwObject; Name is empty when the object is null or has no
     /// Name.

@@ -138,9 +138,14 @@ namespace MelleVan.Ft.Script
 			this.state = state;
 		}
 
-		public static State Selected() { return new State(SELECTED); }
-		public static State NotSelected() { return new State(NOT_SELECTED); }
-		public static State Indeterminate() { return new State(INDETERMINATE); }
+		private static readonly State selected = new State(SELECTED);
+		private static readonly State notSelected = new State(NOT_SELECTED);
+		private static readonly State indeterminate = new State(INDETERMINATE);
+
+		/// <summary>The one instance of each state, so states compare by reference too.</summary>
+		public static State Selected() { return selected; }
+		public static State NotSelected() { return notSelected; }
+		public static State Indeterminate() { return indeterminate; }
 
 		public int GetState() { return state; }
 		public bool IsSelected() { return state == SELECTED; }
