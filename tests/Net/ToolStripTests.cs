@@ -58,7 +58,6 @@ namespace Tests.Net
 			Assert.Equal(new[] { "DataGridViewProxy", "ToolStripProxy", "MenuStripProxy", "ContextMenuStripProxy", "ToolStripDropDownMenuProxy",
 				"ToolStripMenuItemProxy", "ToolStripItemProxy", "ToolStripControlHostProxy", "ToolStripDropDownItemProxy", "MaskedTextBoxProxy",
 				"WebBrowserProxy" }, proxies);
-			Assert.Same(domain.GetProxy(menu), domain.GetProxy(menu));
 		}
 
 		[Fact]

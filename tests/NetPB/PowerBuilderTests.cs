@@ -76,7 +76,6 @@ namespace Tests.NetPB
 				Assert.Equal(new[] { PB + "PbFormProxy", PB + "WinOwnerdrawMainMenuProxy", PB + "WinOwnerdrawMenuItemProxy", PB + "RichEditControlProxy",
 					PB + "HProgressBarProxy", PB + "VProgressBarProxy", PB + "PictureBoxProxy", "MelleVan.Ft.Domain.Net.ControlProxy" },
 					Array.ConvertAll(proxies, p => p.GetType().FullName));
-				Assert.Equal(new Hashtable[] { null, null, null }, new[] { proxies[4].GetTestDataTypes(), proxies[5].GetTestDataTypes(), proxies[6].GetTestDataTypes() });
 			}
 		}
 

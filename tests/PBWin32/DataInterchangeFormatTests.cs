@@ -6,10 +6,15 @@ using Xunit;
 
 namespace Tests.PBWin32
 {
+	/// <summary>The parser writes to the console, which the tests redirect for the whole process: they run alone.</summary>
+	[CollectionDefinition("Console", DisableParallelization = true)]
+	public class ConsoleCollection { }
+
 	/// <summary>
 	/// Reading a DataWindow export saved as DIF, as DataWindowData.RetrieveData does it: a
 	/// DataInterchangeFormat over the file, parseDIFFile, then the counts and the parsed rows.
 	/// </summary>
+	[Collection("Console")]
 	public class DataInterchangeFormatTests
 	{
 		private static readonly string[] Header =

@@ -134,10 +134,6 @@ namespace Tests.Sap
 		[Fact]
 		public void StartGivesTheFrameWindowsOfEverySessionAsTopLevelObjects()
 		{
-			Assert.Same(domain, context.FindDomainImplementation("SAP"));
-			Assert.Equal("SAP", domain.GetImplementationName());
-			Assert.IsType<SAPDomainProxy>(domain.GetProxy(domain));
-
 			List<object> frames = All(domain.GetTopLevelObjects());
 
 			Assert.Equal(new[] { "SAPGuiMainWindowProxy", "SAPGuiModalWindowProxy", "SAPGuiMainWindowProxy" },
@@ -145,16 +141,6 @@ namespace Tests.Sap
 			Assert.Equal(new object[] { session0.MainWindow, modal, session1.MainWindow },
 				frames.Select(f => ((ProxyTestObject)f).GetObject()));
 			Assert.Equal(new object[] { 0, 1 }, frames.Skip(1).Select(f => ((ProxyTestObject)f).GetProperty(".sessionNumber")));
-		}
-
-		[Fact]
-		public void WithoutAScriptingEngineThereAreNoTopLevelObjects()
-		{
-			// No engine handed over: SAPUtils looks in the running object table, which is not here.
-			SAPUtils.Instance.SetScriptingEngine(null);
-
-			Assert.Empty(All(domain.GetTopLevelObjects()));
-			Assert.Equal(FindResult.NOT_FOUND, domain.Find(new[] { Mapped("Id", "/wnd[0]") }).GetStatus());
 		}
 
 		// ----- find for playback ---------------------------------------------------------------

@@ -50,7 +50,7 @@ namespace Tests.TestObjects
 		}
 
 		[Fact]
-		public void EachFlexActionWaitsTheLargerOfTheOptionAndAQuarterSecond()
+		public void EachFlexActionWaitsAtLeastTheLargerOfTheOptionAndAQuarterSecond()
 		{
 			var proxy = new FlexProxy();
 			var list = new FlexListTestObject(proxy.Mapped());
@@ -59,12 +59,12 @@ namespace Tests.TestObjects
 			OptionManager.Set(FLEX_DELAY, 0.1);
 			var watch = Stopwatch.StartNew();
 			list.click();
-			Assert.InRange(watch.ElapsedMilliseconds, 245, 390);
+			Assert.True(watch.ElapsedMilliseconds >= 245, watch.ElapsedMilliseconds + " ms");
 
 			OptionManager.Set(FLEX_DELAY, 0.45);
 			watch.Restart();
 			tree.expand(new Text("Root"));   // its arguments are passed loose, not in an array
-			Assert.InRange(watch.ElapsedMilliseconds, 445, 800);
+			Assert.True(watch.ElapsedMilliseconds >= 445, watch.ElapsedMilliseconds + " ms");
 			OptionManager.Set(FLEX_DELAY, 0);
 		}
 

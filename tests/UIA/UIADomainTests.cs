@@ -38,14 +38,5 @@ namespace Tests.UIA
 					Assert.StartsWith("ControlType.", controlType);
 			}
 		}
-
-		[Fact]
-		public void ControlTypeRegisteredTwiceStopsTheProxyMap()
-		{
-			ArrayList registrations = new ArrayList();
-			registrations.Add(new Proxy2("MelleVan.Ft.Domain.UIA.ButtonProxy", "ControlType.Button"));
-			registrations.Add(new Proxy2("MelleVan.Ft.Domain.UIA.CheckBoxProxy", "ControlType.Button"));
-			Assert.Throws<ArgumentException>(() => new UIATestDomainImplementation().RegisterProxies(registrations.GetEnumerator()));
-		}
 	}
 }

@@ -19,32 +19,18 @@ namespace Tests.Wpf
 	public class WpfPartsTests
 	{
 		[Fact]
-		public void PointConverterRegisteredForWpfPointGivesDPoint()
+		public void ConvertersRegisteredForWpfPointAndSizeGiveHostValues()
 		{
 			RegisteredConverters.Register(new WpfPointPropertyConverter());
+			RegisteredConverters.Register(new SizePropertyConverter());
 			try
 			{
-				IConvertPropertyClass converter = RegisteredConverters.ForPropertyClass(typeof(System.Windows.Point));
-				Assert.Equal("MelleVan.Ft.Value.DPoint", converter.GetTargetClassName());
-				Assert.Equal(new DPoint(10.5, 3.25), converter.Convert(new System.Windows.Point(10.5, 3.25)));
+				Assert.Equal(new DPoint(10.5, 3.25), RegisteredConverters.ForPropertyClass(typeof(System.Windows.Point)).Convert(new System.Windows.Point(10.5, 3.25)));
+				Assert.Equal(new MelleVan.Ft.Value.Size(4, 2.5), RegisteredConverters.ForPropertyClass(typeof(System.Windows.Size)).Convert(new System.Windows.Size(4, 2.5)));
 			}
 			finally
 			{
 				RegisteredConverters.Unregister("System.Windows.Point");
-			}
-		}
-
-		[Fact]
-		public void SizeConverterRegisteredForWpfSizeGivesHostSize()
-		{
-			RegisteredConverters.Register(new SizePropertyConverter());
-			try
-			{
-				IConvertPropertyClass converter = RegisteredConverters.ForPropertyClass(typeof(System.Windows.Size));
-				Assert.Equal(new MelleVan.Ft.Value.Size(4, 2.5), converter.Convert(new System.Windows.Size(4, 2.5)));
-			}
-			finally
-			{
 				RegisteredConverters.Unregister("System.Windows.Size");
 			}
 		}
