@@ -32,7 +32,6 @@ namespace MelleVan.Ft.Astf.UIA { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Awt { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Config { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Dom { public sealed class NamespaceMarker { } }
-namespace MelleVan.Ft.Domain.ActiveX { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Domain.CS { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Domain.IE { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Domain.Impl { public sealed class NamespaceMarker { } }
@@ -65,7 +64,6 @@ namespace MelleVan.Ft.Object.Interfaces.WebServices { public sealed class Namesp
 namespace MelleVan.Ft.Object.Manager { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Object.Verification { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Passport { public sealed class NamespaceMarker { } }
-namespace MelleVan.Ft.PowerBuilder { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Recognition { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Recorder { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Recorder.NetRecorder { public sealed class NamespaceMarker { } }
@@ -90,7 +88,6 @@ namespace MelleVan.Ft.Sys.Windowed { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.UI.Document.HTML { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Util.Debug { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Util.Logging { public sealed class NamespaceMarker { } }
-namespace MelleVan.Ft.Util.Method { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Util.Protocol.Events { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.VP { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Vfm.ObjectMap { public sealed class NamespaceMarker { } }
@@ -98,7 +95,6 @@ namespace MelleVan.Ft.Vista { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Vp.Impl.Load { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Vu { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Wpf { public sealed class NamespaceMarker { } }
-namespace MelleVan.Ft.Wrapper.RFT { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Wscript { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.Wswplugin { public sealed class NamespaceMarker { } }
 namespace MelleVan.Ft.ZenbeRo { public sealed class NamespaceMarker { } }

@@ -415,7 +415,7 @@ namespace Interop.SAPScripting
 			List<int> at = EditRows(Rows);
 			at.Sort();
 			for (int i = at.Count - 1; i >= 0; i--)
-				InsertRow(at[i], EmptyRow());
+				InsertRow(at[i], EmptyRow(), 0);
 			Changed("M", "insertRows", Rows);
 		}
 
@@ -428,6 +428,8 @@ namespace Interop.SAPScripting
 				rows.RemoveAt(at[i]);
 				rowTotalLevels.RemoveAt(at[i]);
 			}
+			currentCellRow = Math.Min(currentCellRow, rows.Count - 1);
+			firstVisibleRow = Math.Max(0, Math.Min(firstVisibleRow, rows.Count - 1));
 			selectedRows.Clear();
 			Changed("M", "deleteRows", Rows);
 		}
@@ -442,7 +444,7 @@ namespace Interop.SAPScripting
 				Dictionary<string, Cell> copy = new Dictionary<string, Cell>();
 				foreach (KeyValuePair<string, Cell> c in rows[at[i]])
 					copy[c.Key] = new Cell { Value = c.Value.Value, Type = c.Value.Type, Changeable = c.Value.Changeable, Checked = c.Value.Checked, MaxLength = c.Value.MaxLength };
-				InsertRow(at[i] + 1, copy);
+				InsertRow(at[i] + 1, copy, rowTotalLevels[at[i]]);
 			}
 			Changed("M", "duplicateRows", Rows);
 		}
@@ -463,12 +465,13 @@ namespace Interop.SAPScripting
 			Changed("M", "moveRows", FromRow, ToRow, DestRow);
 		}
 
+		/// <summary>The distinct rows of the set, for a call that edits them.</summary>
 		private List<int> EditRows(string rowSet)
 		{
 			if (!Changeable)
 				throw Refuse(GuiErrorIds.NotChangeable, "The grid " + Id + " is not changeable.");
 			RoundTrip();
-			return ParseRows(rowSet);
+			return new List<int>(new SortedSet<int>(ParseRows(rowSet)));
 		}
 
 		private Dictionary<string, Cell> EmptyRow()
@@ -479,10 +482,10 @@ namespace Interop.SAPScripting
 			return row;
 		}
 
-		private void InsertRow(int at, Dictionary<string, Cell> row)
+		private void InsertRow(int at, Dictionary<string, Cell> row, int totalLevel)
 		{
 			rows.Insert(at, row);
-			rowTotalLevels.Insert(at, 0);
+			rowTotalLevels.Insert(at, totalLevel);
 		}
 	}
 }

@@ -1,7 +1,6 @@
 // Stand-in for SAP GUI's scripting object model: shells (controls with Type "GuiShell" and a SubType)
 // and their context menus, and the shells Toolbar, Picture, HTMLViewer, OfficeIntegration, Calendar and
-// TextEdit. The
-// tree and grid view shells are in Tree.cs and GridView.cs.
+// TextEdit. The tree and grid view shells are in Tree.cs and GridView.cs.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -8,8 +8,9 @@ namespace MelleVan.Ft.Services
 {
 	public static partial class FtInstallOptions
 	{
-		/// <summary>The registry key under which the host keeps its settings.</summary>
-		public const string REGISTRY_KEY = @"HKEY_LOCAL_MACHINE\SOFTWARE\MelleVan\Ft";
+		/// <summary>The registry key under which the host keeps its settings, relative to the hive its
+		/// caller opens (RFTConfig opens it under HKEY_CURRENT_USER).</summary>
+		public const string REGISTRY_KEY = @"SOFTWARE\MelleVan\Ft";
 
 		public static string GetRftRegistryKey()
 		{

@@ -139,7 +139,8 @@ namespace MelleVan.Ft.Domain.Win
 		/// <summary>
 		/// Once a mouse action has come up (and is no drag), records it as "click", "doubleClick" or
 		/// "nClick" (count and modifiers first) with the arguments GetActionArgs gives for the point
-		/// where the button went down.
+		/// where the button went down; a click or double-click is led by its modifiers unless they are
+		/// none or the left button alone.
 		/// </summary>
 		public override void ProcessMouseEvent(IMouseActionInfo action)
 		{
@@ -153,12 +154,15 @@ namespace MelleVan.Ft.Domain.Win
 				method = "nClick";
 				args.InsertRange(0, new object[] { action.GetClickCount(), new MouseModifiers(down.GetModifiers()) });
 			}
+			else if (down.GetModifiers() != 0 && down.GetModifiers() != 1)
+				args.Insert(0, new MouseModifiers(down.GetModifiers()));
 			action.SetActionMethodSpecification(MethodSpecification.ProxyMethod(this, method, args.ToArray()));
 		}
 
 		public virtual void Click(Point pt) { Click(MouseModifiers.Left(), pt); }
 		public virtual void Click(MouseModifiers modifiers, Point pt) { BaseChannelScreen.Click(modifiers, GetScreenPoint(pt)); }
-		public virtual void DoubleClick(Point pt) { BaseChannelScreen.DoubleClick(MouseModifiers.Left(), GetScreenPoint(pt)); }
+		public virtual void DoubleClick(Point pt) { DoubleClick(MouseModifiers.Left(), pt); }
+		public virtual void DoubleClick(MouseModifiers modifiers, Point pt) { BaseChannelScreen.DoubleClick(modifiers, GetScreenPoint(pt)); }
 		public virtual void NClick(int clickCount, MouseModifiers modifiers, Point pt) { BaseChannelScreen.NClick(clickCount, modifiers, GetScreenPoint(pt)); }
 	}
 

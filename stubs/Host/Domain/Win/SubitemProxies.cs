@@ -73,10 +73,13 @@ namespace MelleVan.Ft.Domain.Win
 			return Win32Layer.GetWindowText(theTestObject.HWND);
 		}
 
-		/// <summary>Types the text into the control (kept in the screen's input log).</summary>
+		/// <summary>Types the text into the control (kept in the screen's input log): it becomes the window's text.</summary>
 		public virtual void SetText(string text)
 		{
 			new TopLevelWindow(theTestObject.HWND.ToInt64()).KeyEmitUninterpreted(text);
+			DeclaredWindow window = Win32Layer.Find(theTestObject.HWND.ToInt64());
+			if (window != null)
+				window.Text = text;
 		}
 	}
 
@@ -204,7 +207,11 @@ namespace MelleVan.Ft.Domain.Win
 			}
 		}
 
-		/// <summary>A part's rectangle: an arrow button at either end, else (page areas, elevator) the track between them.</summary>
+		/// <summary>
+		/// A part's rectangle: an arrow button at either end; on the track between them the elevator
+		/// (at most SIZE long) and the page areas before and after it; else the whole track. The
+		/// stand-in's windows keep no scroll position, so the elevator is taken to sit mid-track.
+		/// </summary>
 		public Rectangle GetPartRectangle(Location location)
 		{
 			Rectangle bar = Bounds;
@@ -213,7 +220,19 @@ namespace MelleVan.Ft.Domain.Win
 				return new Rectangle(bar.X, bar.Y, SIZE, SIZE);
 			if (location.IsScrollDownButton() || location.IsScrollRightButton())
 				return vertical ? new Rectangle(bar.X, bar.Bottom - SIZE, SIZE, SIZE) : new Rectangle(bar.Right - SIZE, bar.Y, SIZE, SIZE);
-			return vertical ? new Rectangle(bar.X, bar.Y + SIZE, SIZE, length - 2 * SIZE) : new Rectangle(bar.X + SIZE, bar.Y, length - 2 * SIZE, SIZE);
+			int start = SIZE, end = length - SIZE;
+			int thumb = Math.Max(0, Math.Min(SIZE, end - start));
+			int thumbStart = start + (end - start - thumb) / 2;
+			if (location.IsScrollUp() || location.IsScrollLeft())
+				end = thumbStart;
+			else if (location.IsScrollDown() || location.IsScrollRight())
+				start = thumbStart + thumb;
+			else if (location.IsVerticalScrollElevator() || location.IsHorizontalScrollElevator())
+			{
+				start = thumbStart;
+				end = thumbStart + thumb;
+			}
+			return vertical ? new Rectangle(bar.X, bar.Y + start, SIZE, end - start) : new Rectangle(bar.X + start, bar.Y, end - start, SIZE);
 		}
 	}
 

@@ -9,7 +9,6 @@ namespace MelleVan.Ft.Object.Interfaces.Siebel
     using MelleVan.Ft.Recorder;
     using MelleVan.Ft.Script;
     using MelleVan.Ft.VP;
-    using MelleVan.Ft.Wrapper.RFT;
     
     
     /// <summary>
