@@ -10,7 +10,6 @@ namespace Interop.SAPScripting
 	/// <summary>The scripting engine's root object (/app).</summary>
 	public class GuiApplicationClass : GuiContainerClass, GuiApplication
 	{
-		private readonly Dictionary<string, string> logonEntries = new Dictionary<string, string>();
 		private readonly Dictionary<string, List<string>> history = new Dictionary<string, List<string>>();
 
 		public GuiApplicationClass() : base("GuiApplication", "app")
@@ -30,43 +29,22 @@ namespace Interop.SAPScripting
 		public object Utils { get; set; }
 		public bool HistoryEnabled { get; set; }
 
-		/// <summary>Builds the model: a system the logon pad knows (OpenConnection looks it up).</summary>
-		public void AddLogonEntry(string description, string connectionString)
-		{
-			logonEntries[description] = connectionString;
-		}
-
 		/// <summary>Builds the model: a connection without sessions.</summary>
 		public GuiConnectionClass AddConnection(string description, string connectionString)
 		{
 			return AddChild(new GuiConnectionClass(description, connectionString));
 		}
 
+		/// <summary>There is no logon pad and no server here: no connection opens (null, or an error when Raise is set).</summary>
 		public GuiConnection OpenConnection(string Description, bool Sync = true, bool Raise = true)
 		{
-			string connectionString;
-			if (!logonEntries.TryGetValue(Description ?? "", out connectionString))
-			{
-				if (Raise)
-					throw new COMException("No logon entry named " + Description + ".");
-				return null;
-			}
-			GuiConnectionClass connection = AddConnection(Description, connectionString);
-			connection.AddSession();
-			return connection;
+			if (Raise)
+				throw new COMException("No logon entry named " + Description + ".");
+			return null;
 		}
 
 		public GuiConnection OpenConnectionByConnectionString(string ConnectString, bool Sync = true, bool Raise = true)
 		{
-			foreach (KeyValuePair<string, string> entry in logonEntries)
-			{
-				if (entry.Value == ConnectString)
-				{
-					GuiConnectionClass connection = AddConnection(entry.Key, entry.Value);
-					connection.AddSession();
-					return connection;
-				}
-			}
 			if (Raise)
 				throw new COMException("No system answers at " + ConnectString + ".");
 			return null;

@@ -302,8 +302,6 @@ namespace Interop.SAPScripting
 			set { height = value; }
 		}
 
-		public bool Visualized { get; private set; }
-
 		public virtual int ScreenLeft
 		{
 			get
@@ -357,9 +355,9 @@ namespace Interop.SAPScripting
 			return result;
 		}
 
+		/// <summary>Would frame the component on the screen; there is no screen here.</summary>
 		public bool Visualize(bool On, string InnerObject)
 		{
-			Visualized = On;
 			return true;
 		}
 	}

@@ -1,6 +1,5 @@
 // Stand-in for SAP GUI's scripting object model: the screen elements of a user area (fields, label,
-// button, check box, radio button, combo box, tab strip and tabs, group box, subscreen, custom control
-// and the shell containers).
+// button, check box, combo box, tab strip and tabs, custom control and the shell containers).
 using System;
 using System.Collections.Generic;
 
@@ -65,28 +64,8 @@ namespace Interop.SAPScripting
 		protected override string IdPrefix { get { return "txt"; } }
 	}
 
-	/// <summary>ctxt&lt;name&gt;: a text field with a value help.</summary>
-	public class GuiCTextFieldClass : GuiInputFieldClass
-	{
-		public GuiCTextFieldClass(string name, string text = "") : base("GuiCTextField", name, text)
-		{
-		}
-
-		protected override string IdPrefix { get { return "ctxt"; } }
-	}
-
-	/// <summary>pwd&lt;name&gt;: a password field.</summary>
-	public class GuiPasswordFieldClass : GuiInputFieldClass
-	{
-		public GuiPasswordFieldClass(string name, string text = "") : base("GuiPasswordField", name, text)
-		{
-		}
-
-		protected override string IdPrefix { get { return "pwd"; } }
-	}
-
 	/// <summary>lbl&lt;name&gt;: a label (also the lines of a list screen).</summary>
-	public class GuiLabelClass : GuiVComponentClass, GuiLabel
+	public class GuiLabelClass : GuiVComponentClass
 	{
 		private int caretPosition;
 
@@ -113,7 +92,7 @@ namespace Interop.SAPScripting
 	}
 
 	/// <summary>btn&lt;name&gt;, or btn[n] on a toolbar (n is the function key number).</summary>
-	public class GuiButtonClass : GuiVComponentClass, GuiButton
+	public class GuiButtonClass : GuiVComponentClass
 	{
 		public GuiButtonClass(string name, string text = "") : base("GuiButton", name, text)
 		{
@@ -172,74 +151,17 @@ namespace Interop.SAPScripting
 		}
 	}
 
-	/// <summary>rad&lt;name&gt;: a radio button; selecting it clears the radio buttons beside it.</summary>
-	public class GuiRadioButtonClass : GuiVComponentClass, GuiRadioButton
-	{
-		private bool selected;
-
-		public GuiRadioButtonClass(string name, string text = "", bool selected = false) : base("GuiRadioButton", name, text)
-		{
-			this.selected = selected;
-		}
-
-		protected override string IdPrefix { get { return "rad"; } }
-
-		internal void StoreSelected(bool value)
-		{
-			selected = value;
-		}
-
-		public bool Selected
-		{
-			get { return selected; }
-			set
-			{
-				if (value)
-				{
-					Select();
-					return;
-				}
-				if (!Changeable)
-					throw Refuse(GuiErrorIds.NotChangeable, "The radio button " + Id + " is not changeable.");
-				selected = false;
-				Modified = true;
-				Changed("SP", "selected", false);
-			}
-		}
-
-		public void Select()
-		{
-			if (!Changeable)
-				throw Refuse(GuiErrorIds.NotChangeable, "The radio button " + Id + " is not changeable.");
-			if (owner != null)
-			{
-				foreach (GuiComponentClass sibling in owner.kids)
-				{
-					GuiRadioButtonClass radio = sibling as GuiRadioButtonClass;
-					if (radio != null)
-						radio.selected = false;
-				}
-			}
-			selected = true;
-			Modified = true;
-			Changed("M", "select");
-		}
-	}
-
 	/// <summary>An entry of a combo box.</summary>
 	public class GuiComboBoxEntryClass
 	{
-		internal GuiComboBoxEntryClass(string key, string value, int pos)
+		internal GuiComboBoxEntryClass(string key, string value)
 		{
 			Key = key;
 			Value = value;
-			Pos = pos;
 		}
 
 		public string Key { get; private set; }
 		public string Value { get; private set; }
-		/// <summary>1 for the first entry.</summary>
-		public int Pos { get; private set; }
 	}
 
 	/// <summary>cmb&lt;name&gt;: a drop-down list of key/value entries; Text is the value shown.</summary>
@@ -259,7 +181,7 @@ namespace Interop.SAPScripting
 		/// <summary>Builds the model: adds an entry; the first entry added with select true is shown.</summary>
 		public GuiComboBoxClass AddEntry(string entryKey, string entryValue, bool select = false)
 		{
-			entries.Add(new GuiComboBoxEntryClass(entryKey, entryValue, entries.Count + 1));
+			entries.Add(new GuiComboBoxEntryClass(entryKey, entryValue));
 			if (select)
 				key = entryKey;
 			return this;
@@ -371,27 +293,6 @@ namespace Interop.SAPScripting
 		}
 	}
 
-	/// <summary>box&lt;name&gt;: a group box frame.</summary>
-	public class GuiBoxClass : GuiVComponentClass
-	{
-		public GuiBoxClass(string name, string text = "") : base("GuiBox", name, text)
-		{
-			Changeable = false;
-		}
-
-		protected override string IdPrefix { get { return "box"; } }
-	}
-
-	/// <summary>ssub&lt;name&gt;: a subscreen.</summary>
-	public class GuiSimpleContainerClass : GuiVContainerClass
-	{
-		public GuiSimpleContainerClass(string name) : base("GuiSimpleContainer", name, "")
-		{
-		}
-
-		protected override string IdPrefix { get { return "ssub"; } }
-	}
-
 	/// <summary>cntl&lt;name&gt;: the place of a control on a screen; holds a container shell (shellcont).</summary>
 	public class GuiCustomControlClass : GuiVContainerClass
 	{
@@ -434,14 +335,6 @@ namespace Interop.SAPScripting
 			Changed("M", "close");
 			if (owner != null)
 				owner.RemoveChild(this);
-		}
-	}
-
-	/// <summary>The services-for-object toolbar in a title bar.</summary>
-	public class GuiGOSShellClass : GuiVContainerClass
-	{
-		public GuiGOSShellClass() : base("GuiGOSShell", "shellcont", "")
-		{
 		}
 	}
 }

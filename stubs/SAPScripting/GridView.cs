@@ -87,12 +87,6 @@ namespace Interop.SAPScripting
 			return button;
 		}
 
-		public void SetRowTotalLevel(int row, int level)
-		{
-			CellAt(row, null);
-			rowTotalLevels[row] = level;
-		}
-
 		private string ColumnKey(string name)
 		{
 			if (!columns.Exists(c => c[0] == name))

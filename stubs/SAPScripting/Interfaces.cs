@@ -274,28 +274,9 @@ namespace Interop.SAPScripting
 		bool Highlighted { get; }
 	}
 
-	public interface GuiLabel : GuiVComponent
-	{
-		int CaretPosition { get; set; }
-		int MaxLength { get; }
-		bool Numerical { get; }
-		bool Highlighted { get; }
-	}
-
-	public interface GuiButton : GuiVComponent
-	{
-		void Press();
-	}
-
 	public interface GuiCheckBox : GuiVComponent
 	{
 		bool Selected { get; set; }
-	}
-
-	public interface GuiRadioButton : GuiVComponent
-	{
-		bool Selected { get; set; }
-		void Select();
 	}
 
 	public interface GuiComboBox : GuiVComponent

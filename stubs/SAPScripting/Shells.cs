@@ -29,9 +29,6 @@ namespace Interop.SAPScripting
 		/// <summary>The function code of the last context menu entry selected.</summary>
 		public string SelectedFunctionCode { get; private set; }
 
-		/// <summary>Screen flow of the model: called with the function code of each entry selected.</summary>
-		public event Action<GuiShellBase, string> FunctionSelected;
-
 		/// <summary>Builds the model: an entry of the shell's context menu.</summary>
 		public void AddContextMenuItem(string functionCode, string text)
 		{
@@ -121,9 +118,6 @@ namespace Interop.SAPScripting
 			SelectedFunctionCode = chosen.FunctionCode;
 			RoundTrip();
 			Changed("M", command, argument);
-			Action<GuiShellBase, string> handler = FunctionSelected;
-			if (handler != null)
-				handler(this, chosen.FunctionCode);
 		}
 	}
 

@@ -86,7 +86,7 @@ namespace Interop.SAPScripting
 		}
 
 		/// <summary>Builds the model: a row; a string value becomes the cell's text, a bool value the
-		/// check box or radio button state.</summary>
+		/// check box state.</summary>
 		public GuiTableRowClass AddRow(params object[] values)
 		{
 			GuiTableRowClass row = new GuiTableRowClass(this, rows.Count);
@@ -97,8 +97,6 @@ namespace Interop.SAPScripting
 				object value = c < values.Length ? values[c] : null;
 				if (value is bool && cell is GuiCheckBoxClass)
 					((GuiCheckBoxClass)cell).StoreSelected((bool)value);
-				else if (value is bool && cell is GuiRadioButtonClass)
-					((GuiRadioButtonClass)cell).StoreSelected((bool)value);
 				else if (value != null)
 					cell.StoreText(value.ToString());
 				row.cells.Add(cell);

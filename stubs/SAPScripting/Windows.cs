@@ -23,7 +23,6 @@ namespace Interop.SAPScripting
 				if (GuiSessionClass.IsKnownVKey(vkey))
 					AllowedVKeys.Add(vkey);
 			}
-			MessageBoxes = new List<string[]>();
 		}
 
 		protected override string IdPrefix { get { return "wnd"; } }
@@ -43,14 +42,6 @@ namespace Interop.SAPScripting
 
 		/// <summary>The virtual keys the current screen accepts (all described keys unless the model changes it).</summary>
 		public HashSet<int> AllowedVKeys { get; private set; }
-
-		/// <summary>Screen flow of the model: when set, it is called for each key sent instead of the
-		/// built-in effects (F12 closes a modal window; Enter runs the command field of a main window).</summary>
-		public event Action<GuiFrameWindowClass, int> VKeySent;
-
-		/// <summary>Every ShowMessageBox call as {title, text}; the answer is MessageBoxAnswer.</summary>
-		public List<string[]> MessageBoxes { get; private set; }
-		public int MessageBoxAnswer { get; set; }
 
 		public GuiUserAreaClass UserArea { get { return FindKid<GuiUserAreaClass>(); } }
 
@@ -110,18 +101,13 @@ namespace Interop.SAPScripting
 			return AllowedVKeys.Contains(VKey);
 		}
 
+		/// <summary>F12 closes a modal window; Enter runs the command field of a main window.</summary>
 		public void SendVKey(int VKey)
 		{
 			if (!IsVKeyAllowed(VKey))
 				throw Refuse(GuiErrorIds.VKeyNotAllowed, "The virtual key " + VKey + " is not allowed on " + Id + ".");
 			RoundTrip();
 			Changed("M", "sendVKey", VKey);
-			Action<GuiFrameWindowClass, int> handler = VKeySent;
-			if (handler != null)
-			{
-				handler(this, VKey);
-				return;
-			}
 			GuiSessionClass session = OwnerSession;
 			if (this is GuiModalWindowClass && VKey == 12 && session != null)
 			{
@@ -213,10 +199,10 @@ namespace Interop.SAPScripting
 			pixels[at] = pixels[at + 1] = pixels[at + 2] = 0;
 		}
 
+		/// <summary>No one is here to answer a message box: it closes without a choice (0).</summary>
 		public int ShowMessageBox(string Title, string Text, int MsgIcon, int MsgType)
 		{
-			MessageBoxes.Add(new string[] { Title, Text });
-			return MessageBoxAnswer;
+			return 0;
 		}
 	}
 
@@ -236,8 +222,8 @@ namespace Interop.SAPScripting
 			Menubar = AddChild(new GuiMenubarClass()).At(0, 0, 1024, 20);
 			Toolbar = AddChild(new GuiToolbarClass()).At(0, 20, 1024, 24);
 			OkCodeField = Toolbar.Add(new GuiOkCodeFieldClass()).At(4, 2, 200, 20);
-			Titlebar = AddChild(new GuiTitlebarClass()).At(0, 44, 1024, 20);
-			ApplicationToolbar = AddChild(new GuiToolbarClass()).At(0, 64, 1024, 24);
+			AddChild(new GuiTitlebarClass()).At(0, 44, 1024, 20);
+			AddChild(new GuiToolbarClass()).At(0, 64, 1024, 24);
 			AddChild(new GuiUserAreaClass()).At(0, 88, 1024, 658);
 			Statusbar = AddChild(new GuiStatusbarClass()).At(0, 746, 1024, 22);
 		}
@@ -245,8 +231,6 @@ namespace Interop.SAPScripting
 		public GuiMenubarClass Menubar { get; private set; }
 		public GuiToolbarClass Toolbar { get; private set; }
 		public GuiOkCodeFieldClass OkCodeField { get; private set; }
-		public GuiTitlebarClass Titlebar { get; private set; }
-		public GuiToolbarClass ApplicationToolbar { get; private set; }
 		public GuiStatusbarClass Statusbar { get; private set; }
 	}
 

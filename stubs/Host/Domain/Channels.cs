@@ -35,11 +35,6 @@ namespace MelleVan.Ft.Domain
 			this.runnable = runnable;
 		}
 
-		public ChannelRunnable GetRunnable()
-		{
-			return runnable;
-		}
-
 		/// <summary>Runs the runnable on the base channel, as the host does, and returns its result.</summary>
 		public object RunOnBaseChannel()
 		{
@@ -54,22 +49,15 @@ namespace MelleVan.Ft.Domain
 		private static IChannel current;
 
 		private readonly IntPtr hWnd;
-		private readonly int threadId;
 
 		public ThreadChannel(IntPtr hWnd, int threadId)
 		{
 			this.hWnd = hWnd;
-			this.threadId = threadId;
 		}
 
 		public IntPtr GetWindow()
 		{
 			return hWnd;
-		}
-
-		public int GetThreadId()
-		{
-			return threadId;
 		}
 
 		/// <summary>The channel whose runnable runs now on this thread, or null outside any.</summary>
@@ -141,16 +129,8 @@ namespace MelleVan.Ft.Domain
 	[AttributeUsage(AttributeTargets.Class, Inherited = true)]
 	public partial class ThreadingModelAttribute : Attribute
 	{
-		private readonly ThreadingModel model;
-
 		public ThreadingModelAttribute(ThreadingModel model)
 		{
-			this.model = model;
-		}
-
-		public ThreadingModel GetThreadingModel()
-		{
-			return model;
 		}
 	}
 }

@@ -82,8 +82,6 @@ namespace MelleVan.Ft.Domain
 		private readonly bool drag;
 		private readonly List<IMouseEventInfo> events = new List<IMouseEventInfo>();
 		private MethodSpecification actionMethod;
-		private MethodSpecification dropPointMethod;
-		private int filter = -1;
 
 		/// <param name="events">the mouse events so far, the first button press first</param>
 		public MouseActionInfo(int eventState, int clickCount, bool drag, params IMouseEventInfo[] events)
@@ -97,9 +95,6 @@ namespace MelleVan.Ft.Domain
 
 		/// <summary>Moves the action on to its next stage (the recorder calls the proxy again then).</summary>
 		public void SetEventState(int eventState) { this.eventState = eventState; }
-		public void AddEvent(IMouseEventInfo mouseEvent) { events.Add(mouseEvent); }
-		public void SetDropPointMethodSpecification(MethodSpecification method) { dropPointMethod = method; }
-		public int GetMouseEventFilter() { return filter; }
 
 		public override int GetEventState() { return eventState; }
 		public override int GetClickCount() { return clickCount; }
@@ -109,7 +104,9 @@ namespace MelleVan.Ft.Domain
 		public override IMouseEventInfo GetMouseDown() { return events.Count == 0 ? null : events[0]; }
 		public override MethodSpecification GetActionMethodSpecification() { return actionMethod; }
 		public override void SetActionMethodSpecification(MethodSpecification method) { actionMethod = method; }
-		public override MethodSpecification GetDropPointMethodSpecification() { return dropPointMethod; }
-		public override void SetMouseEventFilter(int filter) { this.filter = filter; }
+		/// <summary>No recorder here gives a drop point's step: null.</summary>
+		public override MethodSpecification GetDropPointMethodSpecification() { return null; }
+		/// <summary>No recorder here sends the later stages on its own: the filter is not kept.</summary>
+		public override void SetMouseEventFilter(int filter) { }
 	}
 }

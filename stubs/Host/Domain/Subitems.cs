@@ -44,20 +44,13 @@ namespace MelleVan.Ft.Domain
 	/// <summary>A menu item found in a native menu: also the menu's window.</summary>
 	public partial class MenuSubitemInfo : SubitemInfo
 	{
-		private IntPtr winHandle;
-
 		public MenuSubitemInfo()
 		{
 		}
 
-		public IntPtr GetWinHandle()
-		{
-			return winHandle;
-		}
-
+		/// <summary>Nothing here reads the menu's window back: it is not kept.</summary>
 		public void SetWinHandle(IntPtr winHandle)
 		{
-			this.winHandle = winHandle;
 		}
 	}
 

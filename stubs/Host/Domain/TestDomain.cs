@@ -219,8 +219,6 @@ namespace MelleVan.Ft.Domain
 			this.caseSensitive = caseSensitive;
 		}
 
-		public string GetPattern() { return pattern; }
-
 		public bool Matches(string value)
 		{
 			System.Text.RegularExpressions.RegexOptions options = caseSensitive

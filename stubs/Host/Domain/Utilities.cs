@@ -83,23 +83,17 @@ namespace MelleVan.Ft.Domain
 	{
 		private static int lastClickCount;
 		private static Point lastPoint;
-		private static MouseModifiers lastModifiers;
-		private static bool lastFlag;
 
 		/// <summary>Sends <paramref name="clickCount"/> clicks at the screen point <paramref name="screenPoint"/> (none for 0).</summary>
 		public static void SetArgs(int clickCount, Point screenPoint, MouseModifiers modifiers, bool flag)
 		{
 			lastClickCount = clickCount;
 			lastPoint = screenPoint;
-			lastModifiers = modifiers;
-			lastFlag = flag;
 			if (clickCount > 0)
 				Screen.Get().NClick(clickCount, modifiers, screenPoint);
 		}
 
 		public static int GetClickCount() { return lastClickCount; }
 		public static Point GetPoint() { return lastPoint; }
-		public static MouseModifiers GetModifiers() { return lastModifiers; }
-		public static bool GetFlag() { return lastFlag; }
 	}
 }

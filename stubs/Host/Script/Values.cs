@@ -97,8 +97,6 @@ namespace MelleVan.Ft.Script
 		public bool IsUndetermined() { return action == "UNDETERMINED"; }
 		public bool IsExpand() { return action == "EXPAND"; }
 		public bool IsCollapse() { return action == "COLLAPSE"; }
-		public bool IsSelect() { return action == "SELECT"; }
-		public bool IsDeselect() { return action == "DESELECT"; }
 
 		/// <summary>The action as a script writes it.</summary>
 		public string GetActionImage()

@@ -24,7 +24,6 @@ namespace MelleVan.Ft.Sys
 		private readonly object target;
 		private readonly string name;
 		private readonly object[] args;
-		private readonly bool dataDrivable;
 		private readonly MelleVan.Ft.Script.ScriptCommandFlags flags;
 
 		private MethodSpecification(int type, object target, string name, object[] args, bool dataDrivable, MelleVan.Ft.Script.ScriptCommandFlags flags)
@@ -33,7 +32,6 @@ namespace MelleVan.Ft.Sys
 			this.target = target;
 			this.name = name;
 			this.args = args ?? new object[0];
-			this.dataDrivable = dataDrivable;
 			this.flags = flags;
 		}
 
@@ -117,8 +115,6 @@ namespace MelleVan.Ft.Sys
 		public string GetName() { return name; }
 
 		public object[] GetArgs() { return args; }
-
-		public bool IsDataDrivable() { return dataDrivable; }
 
 		public MelleVan.Ft.Script.ScriptCommandFlags GetScriptCommandFlags() { return flags; }
 

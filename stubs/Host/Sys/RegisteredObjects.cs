@@ -68,13 +68,6 @@ namespace MelleVan.Ft.Sys
 				return byKey[key];
 		}
 
-		/// <summary>The registered object with the id <paramref name="id"/>, or null.</summary>
-		public object FindObjectById(object id)
-		{
-			lock (this)
-				return id == null ? null : byId[id];
-		}
-
 		public void Unregister(RegisteredObject obj)
 		{
 			lock (this)

@@ -24,8 +24,6 @@ namespace MelleVan.Ft.Value
 		}
 
 		public string GetName() { return name; }
-		public string[] GetParameterTypes() { return parameterTypes; }
-		public string GetReturnType() { return returnType; }
 
 		public override string ToString()
 		{
@@ -33,23 +31,9 @@ namespace MelleVan.Ft.Value
 		}
 	}
 
-	/// <summary>An indexer (a named, indexed property) that a test object offers.</summary>
+	/// <summary>An indexer (a named, indexed property) that a test object offers; no proxy here offers one.</summary>
 	public partial class IndexerInfo
 	{
-		private readonly string name;
-		private readonly string[] indexTypes;
-		private readonly string valueType;
-
-		public IndexerInfo(string name, string[] indexTypes, string valueType)
-		{
-			this.name = name;
-			this.indexTypes = indexTypes ?? new string[0];
-			this.valueType = valueType;
-		}
-
-		public string GetName() { return name; }
-		public string[] GetIndexTypes() { return indexTypes; }
-		public string GetValueType() { return valueType; }
 	}
 
 	/// <summary>A point with real coordinates (a WPF point, a fraction of a control ...).</summary>

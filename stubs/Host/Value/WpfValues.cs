@@ -14,9 +14,6 @@ namespace MelleVan.Ft.Value
 			this.height = height;
 		}
 
-		public double GetWidth() { return width; }
-		public double GetHeight() { return height; }
-
 		public override bool Equals(object obj)
 		{
 			Size other = obj as Size;
@@ -50,11 +47,6 @@ namespace MelleVan.Ft.Value
 			this.height = height;
 		}
 
-		public double GetX() { return x; }
-		public double GetY() { return y; }
-		public double GetWidth() { return width; }
-		public double GetHeight() { return height; }
-
 		public override string ToString()
 		{
 			return "Geometry(" + x + ", " + y + ", " + width + ", " + height + ")";
@@ -76,11 +68,6 @@ namespace MelleVan.Ft.Value
 			this.radiusX = radiusX;
 			this.radiusY = radiusY;
 		}
-
-		public double GetCenterX() { return centerX; }
-		public double GetCenterY() { return centerY; }
-		public double GetRadiusX() { return radiusX; }
-		public double GetRadiusY() { return radiusY; }
 
 		public override string ToString()
 		{

@@ -46,8 +46,6 @@ namespace Interop.Shdocvw
 
 		public object Document { get; private set; }
 
-		public string LocationURL { get; private set; }
-
 		public int HWND { get; set; }
 
 		public bool TopLevelContainer { get; set; }
@@ -64,7 +62,6 @@ namespace Interop.Shdocvw
 		/// </summary>
 		public void Navigate(string url, object document)
 		{
-			LocationURL = url;
 			Document = document;
 			DocumentCompleteEventHandler handler = DocumentComplete;
 			if (handler != null)

@@ -232,24 +232,6 @@ namespace Interop.cascomLib
 		}
 
 		/// <summary>
-		/// The object that <paramref name="ods"/> names, or null when it names none.
-		/// </summary>
-		public CASObject Find(string ods)
-		{
-			lock (sync)
-			{
-				try
-				{
-					return Resolve(ods);
-				}
-				catch (CASException)
-				{
-					return null;
-				}
-			}
-		}
-
-		/// <summary>
 		/// Follows the ODS from the application down, one <c>Obj</c> element per level, matching the
 		/// children by ClassName and RepositoryName. The application matches by ClassName alone when
 		/// its own RepositoryName is empty (callers then fill in a name of their own).

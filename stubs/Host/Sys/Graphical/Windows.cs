@@ -45,20 +45,9 @@ namespace MelleVan.Ft.Sys.Graphical
 
 	public static partial class Win32Layer
 	{
-		/// <summary>What lies at a point of a window's non-client area (caption, scroll bar ...).</summary>
+		/// <summary>What lies at a point of a window's non-client area (caption, scroll bar ...); the stand-in's windows have none.</summary>
 		public partial class NonClientObject
 		{
-			private readonly IntPtr window;
-			private readonly string part;
-
-			public NonClientObject(IntPtr window, string part)
-			{
-				this.window = window;
-				this.part = part;
-			}
-
-			public IntPtr GetWindow() { return window; }
-			public string GetPart() { return part; }
 		}
 
 		private static readonly List<DeclaredWindow> windows = new List<DeclaredWindow>();
