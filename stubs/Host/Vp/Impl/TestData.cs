@@ -11,6 +11,7 @@ namespace MelleVan.Ft.Vp.Impl
 	{
 		private object data;
 		private readonly Hashtable properties = new Hashtable();
+		private readonly Hashtable maskedProperties = new Hashtable();
 
 		public TestData()
 		{
@@ -34,11 +35,17 @@ namespace MelleVan.Ft.Vp.Impl
 		public void SetProperty(string name, object value, bool masked)
 		{
 			properties[name] = value;
+			maskedProperties[name] = masked;
 		}
 
 		public object GetProperty(string name)
 		{
 			return properties[name];
+		}
+
+		public bool IsPropertyMasked(string name)
+		{
+			return maskedProperties[name] is bool && (bool)maskedProperties[name];
 		}
 
 		public override string ToString()
@@ -75,6 +82,15 @@ namespace MelleVan.Ft.Vp.Impl
 			return elements;
 		}
 
+		public int GetElementCount()
+		{
+			return elements.Length;
+		}
+
+		public object GetElement(int index)
+		{
+			return elements[index];
+		}
 	}
 
 	/// <summary>A list of elements.</summary>
@@ -115,6 +131,11 @@ namespace MelleVan.Ft.Vp.Impl
 			return new TestDataTableRegion(row);
 		}
 
+		public bool IsAllCells()
+		{
+			return row == null;
+		}
+
 		public MelleVan.Ft.Script.Row GetRow()
 		{
 			return row;
@@ -124,19 +145,29 @@ namespace MelleVan.Ft.Vp.Impl
 	/// <summary>A table: rows of cells, column headers, key columns and comparison regions.</summary>
 	public partial class TestDataTable : TestData, ITestDataTable
 	{
+		private readonly string title;
+		private readonly string type;
+		private readonly string description;
 		private readonly List<object[]> rows = new List<object[]>();
 		private readonly Dictionary<int, object> columnHeaders = new Dictionary<int, object>();
 		private readonly List<TestDataTableRegion> regions = new List<TestDataTableRegion>();
 		private int[] keyColumns = new int[0];
+		private bool compareBothByLeftRegions;
 
 		public TestDataTable() : this(null, null, null)
 		{
 		}
 
-		/// <summary>The title, type and description name the data to the host's user; nothing here shows them.</summary>
 		public TestDataTable(string title, string type, string description)
 		{
+			this.title = title;
+			this.type = type;
+			this.description = description;
 		}
+
+		public string GetTitle() { return title; }
+		public string GetTestDataType() { return type; }
+		public string GetDescription() { return description; }
 
 		public override object GetData()
 		{
@@ -209,16 +240,22 @@ namespace MelleVan.Ft.Vp.Impl
 			return regions.ToArray();
 		}
 
-		/// <summary>Nothing here compares tables: the flag is not kept.</summary>
 		public void SetCompareBothByLeftRegions(bool value)
 		{
+			compareBothByLeftRegions = value;
+		}
+
+		public bool GetCompareBothByLeftRegions()
+		{
+			return compareBothByLeftRegions;
 		}
 	}
 
-	/// <summary>Property values; the flag that says whether a comparison leaves one out (masked) is not kept, as nothing here compares.</summary>
+	/// <summary>Property values, each with a flag that says whether a comparison leaves it out (masked).</summary>
 	public partial class MaskedPropertySet
 	{
 		private readonly Hashtable values = new Hashtable();
+		private readonly Hashtable masked = new Hashtable();
 
 		public MaskedPropertySet()
 		{
@@ -235,11 +272,17 @@ namespace MelleVan.Ft.Vp.Impl
 		public void AddProperty(string name, object value, bool masked)
 		{
 			values[name] = value;
+			this.masked[name] = masked;
 		}
 
 		public object GetProperty(string name)
 		{
 			return values[name];
+		}
+
+		public bool IsMasked(string name)
+		{
+			return masked[name] is bool && (bool)masked[name];
 		}
 
 		public ICollection GetPropertyNames()
