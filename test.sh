@@ -7,7 +7,7 @@ dotnet build build.proj -nologo -v q || exit 1
 packages=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
-xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow "$@" 2>&1 | tee /tmp/xunit-$$.log
+timeout 900 xvfb-run -a mono "$runner" tests/bin/Debug/net48/Tests.dll -noshadow "$@" 2>&1 | tee /tmp/xunit-$$.log
 status=${PIPESTATUS[0]}
 summary=$(grep -E 'Total: [0-9]+' /tmp/xunit-$$.log | tail -n 1)
 rm -f /tmp/xunit-$$.log
