@@ -1023,21 +1023,13 @@ namespace Interop.cascomLib
 				c.Argc(1);
 				return FindItem(c.O.Items, c.Str(0)) != null;
 			});
-			Def("SiebPicklist", "GetItemByIndex", c =>
-			{
-				c.Argc(1);
-				return At(c, c.O.Items, c.Int(0)).UIName;
-			});
-			Def("SiebPDQ", "GetPDQByIndex", c =>
-			{
-				c.Argc(1);
-				return At(c, c.O.Items, c.Int(0)).UIName;
-			});
-			Def("SiebThreadbar", "GetThreadItemByIndex", c =>
-			{
-				c.Argc(1);
-				return At(c, c.O.Items, c.Int(0)).UIName;
-			});
+			// The UI name of the entry at an index, under each class's own method name.
+			foreach (string[] byIndex in new[] { new[] { "SiebPicklist", "GetItemByIndex" }, new[] { "SiebPDQ", "GetPDQByIndex" }, new[] { "SiebThreadbar", "GetThreadItemByIndex" } })
+				Def(byIndex[0], byIndex[1], c =>
+				{
+					c.Argc(1);
+					return At(c, c.O.Items, c.Int(0)).UIName;
+				});
 			// Picklist: "ActiveItem" and "Text"; PDQ: "ActivePDQ"; view applets: "ActiveApplet"
 			// (repository name).
 			Def("SiebPicklist SiebPDQ SiebViewApplets", "Select", c =>
