@@ -15,7 +15,7 @@ using System.Drawing;
 
 namespace MelleVan.Ft.Domain.SAP
 {
-	using Point = System.Drawing.Point;
+    using Point = System.Drawing.Point;
     public partial class SAPGuiDialogShellProxy : SAPGuiVContainerProxy, 
                                           ITopWindow,
                                           IFrame,

@@ -20,8 +20,8 @@ using System.Diagnostics;
 
 namespace MelleVan.Ft.Domain.SAP
 {
-	using Point = System.Drawing.Point;
-	using Object = System.Object;
+    using Point = System.Drawing.Point;
+    using Object = System.Object;
 
     /// <summary>
     /// Maps to a SAPGuiFrameWindow test object.

@@ -20,7 +20,7 @@ using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP
 {
-	using Object = System.Object;
+    using Object = System.Object;
     /// <summary>
     /// Summary description for SAPProxyMap.
     /// </summary>

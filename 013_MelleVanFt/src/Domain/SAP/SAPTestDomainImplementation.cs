@@ -26,7 +26,7 @@ using System.Threading;
 
 namespace MelleVan.Ft.Domain.SAP
 {
-	using Object = System.Object;
+    using Object = System.Object;
     public partial class SAPTestDomainImplementation : TestDomainImplementation
     {
         /// <summary>
