@@ -41,6 +41,17 @@ namespace Tests.Net
 			return Show(tools, menu);
 		}
 
+		/// <summary>Opens and closes each menu's drop-down, as a user does before acting on its items.</summary>
+		private static void OpenAndClose(params ToolStripMenuItem[] menus)
+		{
+			foreach (ToolStripMenuItem item in menus)
+			{
+				item.ShowDropDown();
+				Application.DoEvents();
+				item.HideDropDown();
+			}
+		}
+
 		private static Point Inside(ToolStrip strip, ToolStripItem item)
 		{
 			Rectangle r = strip.RectangleToScreen(item.Bounds);
@@ -93,6 +104,7 @@ namespace Tests.Net
 		{
 			using (ShowStrips())
 			{
+				OpenAndClose(file, edit);
 				ProxyTestObject proxy = domain.GetProxy(menu);
 				ITestDataTreeNode[] roots = ((TestDataTree)proxy.GetTestData("menu")).GetTreeNodes().GetRootNodes();
 				ITestDataTreeNode[] extended = ((TestDataTree)proxy.GetTestData("extendedMenu")).GetTreeNodes().GetRootNodes();
@@ -110,6 +122,7 @@ namespace Tests.Net
 		{
 			using (ShowStrips())
 			{
+				OpenAndClose(file);
 				domain.GetProxy(menu).GetMappableChildren();
 				ProxyTestObject openItem = domain.GetProxy(open);
 				ProxyTestObject deleteButton = domain.GetProxy(delete);
