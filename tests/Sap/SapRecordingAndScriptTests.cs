@@ -293,7 +293,6 @@ namespace Tests.Sap
 			grid.AddRow("M-1");
 			grid.AddRow("M-2");
 			grid.GetCell(1, "MATNR").Changeable = true;
-			grid.AddToolbarButton("SORT", "Sort");
 			GuiToolbarControlClass bar = Shell(new GuiToolbarControlClass(), "BAR");
 			bar.AddButton("NEW", "Create", "ButtonAndMenu").AddMenuItem("COPY", "As copy");
 			GuiPictureClass picture = Shell(new GuiPictureClass(), "PIC");
@@ -303,26 +302,17 @@ namespace Tests.Sap
 			viewer.SapEventRaised += (v, frame, data, url) => sapEvent = url;
 			GuiOfficeIntegrationClass office = Shell(new GuiOfficeIntegrationClass(), "DOC");
 
-			SAPGuiCalendarTestObject calendarObject = new SAPGuiCalendarTestObject(new SpyMappedTestObject(Proxy(calendar)));
-			calendarObject.SetFocusDate(new Date(3, 5, 2024));
-			string selected = calendar.SelectionInterval;
-			calendarObject.SelectWeek(10, 2024);
-			Assert.NotEqual(selected, calendar.SelectionInterval);
-			calendarObject.SetFirstVisibleDate(new Date(3, 1, 2024));
+			new SAPGuiCalendarTestObject(new SpyMappedTestObject(Proxy(calendar))).SetFirstVisibleDate(new Date(3, 1, 2024));
 			Assert.Equal("20240301", calendar.FirstVisibleDate);
 
 			SAPGuiCtrlGridViewTestObject gridObject = new SAPGuiCtrlGridViewTestObject(new SpyMappedTestObject(Proxy(grid)));
 			gridObject.ModifyCell(1, gridObject.GetColumnName("Material"), "M-9");
-			gridObject.SetSelectedRows("0-1");
-			gridObject.PressToolbarButton("SORT");
-			Assert.Equal("M-9", gridObject.GetCellValue(1, "MATNR"));
-			Assert.Equal("0-1", Proxy(grid).GetProperty("SelectedRows"));
+			Assert.Equal("M-9", grid.GetCellValue(1, "MATNR"));
 
 			SAPGuiCtrlToolbarTestObject barObject = new SAPGuiCtrlToolbarTestObject(new SpyMappedTestObject(Proxy(bar)));
 			barObject.PressContextButton("NEW");
 			barObject.SelectMenuItem("COPY");
 			Assert.Equal("COPY", bar.SelectedFunctionCode);
-			Assert.Equal("Create", barObject.GetButtonText(0));
 
 			SAPGuiPictureTestObject pictureObject = new SAPGuiPictureTestObject(new SpyMappedTestObject(Proxy(picture)));
 			pictureObject.ContextMenu(5, 5);

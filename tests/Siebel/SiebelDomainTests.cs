@@ -172,13 +172,13 @@ namespace Tests.Siebel
 			Assert.Equal("Contacts Screen", Proxy(app.PageTabs).GetProperty("ActiveScreen"));
 			Assert.Equal("Jones", contacts.GetCellText("Last Name", 1));
 
-			// The click is submitted; the focus reset after it needs Win32, which may not be here.
+			// The click is submitted; the focus reset after it needs Win32 (kernel32 under Mono, see README).
 			string lastOp = Cas.LastOpId;
 			try
 			{
 				((SiebButtonProxy)Proxy(app.NewRecord)).PerformAction();
 			}
-			catch (Exception)
+			catch (EntryPointNotFoundException)
 			{
 			}
 			Assert.Equal(int.Parse(lastOp) + 1, int.Parse(Cas.LastOpId));
