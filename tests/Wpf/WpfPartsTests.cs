@@ -23,16 +23,9 @@ namespace Tests.Wpf
 		{
 			RegisteredConverters.Register(new WpfPointPropertyConverter());
 			RegisteredConverters.Register(new SizePropertyConverter());
-			try
-			{
-				Assert.Equal(new DPoint(10.5, 3.25), RegisteredConverters.ForPropertyClass(typeof(System.Windows.Point)).Convert(new System.Windows.Point(10.5, 3.25)));
-				Assert.Equal(new MelleVan.Ft.Value.Size(4, 2.5), RegisteredConverters.ForPropertyClass(typeof(System.Windows.Size)).Convert(new System.Windows.Size(4, 2.5)));
-			}
-			finally
-			{
-				RegisteredConverters.Unregister("System.Windows.Point");
-				RegisteredConverters.Unregister("System.Windows.Size");
-			}
+
+			Assert.Equal(new DPoint(10.5, 3.25), RegisteredConverters.ForPropertyClass(typeof(System.Windows.Point)).Convert(new System.Windows.Point(10.5, 3.25)));
+			Assert.Equal(new MelleVan.Ft.Value.Size(4, 2.5), RegisteredConverters.ForPropertyClass(typeof(System.Windows.Size)).Convert(new System.Windows.Size(4, 2.5)));
 		}
 
 		[Fact]

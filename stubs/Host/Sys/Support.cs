@@ -216,12 +216,6 @@ namespace MelleVan.Ft.Sys
 				converters[converter.GetSourceClassName()] = converter;
 		}
 
-		public static void Unregister(string sourceClassName)
-		{
-			lock (converters)
-				converters.Remove(sourceClassName);
-		}
-
 		/// <summary>The converter for <paramref name="type"/> or its nearest base class, or null.</summary>
 		public static IConvertPropertyClass ForPropertyClass(Type type)
 		{
