@@ -41,6 +41,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 			}
 			set
 			{	
+				theTestObject.GetType().GetProperty("ThreeState").SetValue(theTestObject, value, null);
 			}
 		}
 
@@ -59,6 +60,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 			}
 			set
 			{
+				theTestObject.GetType().GetProperty("Checked").SetValue(theTestObject, value, null);
 			}
 		}
 
@@ -78,6 +80,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 			}
 			set
 			{
+				theTestObject.GetType().GetProperty("CheckState").SetValue(theTestObject, value, null);
 			}
 		}
 	}

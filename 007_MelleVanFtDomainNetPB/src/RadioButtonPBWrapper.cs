@@ -14,7 +14,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 
 		/// <summary>
 		/// Reads the value through PBUtil and treats a missing value as unchecked. The setter
-		/// ignores any assignment.
+		/// sets the property the same way.
 		/// </summary>
 		public bool Checked
 		{
@@ -28,6 +28,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 			}
 			set
 			{
+				theTestObject.GetType().GetProperty("Checked").SetValue(theTestObject, value, null);
 			}
 		}
 	}

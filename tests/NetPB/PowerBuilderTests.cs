@@ -7,6 +7,8 @@ using MelleVan.Ft;
 using MelleVan.Ft.Domain;
 using MelleVan.Ft.Domain.Net;
 using MelleVan.Ft.Domain.Net.PB;
+using MelleVan.Ft.Object.Interfaces;
+using MelleVan.Ft.Object.Map;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Sys;
 using MelleVan.Ft.Sys.Graphical;
@@ -177,6 +179,23 @@ namespace Tests.NetPB
 				Assert.Equal("CheckBoxPB.dragToState(" + State.Selected() + ")", Record(proxy, from, centre, 1, true, () => box.Checked = true));
 				Assert.Equal("CheckBoxPB.clickToState(" + State.NotSelected() + ")", Record(proxy, centre, centre, 1, false, () => box.Checked = false));
 			}
+		}
+
+		[Fact]
+		public void CheckBoxAndRadioButtonStatesAreSetOnThePowerBuilderControls()
+		{
+			PbCheckBox box = new PbCheckBox();
+			PbCheckBox threeState = new PbCheckBox { ThreeState = true, CheckState = CheckState.Indeterminate };
+			PbRadioButton radio = new PbRadioButton();
+			NetTestDomainImplementation domain = Domain();
+
+			((CheckBoxPB)domain.GetProxy(box)).SetState(State.Selected());
+			((CheckBoxPB)domain.GetProxy(threeState)).Deselect();
+			new GuiTestObject(new SpyMappedTestObject(domain.GetProxy(radio))).InvokeProxy("Select");
+
+			Assert.True(box.Checked);
+			Assert.Equal(CheckState.Unchecked, threeState.CheckState);
+			Assert.True(radio.Checked);
 		}
 
 		[Fact]
