@@ -286,6 +286,12 @@ namespace Tests.Siebel
 		}
 
 		[Fact]
+		public void VerificationData_TextOfAListWithoutTextIsEveryCellOfItsData()
+		{
+			Assert.Equal("Last Name City Smith Paris Jones Rome Brown Oslo ", ((TestDataText)Proxy(app.Contacts).GetTestData("text")).GetText());
+		}
+
+		[Fact]
 		public void DataDrivenCommands_TakeTheCurrentValueFromTheDatapool()
 		{
 			UserDoes(app.Type, "Select", "Partner");

@@ -617,15 +617,11 @@ namespace MelleVan.Ft.Domain.Siebel {
 								if (exc == string.Empty || exc == null) {
 									if (returnValue != null) {
 										object[,] buffer = returnValue as object[,];
-										// Both loops use < GetUpperBound, so the last row is
-										// skipped. In a multi-column table the last column is
-										// skipped too. For example, a 3x2 buffer with upper bounds
-										// 2 and 1 yields only cell [0,0] and cell [1,0].
-										for (int j = 0; j < buffer.GetUpperBound(0); j++) {
+										for (int j = 0; j <= buffer.GetUpperBound(0); j++) {
 											if (buffer.GetUpperBound(1) == 0) {
 												text += buffer[j, 0] + " ";
 											} else {
-												for (int k = 0; k < buffer.GetUpperBound(1); k++) {
+												for (int k = 0; k <= buffer.GetUpperBound(1); k++) {
 													text += buffer[j, k] + " ";
 												}
 											}
