@@ -319,8 +319,8 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
             FramesCollection fcol = doc.frames;
             IsDocumentComplete(fcol, ref bComplete);
             if(fcol!=null)
-                Marshal.ReleaseComObject(fcol);
-            Marshal.ReleaseComObject(doc);
+                if (Marshal.IsComObject(fcol)) Marshal.ReleaseComObject(fcol);
+            if (Marshal.IsComObject(doc)) Marshal.ReleaseComObject(doc);
             return bComplete;
         }
 
@@ -349,18 +349,18 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
                             bComplete = bComplete &&
                                 hFrameDoc.readyState.ToLower() == "complete";
                             
-                            Marshal.ReleaseComObject(hFrameDoc);
+                            if (Marshal.IsComObject(hFrameDoc)) Marshal.ReleaseComObject(hFrameDoc);
                         }
-                        Marshal.ReleaseComObject(hFrame1);
+                        if (Marshal.IsComObject(hFrame1)) Marshal.ReleaseComObject(hFrame1);
                     }
-                    Marshal.ReleaseComObject(frame);
+                    if (Marshal.IsComObject(frame)) Marshal.ReleaseComObject(frame);
                 }
                 FramesCollection col2 = ((HTMLWindow2)w).frames;
                 IsDocumentComplete(col2, ref bComplete);
 
                 if (col2 != null)                
-                    Marshal.ReleaseComObject(col2);
-                Marshal.ReleaseComObject(w);
+                    if (Marshal.IsComObject(col2)) Marshal.ReleaseComObject(col2);
+                if (Marshal.IsComObject(w)) Marshal.ReleaseComObject(w);
             }
         }
 

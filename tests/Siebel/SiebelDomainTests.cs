@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using Interop.cascomLib;
 using Interop.Shdocvw;
+using mshtml;
 using MelleVan.Ft.Domain;
 using MelleVan.Ft.Domain.ActiveX;
 using MelleVan.Ft.Domain.Siebel;
@@ -289,6 +290,21 @@ namespace Tests.Siebel
 		public void VerificationData_TextOfAListWithoutTextIsEveryCellOfItsData()
 		{
 			Assert.Equal("Last Name City Smith Paris Jones Rome Brown Oslo ", ((TestDataText)Proxy(app.Contacts).GetTestData("text")).GetText());
+		}
+
+		[Fact]
+		public void Listener_TakesThePageAsCompleteOnlyWhenEveryFrameIs()
+		{
+			SiebelCASListener listener = new SiebelCASListener();
+			WebBrowser browser = new WebBrowser();
+			listener.Attach(browser);
+			HTMLDocument page = Page(Cas, 0);
+			browser.Navigate("http://siebel/sales/start.swe", page);
+			Assert.True(listener.GetCASInfoProvider().IsDocumentComplete());
+
+			object hidden = "_swecas";
+			((HTMLWindow2)page.frames.item(ref hidden)).Document.readyState = "loading";
+			Assert.False(listener.GetCASInfoProvider().IsDocumentComplete());
 		}
 
 		[Fact]
