@@ -357,6 +357,35 @@ namespace Tests.Sap
 		}
 
 		[Fact]
+		public void GridViewDataListsRowsSelectionsCellsAndToolbarItems()
+		{
+			GuiGridViewClass grid = session0.MainWindow.UserArea.Add(new GuiCustomControlClass("GRID")).Add(new GuiContainerShellClass()).Add(new GuiGridViewClass());
+			grid.AddColumn("MATNR", "Material");
+			grid.AddColumn("QTY", "Quantity");
+			for (int r = 1; r <= 4; r++)
+				grid.AddRow("M-" + r, r.ToString());
+			grid.GetCell(3, "QTY").Changeable = true;
+			grid.ModifyCell(3, "QTY", "9");
+			grid.SelectedRows = "0,2-3";
+			grid.Click(1, "QTY");
+			grid.AddToolbarButton("SORT", "Sort");
+			grid.AddToolbarButton("SUM", "Total");
+			ProxyTestObject proxy = Proxy(grid);
+
+			TestDataTable list = (TestDataTable)proxy.GetTestData("list");
+			TestDataTable selected = (TestDataTable)proxy.GetTestData("selected");
+
+			Assert.Equal(new[] { "currentcell", "list", "selected", "selectedcells", "toolbaritems" }, proxy.GetTestDataTypes().Keys.Cast<string>().OrderBy(k => k));
+			Assert.Equal(new object[] { "Material", "Quantity" }, new[] { list.GetColumnHeader(0), list.GetColumnHeader(1) });
+			Assert.Equal(new object[] { "M-4", "9" }, new[] { list.GetCell(3, 0), list.GetCell(3, 1) });
+			Assert.Equal(4, list.GetRowCount());
+			Assert.Equal(new object[] { "M-1", "M-3", "M-4" }, new[] { selected.GetCell(0, 0), selected.GetCell(1, 0), selected.GetCell(2, 0) });
+			Assert.Equal("2", ((TestDataText)proxy.GetTestData("currentcell")).GetText());
+			Assert.Equal(new object[] { "2" }, Elements(proxy.GetTestData("selectedcells")));
+			Assert.Equal(new object[] { "Sort", "Total" }, Elements(proxy.GetTestData("toolbaritems")));
+		}
+
+		[Fact]
 		public void CalendarDataIsTheFocusDateAndTheSelectedInterval()
 		{
 			calendar.SelectionInterval = "20240301,20240310";

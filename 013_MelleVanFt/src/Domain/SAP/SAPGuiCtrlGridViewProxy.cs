@@ -5,6 +5,8 @@ using MelleVan.Ft;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Sys;
 using MelleVan.Ft.Util;
+using MelleVan.Ft.Vp;
+using MelleVan.Ft.Vp.Impl;
 using Interop.SAPScripting;
 
 namespace MelleVan.Ft.Domain.SAP
@@ -249,6 +251,81 @@ namespace MelleVan.Ft.Domain.SAP
 				}
 			}
 			return colIndex < columnTitles.Length ? columnTitles[colIndex] : null;
+		}
+
+		public override Hashtable GetTestDataTypes()
+		{
+			Hashtable ht = new HashtableEx();
+			ht.Add(TESTDATA_LIST, TESTDATA_LIST_DESCRIPTION);
+			ht.Add(TESTDATA_SELECTED, TESTDATA_SELECTED_DESCRIPTION);
+			ht.Add(TESTDATA_CURRENTCELL, TESTDATA_CURRENTCELL_DESCRIPTION);
+			ht.Add(TESTDATA_SELECTED_FREE, TESTDATA_SELECTED_DESCRIPTION_FREE);
+			ht.Add(TESTDATA_TOOLBARITEMS, TESTDATA_TOOLBARITEMS_DESCRIPTION);
+			return ht;
+		}
+
+		/// <summary>
+		/// list: every row's cell values under the column titles; selected: the same for the
+		/// selected rows; currentcell: the current cell's value; selectedcells: the selected cells'
+		/// values; toolbaritems: the texts of the grid's toolbar buttons.
+		/// </summary>
+		public override ITestData GetTestData(string testDataType)
+		{
+			switch (testDataType)
+			{
+				case TESTDATA_LIST:
+					int[] rows = new int[(int)Submit(PROPERTY_ROWCOUNT, "getproperty", null)];
+					for (int r = 0; r < rows.Length; r++)
+					{
+						rows[r] = r;
+					}
+					return GetRowsData(rows);
+				case TESTDATA_SELECTED:
+					string selectedRows = (string)Submit(PROPERTY_SELECTEDROWS, "getproperty", null);
+					return GetRowsData(selectedRows.Length == 0 ? new int[0] : GetSelectedRows(selectedRows));
+				case TESTDATA_CURRENTCELL:
+					return new TestDataText(GetCellValue((int)Submit(PROPERTY_CURRENTCELLROW, "getproperty", null), (string)Submit(PROPERTY_CURRENTCELLCOLUMN, "getproperty", null)));
+				case TESTDATA_SELECTED_FREE:
+					string[] selectedCells = (string[])GetProperty(PROPERTY_SELECTEDCELLS);
+					object[] values = new object[selectedCells.Length];
+					for (int i = 0; i < values.Length; i++)
+					{
+						string[] cell = selectedCells[i].Split(',');
+						values[i] = GetCellValue(int.Parse(cell[0]), cell[1]);
+					}
+					return new TestDataList(new TestDataElementList(values));
+				case TESTDATA_TOOLBARITEMS:
+					object[] texts = new object[(int)Submit(PROPERTY_TOOLBARBUTTONCOUNT, "getproperty", null)];
+					for (int i = 0; i < texts.Length; i++)
+					{
+						texts[i] = GetToolbarButtonText(i);
+					}
+					return new TestDataList(new TestDataElementList(texts));
+			}
+			return base.GetTestData(testDataType);
+		}
+
+		/// <summary>
+		/// The values of the given rows' cells, columns in display order, under the column titles.
+		/// </summary>
+		private TestDataTable GetRowsData(int[] rows)
+		{
+			TestDataTable table = new TestDataTable();
+			string[] columns = (string[])GetProperty(PROPERTY_COLUMNORDER);
+			for (int c = 0; c < columns.Length; c++)
+			{
+				table.SetColumnHeader(c, GetColumnTitle(c));
+			}
+			foreach (int r in rows)
+			{
+				object[] cells = new object[columns.Length];
+				for (int c = 0; c < columns.Length; c++)
+				{
+					cells[c] = GetCellValue(r, columns[c]);
+				}
+				table.Add(cells);
+			}
+			return table;
 		}
 
 		/// <summary>
