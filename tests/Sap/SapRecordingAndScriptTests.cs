@@ -108,14 +108,18 @@ namespace Tests.Sap
 
 		/// <summary>
 		/// The steps of the domain the recorder was told has events, as the host collects them; each
-		/// step names a method its proxy has (so it plays back).
+		/// step names a method of the test object its proxy names or, for the host's test-object
+		/// bases (not here), of its proxy (so it plays back).
 		/// </summary>
 		private string Recorded()
 		{
 			SAPDomainProxy pending = (SAPDomainProxy)context.FindDomainImplementation(recorder.GetPendingEventsDomain()).GetDomainProxy();
 			MethodSpecification steps = pending.GetProxyEvents();
 			foreach (MethodSpecification step in steps.GetArgs())
-				Assert.Contains(step.GetTarget().GetType().GetMethods(), m => m.Name == step.GetName() && m.GetParameters().Length == step.GetArgs().Length);
+			{
+				Type testObject = typeof(SAPGuiCtrlTreeTestObject).Assembly.GetType(typeof(SAPGuiCtrlTreeTestObject).Namespace + "." + ((ProxyTestObject)step.GetTarget()).GetTestObjectClassName()) ?? typeof(object);
+				Assert.Contains(testObject.GetMethods().Concat(step.GetTarget().GetType().GetMethods()), m => m.Name == step.GetName() && m.GetParameters().Length == step.GetArgs().Length);
+			}
 			return steps.ToString();
 		}
 
@@ -155,7 +159,7 @@ namespace Tests.Sap
 			// A text edit without its trailing \r; dates from yyyyMMdd; tree nodes by their title
 			// path, or by key where the node has no text.
 			Assert.Equal("SetText(\"three\"); SetSelectionInterval(3/1/2024, 3/10/2024); SetFocusDate(3/5/2024); "
-				+ "ExpandNode(atList(atText(\"Fruit\"))); ChangeCheckBox(atList(atText(\"Fruit\"), atText(\"Apple\")), \"C1\", True); "
+				+ "ExpandNode(atList(atText(\"Fruit\"))); ChangeCheckbox(atList(atText(\"Fruit\"), atText(\"Apple\")), \"C1\", True); "
 				+ "SelectNodeByKey(\"K3\")", Recorded());
 		}
 

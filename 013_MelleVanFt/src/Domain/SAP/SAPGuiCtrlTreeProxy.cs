@@ -73,8 +73,7 @@ namespace MelleVan.Ft.Domain.SAP
 				if (nodePath.CompareTo("") != 0) //avoid crash if command spec contains invalid nodekey
 				{
 					SAPMethodInfo methodInfo;
-					// The tree reports "changeCheckbox"; the proxy's methods are ChangeCheckBox(ByKey).
-					methodInfo.method = methodName.Replace("ChangeCheckbox", "ChangeCheckBox");
+					methodInfo.method = methodName;
 					methodInfo.component = component;
 					
 					// Extra arguments start at index 3; for a command with five elements, count is
