@@ -179,7 +179,7 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// lineNumber is sent as a string even though GetFirstVisibleLine returns an int.
         /// </summary>
         public void SetFirstVisibleLine(string lineNumber) {
-            this.InvokeProxyWithGuiDelay("SetFirstVisibleLine", "(L.String;)", new object[] {
+            this.InvokeProxyWithGuiDelay("SetFirstVisibleLine", "(L.String;)V", new object[] {
                         lineNumber});
         }
         
