@@ -176,6 +176,32 @@ namespace MelleVan.Ft.Domain.Net
 			BaseChannelScreen.Hover(secondDelay, PointToScreen(GetCenterPoint()));
 		}
 
+		// ----- playback of recorded steps at client points (GetDefaultActionArgs) ---------------
+
+		/// <summary>The screen point of a point in the client area, the control made ready first (plays back getScreenPoint).</summary>
+		public Point GetScreenPoint(Point pt)
+		{
+			GetObjectReadyForAction();
+			return PointToScreen(pt);
+		}
+
+		public void Click(Point pt) { Click(MouseModifiers.Left(), pt); }
+		public void Click(MouseModifiers modifiers, Point pt) { BaseChannelScreen.Click(modifiers, GetScreenPoint(pt)); }
+		public void DoubleClick(Point pt) { DoubleClick(MouseModifiers.Left(), pt); }
+		public void DoubleClick(MouseModifiers modifiers, Point pt) { BaseChannelScreen.DoubleClick(modifiers, GetScreenPoint(pt)); }
+		public void NClick(int clickCount, MouseModifiers modifiers, Point pt) { BaseChannelScreen.NClick(clickCount, modifiers, GetScreenPoint(pt)); }
+		public void Drag(Point pt1, Point pt2) { Drag(MouseModifiers.Left(), pt1, pt2); }
+		public void Drag(MouseModifiers modifiers, Point pt1, Point pt2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(pt1), GetScreenPoint(pt2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Point pt1, Point pt2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(pt1), GetScreenPoint(pt2)); }
+
+		// The drop point of dragToScreenPoint is on the screen: the point that the recorded drop step
+		// (getScreenPoint on the proxy under it) gives.
+		public void DragToScreenPoint(Point pt, Point screenPt) { DragToScreenPoint(MouseModifiers.Left(), pt, screenPt); }
+		public void DragToScreenPoint(MouseModifiers modifiers, Point pt, Point screenPt) { BaseChannelScreen.DragToScreenPoint(modifiers, GetScreenPoint(pt), screenPt); }
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Point pt, Point screenPt) { BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, GetScreenPoint(pt), screenPt); }
+
+		public void Hover(Point pt) { BaseChannelScreen.Hover(0, GetScreenPoint(pt)); }
+
 		// ----- recording ----------------------------------------------------------------------
 
 		public override void ProcessMouseEvent(IMouseActionInfo action)

@@ -1,8 +1,9 @@
 // Stand-in for the host test tool: the .NET domain's proxy of a control with subitems (cells, items,
 // headers ...). A script names a subitem; FindSubitem finds it (a SubitemInfo with its rectangle,
 // relative to the control's client area or, for a non-client subitem, to its screen rectangle),
-// and the click goes to the screen at the subitem's visible centre. The base knows the parts of the
-// control's own scroll bars; subclasses add their subitems.
+// and the click goes to the screen at the subitem's visible centre, or at the recorded point in it;
+// every step recorded on subitems plays back through the member of its name. The base knows the
+// parts of the control's own scroll bars; subclasses add their subitems.
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
@@ -166,16 +167,7 @@ namespace MelleVan.Ft.Domain.Net
 		/// <summary>Clicks the centre of the subitem's visible part, scrolling it into view first when it is hidden.</summary>
 		public virtual void Click(MouseModifiers modifiers, Subitem subitem, bool needComeback)
 		{
-			GetObjectReadyForAction();
-			SubitemInfo info = FindSubitem(subitem);
-			if (info == null)
-				throw new SubitemNotFoundException(subitem);
-			Rectangle rect = GetClippedSubitemRect(info);
-			if ((rect.Width == 0 || rect.Height == 0) && CanScrollIntoView(info, info))
-				rect = ScrollIntoView(info);
-			if (rect.Width == 0 || rect.Height == 0)
-				throw new UnableToPerformActionException("No point found for subobject");
-			BaseChannelScreen.NClick(1, modifiers, FindSubitemPoint(info, rect), needComeback);
+			BaseChannelScreen.NClick(1, modifiers, GetScreenPoint(subitem), needComeback);
 		}
 
 		/// <summary>A drag named by one subitem; the base knows none.</summary>
@@ -183,6 +175,84 @@ namespace MelleVan.Ft.Domain.Net
 		{
 			throw new UnsupportedSubitemException(subitem);
 		}
+
+		public void Drag(Subitem subitem) { Drag(MouseModifiers.Left(), subitem); }
+
+		/// <summary>The subitem as found, the control made ready first.</summary>
+		private SubitemInfo FindSubitemForAction(Subitem subitem)
+		{
+			GetObjectReadyForAction();
+			SubitemInfo info = FindSubitem(subitem);
+			if (info == null)
+				throw new SubitemNotFoundException(subitem);
+			return info;
+		}
+
+		/// <summary>The screen point at the centre of the subitem's visible part, scrolled into view first when it is hidden (plays back getScreenPoint).</summary>
+		public Point GetScreenPoint(Subitem subitem)
+		{
+			SubitemInfo info = FindSubitemForAction(subitem);
+			Rectangle rect = GetClippedSubitemRect(info);
+			if ((rect.Width == 0 || rect.Height == 0) && CanScrollIntoView(info, info))
+				rect = ScrollIntoView(info);
+			if (rect.Width == 0 || rect.Height == 0)
+				throw new UnableToPerformActionException("No point found for subobject");
+			return FindSubitemPoint(info, rect);
+		}
+
+		/// <summary>The screen point at <paramref name="pt"/> in the subitem (from its top-left corner), brought into view (plays back getScreenPoint).</summary>
+		public Point GetScreenPoint(Subitem subitem, Point pt)
+		{
+			Point screenPt = ScrollIntoView(FindSubitemForAction(subitem), pt);
+			if (screenPt.IsEmpty)
+				throw new UnableToPerformActionException("No point found for subobject");
+			return screenPt;
+		}
+
+		// ----- playback of recorded steps on subitems (a subitem, or a subitem and a point in it;
+		// a drag's other end may be a client point) ---------------------------------------------
+
+		public void Click(Subitem subitem, Point pt) { Click(MouseModifiers.Left(), subitem, pt); }
+		public void Click(MouseModifiers modifiers, Subitem subitem, Point pt) { BaseChannelScreen.Click(modifiers, GetScreenPoint(subitem, pt)); }
+		public void DoubleClick(Subitem subitem) { DoubleClick(MouseModifiers.Left(), subitem); }
+		public void DoubleClick(MouseModifiers modifiers, Subitem subitem) { BaseChannelScreen.DoubleClick(modifiers, GetScreenPoint(subitem)); }
+		public void DoubleClick(Subitem subitem, Point pt) { DoubleClick(MouseModifiers.Left(), subitem, pt); }
+		public void DoubleClick(MouseModifiers modifiers, Subitem subitem, Point pt) { BaseChannelScreen.DoubleClick(modifiers, GetScreenPoint(subitem, pt)); }
+		public void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem) { BaseChannelScreen.NClick(clickCount, modifiers, GetScreenPoint(subitem)); }
+		public void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem, Point pt) { BaseChannelScreen.NClick(clickCount, modifiers, GetScreenPoint(subitem, pt)); }
+
+		public void Drag(Subitem subitem1, Subitem subitem2) { Drag(MouseModifiers.Left(), subitem1, subitem2); }
+		public void Drag(MouseModifiers modifiers, Subitem subitem1, Subitem subitem2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2)); }
+		public void Drag(Subitem subitem1, Subitem subitem2, Point pt2) { Drag(MouseModifiers.Left(), subitem1, subitem2, pt2); }
+		public void Drag(MouseModifiers modifiers, Subitem subitem1, Subitem subitem2, Point pt2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2, pt2)); }
+		public void Drag(Subitem subitem1, Point pt1, Subitem subitem2) { Drag(MouseModifiers.Left(), subitem1, pt1, subitem2); }
+		public void Drag(MouseModifiers modifiers, Subitem subitem1, Point pt1, Subitem subitem2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(subitem2)); }
+		public void Drag(Subitem subitem1, Point pt1, Subitem subitem2, Point pt2) { Drag(MouseModifiers.Left(), subitem1, pt1, subitem2, pt2); }
+		public void Drag(MouseModifiers modifiers, Subitem subitem1, Point pt1, Subitem subitem2, Point pt2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(subitem2, pt2)); }
+		public void Drag(Point pt1, Subitem subitem2) { Drag(MouseModifiers.Left(), pt1, subitem2); }
+		public void Drag(MouseModifiers modifiers, Point pt1, Subitem subitem2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(pt1), GetScreenPoint(subitem2)); }
+		public void Drag(Point pt1, Subitem subitem2, Point pt2) { Drag(MouseModifiers.Left(), pt1, subitem2, pt2); }
+		public void Drag(MouseModifiers modifiers, Point pt1, Subitem subitem2, Point pt2) { BaseChannelScreen.Drag(modifiers, GetScreenPoint(pt1), GetScreenPoint(subitem2, pt2)); }
+
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Subitem subitem2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Subitem subitem2, Point pt2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2, pt2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Point pt1, Subitem subitem2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(subitem2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Point pt1, Subitem subitem2, Point pt2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(subitem2, pt2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Point pt2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1), GetScreenPoint(pt2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Point pt1, Point pt2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1, pt1), GetScreenPoint(pt2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Point pt1, Subitem subitem2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(pt1), GetScreenPoint(subitem2)); }
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Point pt1, Subitem subitem2, Point pt2) { BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(pt1), GetScreenPoint(subitem2, pt2)); }
+
+		// screenPt: the drop point on the screen (see ControlProxy.DragToScreenPoint).
+		public void DragToScreenPoint(Subitem subitem, Point screenPt) { DragToScreenPoint(MouseModifiers.Left(), subitem, screenPt); }
+		public void DragToScreenPoint(MouseModifiers modifiers, Subitem subitem, Point screenPt) { BaseChannelScreen.DragToScreenPoint(modifiers, GetScreenPoint(subitem), screenPt); }
+		public void DragToScreenPoint(Subitem subitem, Point pt, Point screenPt) { DragToScreenPoint(MouseModifiers.Left(), subitem, pt, screenPt); }
+		public void DragToScreenPoint(MouseModifiers modifiers, Subitem subitem, Point pt, Point screenPt) { BaseChannelScreen.DragToScreenPoint(modifiers, GetScreenPoint(subitem, pt), screenPt); }
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, Point screenPt) { BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, GetScreenPoint(subitem), screenPt); }
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, Point pt, Point screenPt) { BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, GetScreenPoint(subitem, pt), screenPt); }
+
+		public void Hover(Subitem subitem) { BaseChannelScreen.Hover(0, GetScreenPoint(subitem)); }
+		public void Hover(Subitem subitem, Point pt) { BaseChannelScreen.Hover(0, GetScreenPoint(subitem, pt)); }
 
 		// ----- recording ----------------------------------------------------------------------
 
