@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using MelleVan.Ft;
 using MelleVan.Ft.Domain.Net;
 using MelleVan.Ft.Script;
+using MelleVan.Ft.Sys;
 using MelleVan.Ft.Sys.Graphical;
 using MelleVan.Ft.Vp.Impl;
 using Xunit;
@@ -199,6 +200,32 @@ namespace Tests.Net
 			{
 				Point city = CellOnScreen(noKey, 2, 1).Location + new System.Drawing.Size(5, 5);
 				Assert.Equal("DataGridViewProxy.click(atCell(atRow(atIndex(1)), atColumn(atIndex(2))))", Click(Domain().GetProxy(noKey), city));
+			}
+		}
+
+		[Fact]
+		public void ARecordedCellDoubleClickAndRowHeaderDragPlayBackThroughTheTestObject()
+		{
+			Form form;
+			DataGridView grid = Grid(out form);
+			using (form)
+			{
+				DataGridViewProxy proxy = (DataGridViewProxy)Domain().GetProxy(grid);
+				Point city = Centre(CellOnScreen(grid, 2, 1));
+				Point header1 = Centre(CellOnScreen(grid, -1, 1));
+				Point header3 = Centre(CellOnScreen(grid, -1, 3));
+
+				MethodSpecification doubleClick = RecordStep(proxy, city, city, 2, false);
+				MethodSpecification drag = RecordStep(proxy, header1, header3, 1, true);
+				Assert.Equal("doubleClick(atCell(atRow(atRow(\"ID\", \"2\")), atColumn(atIndex(2))))", doubleClick.ToString());
+				Assert.Equal("drag(atRowHeader(atRow(\"ID\", \"2\")), atRowHeader(atRow(\"ID\", \"4\")))", drag.ToString());
+
+				InputEvent[] doubleClicked = Play(doubleClick);
+				InputEvent[] dragged = Play(drag);
+				Assert.Equal("doubleClick", doubleClicked[0].Action);
+				Assert.Equal(new[] { city }, doubleClicked[0].Points);
+				Assert.Equal("drag", dragged[0].Action);
+				Assert.Equal(new[] { header1, header3 }, dragged[0].Points);
 			}
 		}
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using MelleVan.Ft.Domain;
 using MelleVan.Ft.Domain.Net;
+using MelleVan.Ft.Object;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Sys;
 using MelleVan.Ft.Sys.Graphical;
@@ -47,13 +48,20 @@ namespace Tests.Net
 			return new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
 		}
 
+		/// <summary>The step <see cref="RecordStep"/> records, as "ProxyClass.step(args)".</summary>
+		public static string Record(ProxyTestObject proxy, Point down, Point up, int clicks, bool drag, Action meanwhile = null)
+		{
+			MethodSpecification step = RecordStep(proxy, down, up, clicks, drag, meanwhile);
+			return step == null ? null : step.GetTarget().GetType().Name + "." + step;
+		}
+
 		/// <summary>
 		/// Plays one mouse action to the proxy as the recorder does: the first press (one click so
 		/// far), then the release and the stage after it with the action's click count, with
 		/// <paramref name="meanwhile"/> standing for what the control does between press and
-		/// release. Gives the step the proxy recorded, as "ProxyClass.step(args)".
+		/// release. Gives the step the proxy recorded.
 		/// </summary>
-		public static string Record(ProxyTestObject proxy, Point down, Point up, int clicks, bool drag, Action meanwhile = null)
+		public static MethodSpecification RecordStep(ProxyTestObject proxy, Point down, Point up, int clicks, bool drag, Action meanwhile = null)
 		{
 			MouseEventInfo press = new MouseEventInfo(down.X, down.Y, MouseModifiers.LEFT);
 			MouseActionInfo pressed = new MouseActionInfo(IMouseActionInfo.PRE_DOWN, 1, false, press);
@@ -66,13 +74,24 @@ namespace Tests.Net
 			proxy.ProcessMouseEvent(action);
 			action.SetEventState(IMouseActionInfo.POST_UP);
 			proxy.ProcessMouseEvent(action);
-			MethodSpecification step = action.GetActionMethodSpecification();
-			return step == null ? null : step.GetTarget().GetType().Name + "." + step;
+			return action.GetActionMethodSpecification();
 		}
 
 		public static string Click(ProxyTestObject proxy, Point at, int clicks = 1)
 		{
 			return Record(proxy, at, at, clicks, false);
+		}
+
+		/// <summary>
+		/// Plays a recorded step back as the host does: the member of the step's name (first letter
+		/// upper-cased) called with the step's arguments through a test object bound to its proxy.
+		/// Gives the mouse input sent.
+		/// </summary>
+		public static InputEvent[] Play(MethodSpecification step)
+		{
+			string name = step.GetName();
+			TestObject testObject = new TestObject(new TestObjectReference(step.GetTarget()));
+			return Input(() => testObject.InvokeProxy(char.ToUpperInvariant(name[0]) + name.Substring(1), null, step.GetArgs()));
 		}
 
 		/// <summary>The mouse input sent to the screen by <paramref name="play"/> (window activations left out).</summary>

@@ -120,6 +120,23 @@ namespace Tests.NetPB
 		}
 
 		[Fact]
+		public void ARecordedCellDoubleClickPlaysBackThroughTheTestObjectAtTheCellsCentre()
+		{
+			DataWindowControl dw = Employees();
+			using (Show(dw))
+			{
+				Point at = dw.PointToScreen(new Point(10, 57));
+				Cursor.Position = at;
+				MethodSpecification step = RecordStep(Domain().GetProxy(dw), at, at, 2, false);
+				Assert.Equal("doubleClick(atCell(atRow(atIndex(3)), atColumn(atName(\"emp_id\"))))", step.ToString());
+
+				InputEvent[] input = Play(step);
+				Assert.Equal("doubleClick", input[0].Action);
+				Assert.Equal(new[] { Centre(dw.RectangleToScreen(new Rectangle(2, 53, 30, 14))) }, input[0].Points);
+			}
+		}
+
+		[Fact]
 		public void CellsAndHeadersArePlayedBackAtTheirRectanglesAndARowIsScrolledIntoView()
 		{
 			DataWindowControl dw = Employees();
