@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using MelleVan.Ft.Domain;
 using MelleVan.Ft.Script;
 using MelleVan.Ft.Util;
-using Screen = MelleVan.Ft.Sys.Graphical.Screen;
 
 namespace MelleVan.Ft.Domain.Net.Wpf
 {
@@ -17,11 +16,12 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 
 	/// <summary>
 	/// Proxy of a WPF control with subitems (texts and images in its content or header, items,
-	/// cells, the parts of its scroll bars ...). A script names a subitem; FindSubitem finds it: a
-	/// WpfSubitemInfo whose rectangle is in the coordinates of this proxy's control (or, for a
-	/// non-client subitem such as a scroll-bar part, on the screen). The click goes to the screen at
-	/// the centre of the subitem's visible part. The base also reads what content, headers and
-	/// items show, as texts and image tags, directly or through their automation peers.
+	/// cells ...). A script names a subitem; FindSubitem (which UIElementProxy declares, knowing the
+	/// parts of the scroll bars) finds it: a WpfSubitemInfo whose rectangle is in the coordinates of
+	/// this proxy's control (or, for a non-client subitem, on the screen). Clicks and the other
+	/// recorded steps (UIElementProxy) go to the screen at the centre of the subitem's visible part.
+	/// The base also reads what content, headers and items show, as texts and image tags, directly
+	/// or through their automation peers.
 	/// </summary>
 	[ThreadingModel(ThreadingModel.STA)]
 	public class ControlWithSubobjectsProxy : ControlProxy
@@ -32,24 +32,6 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 		}
 
 		// ----- finding subitems -------------------------------------------------------------------
-
-		/// <summary>The subitem named in a script; the base knows the parts of the control's scroll bars.</summary>
-		protected virtual WpfSubitemInfo FindSubitem(Subitem subitem)
-		{
-			Location location = subitem as Location;
-			if (location == null || !location.IsScrollLocation())
-			{
-				throw new UnsupportedSubitemException(subitem);
-			}
-			bool vertical = location.IsScrollUp() || location.IsScrollDown() || location.IsScrollUpButton()
-				|| location.IsScrollDownButton() || location.IsVerticalScrollElevator();
-			NCScrollBar bar = GetNCScrollBar(vertical);
-			if (!bar.isVisible())
-			{
-				throw new SubitemNotFoundException(subitem);
-			}
-			return new WpfScrollSubitemInfo(bar, vertical, location.GetLocation());
-		}
 
 		/// <summary>The subitem (a Text or an Image) under a screen point; the base finds none.</summary>
 		protected virtual Subitem GetSubitemAtPoint(Point screenPt)
@@ -218,72 +200,15 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 			return GetSubitemRect(FindSubitem(subitem));
 		}
 
-		/// <summary>The rectangle of a found subitem (in this control's coordinates, or on the screen for a non-client one).</summary>
-		protected virtual Rect GetSubitemRect(WpfSubitemInfo info)
-		{
-			return info.GetSubitemRect();
-		}
-
-		/// <summary>The found subitem's screen rectangle, clipped to what is shown; NullRectangle when none of it is.</summary>
-		public virtual Rectangle GetClippedSubitemRect(WpfSubitemInfo info)
-		{
-			Rect rect = GetSubitemRect(info);
-			if (rect.IsEmpty || !IsShowing())
-			{
-				return NullRectangle;
-			}
-			if (info.IsClientSubitem())
-			{
-				UIElement element = (UIElement)theTestObject;
-				rect = new Rect(element.PointToScreen(rect.TopLeft), element.PointToScreen(rect.BottomRight));
-			}
-			Rectangle screenRect = WpfConverter.GetNetRectangle(rect);
-			screenRect.Intersect(GetClippedScreenRectangle());
-			return screenRect.Width <= 0 || screenRect.Height <= 0 ? NullRectangle : screenRect;
-		}
-
-		/// <summary>Brings the found subitem into view and gives its clipped screen rectangle.</summary>
-		protected virtual Rectangle ScrollIntoView(WpfSubitemInfo info)
-		{
-			FrameworkElement element = (info.GetSubitemUIElement() ?? info.GetUIElement()) as FrameworkElement;
-			if (element != null)
-			{
-				element.BringIntoView();
-				element.UpdateLayout();
-			}
-			return GetClippedSubitemRect(info);
-		}
-
-		public virtual void Click(Subitem subitem)
-		{
-			Click(MouseModifiers.Left(), subitem);
-		}
-
-		/// <summary>Clicks the centre of the subitem's visible part, bringing it into view first when none of it is shown.</summary>
-		public virtual void Click(MouseModifiers modifiers, Subitem subitem)
-		{
-			GetObjectReadyForAction();
-			WpfSubitemInfo info = FindSubitem(subitem);
-			if (info == null || (info.GetUIElement() == null && info.GetSubitemRect().IsEmpty))
-			{
-				throw new SubitemNotFoundException(subitem);
-			}
-			Rectangle rect = GetClippedSubitemRect(info);
-			if (rect.Width <= 0 || rect.Height <= 0)
-			{
-				rect = ScrollIntoView(info);
-			}
-			if (rect.Width <= 0 || rect.Height <= 0)
-			{
-				throw new UnableToPerformActionException(Message.Fmt("wpf.subitem.not_showing", subitem));
-			}
-			Screen.Get().Click(modifiers, new System.Drawing.Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2));
-		}
-
 		/// <summary>A drag named by one subitem; the base knows none.</summary>
 		public virtual void Drag(MouseModifiers modifiers, Subitem subitem)
 		{
 			throw new UnsupportedSubitemException(subitem);
+		}
+
+		public void Drag(Subitem subitem)
+		{
+			Drag(MouseModifiers.Left(), subitem);
 		}
 
 		// ----- recording -------------------------------------------------------------------------

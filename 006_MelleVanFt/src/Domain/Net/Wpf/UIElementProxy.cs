@@ -18,9 +18,10 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 	using Point = System.Windows.Point;
 
 	/// <summary>
-	/// Proxy of a WPF UIElement: its place on the screen, its state, clicks at points of it, and the
-	/// helpers that the WPF proxies share (the visual tree, item containers, images, test-data
-	/// names). Points and rectangles named "client" are relative to the element itself.
+	/// Proxy of a WPF UIElement: its place on the screen, its state, the recorded mouse steps played
+	/// back at points and subitems of it (FindSubitem: the base knows the parts of the scroll bars),
+	/// and the helpers that the WPF proxies share (the visual tree, item containers, images,
+	/// test-data names). Points and rectangles named "client" are relative to the element itself.
 	/// </summary>
 	[ThreadingModel(ThreadingModel.FTNET)]
 	public class UIElementProxy : VisualProxy
@@ -201,8 +202,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 		/// <summary>A click at the centre of the element.</summary>
 		public virtual void Click(MouseModifiers modifiers)
 		{
-			System.Windows.Size size = ((UIElement)theTestObject).RenderSize;
-			Click(modifiers, new DPoint(size.Width / 2, size.Height / 2));
+			Click(modifiers, GetClientCenter());
 		}
 
 		/// <summary>A click at a client point.</summary>
@@ -219,8 +219,288 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 		/// <summary>A click at a client point, brought into view first.</summary>
 		public virtual void Click(MouseModifiers modifiers, DPoint clientPt)
 		{
+			Screen.Get().Click(modifiers, GetActionPoint(clientPt));
+		}
+
+		/// <summary>The centre of the element, in client coordinates.</summary>
+		private DPoint GetClientCenter()
+		{
+			System.Windows.Size size = ((UIElement)theTestObject).RenderSize;
+			return new DPoint(size.Width / 2, size.Height / 2);
+		}
+
+		/// <summary>The screen point that an action at a client point goes to: the element readied, the point brought into view.</summary>
+		private System.Drawing.Point GetActionPoint(DPoint clientPt)
+		{
 			GetObjectReadyForAction();
-			Screen.Get().Click(modifiers, ScrollIntoView(clientPt));
+			return ScrollIntoView(clientPt);
+		}
+
+		/// <summary>The screen point of the centre of the element (plays back getScreenPoint).</summary>
+		public System.Drawing.Point GetScreenPoint()
+		{
+			return GetScreenPoint(GetClientCenter());
+		}
+
+		// ----- subitems: a script names one, FindSubitem finds it --------------------------------
+
+		/// <summary>The subitem named in a script; the base knows the parts of the element's scroll bars.</summary>
+		protected virtual WpfSubitemInfo FindSubitem(Subitem subitem)
+		{
+			Location location = subitem as Location;
+			if (location == null || !location.IsScrollLocation())
+			{
+				throw new UnsupportedSubitemException(subitem);
+			}
+			bool vertical = location.IsScrollUp() || location.IsScrollDown() || location.IsScrollUpButton()
+				|| location.IsScrollDownButton() || location.IsVerticalScrollElevator();
+			NCScrollBar bar = new NCScrollBar((FrameworkElement)theTestObject, vertical);
+			if (!bar.isVisible())
+			{
+				throw new SubitemNotFoundException(subitem);
+			}
+			return new WpfScrollSubitemInfo(bar, vertical, location.GetLocation());
+		}
+
+		/// <summary>The rectangle of a found subitem (in this element's coordinates, or on the screen for a non-client one).</summary>
+		protected virtual Rect GetSubitemRect(WpfSubitemInfo info)
+		{
+			return info.GetSubitemRect();
+		}
+
+		/// <summary>The found subitem's screen rectangle, clipped to what is shown; NullRectangle when none of it is.</summary>
+		public virtual Rectangle GetClippedSubitemRect(WpfSubitemInfo info)
+		{
+			Rect rect = GetSubitemRect(info);
+			if (rect.IsEmpty || !IsShowing())
+			{
+				return NullRectangle;
+			}
+			if (info.IsClientSubitem())
+			{
+				UIElement element = (UIElement)theTestObject;
+				rect = new Rect(element.PointToScreen(rect.TopLeft), element.PointToScreen(rect.BottomRight));
+			}
+			Rectangle screenRect = WpfConverter.GetNetRectangle(rect);
+			screenRect.Intersect(GetClippedScreenRectangle());
+			return screenRect.Width <= 0 || screenRect.Height <= 0 ? NullRectangle : screenRect;
+		}
+
+		/// <summary>Brings the found subitem into view and gives its clipped screen rectangle.</summary>
+		protected virtual Rectangle ScrollIntoView(WpfSubitemInfo info)
+		{
+			FrameworkElement element = (info.GetSubitemUIElement() ?? info.GetUIElement()) as FrameworkElement;
+			if (element != null)
+			{
+				element.BringIntoView();
+				element.UpdateLayout();
+			}
+			return GetClippedSubitemRect(info);
+		}
+
+		/// <summary>
+		/// The screen point at the centre of the subitem's visible part, the element readied and the
+		/// subitem brought into view first when none of it is shown (plays back getScreenPoint).
+		/// </summary>
+		public System.Drawing.Point GetScreenPoint(Subitem subitem)
+		{
+			GetObjectReadyForAction();
+			WpfSubitemInfo info = FindSubitem(subitem);
+			if (info == null || (info.GetUIElement() == null && info.GetSubitemRect().IsEmpty))
+			{
+				throw new SubitemNotFoundException(subitem);
+			}
+			Rectangle rect = GetClippedSubitemRect(info);
+			if (rect.Width <= 0 || rect.Height <= 0)
+			{
+				rect = ScrollIntoView(info);
+			}
+			if (rect.Width <= 0 || rect.Height <= 0)
+			{
+				throw new UnableToPerformActionException(Message.Fmt("wpf.subitem.not_showing", subitem));
+			}
+			return new System.Drawing.Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
+		}
+
+		public virtual void Click(Subitem subitem)
+		{
+			Click(MouseModifiers.Left(), subitem);
+		}
+
+		/// <summary>Clicks the centre of the subitem's visible part, bringing it into view first when none of it is shown.</summary>
+		public virtual void Click(MouseModifiers modifiers, Subitem subitem)
+		{
+			Screen.Get().Click(modifiers, GetScreenPoint(subitem));
+		}
+
+		// ----- playback of the other recorded steps: at the centre (no argument), at a client
+		// point (DPoint) or on a subitem; a drop point on the screen is what the recorded drop
+		// step (getScreenPoint on the element under it) gives ------------------------------------
+
+		public void DoubleClick()
+		{
+			DoubleClick(MouseModifiers.Left());
+		}
+
+		public void DoubleClick(MouseModifiers modifiers)
+		{
+			DoubleClick(modifiers, GetClientCenter());
+		}
+
+		public void DoubleClick(DPoint clientPt)
+		{
+			DoubleClick(MouseModifiers.Left(), clientPt);
+		}
+
+		public void DoubleClick(MouseModifiers modifiers, DPoint clientPt)
+		{
+			BaseChannelScreen.DoubleClick(modifiers, GetActionPoint(clientPt));
+		}
+
+		public void DoubleClick(Subitem subitem)
+		{
+			DoubleClick(MouseModifiers.Left(), subitem);
+		}
+
+		public void DoubleClick(MouseModifiers modifiers, Subitem subitem)
+		{
+			BaseChannelScreen.DoubleClick(modifiers, GetScreenPoint(subitem));
+		}
+
+		public void NClick(int clickCount, MouseModifiers modifiers, DPoint clientPt)
+		{
+			BaseChannelScreen.NClick(clickCount, modifiers, GetActionPoint(clientPt));
+		}
+
+		public void NClick(int clickCount, MouseModifiers modifiers, Subitem subitem)
+		{
+			BaseChannelScreen.NClick(clickCount, modifiers, GetScreenPoint(subitem));
+		}
+
+		public void Drag(DPoint clientPt1, DPoint clientPt2)
+		{
+			Drag(MouseModifiers.Left(), clientPt1, clientPt2);
+		}
+
+		public void Drag(MouseModifiers modifiers, DPoint clientPt1, DPoint clientPt2)
+		{
+			BaseChannelScreen.Drag(modifiers, GetActionPoint(clientPt1), GetActionPoint(clientPt2));
+		}
+
+		public void Drag(Subitem subitem1, Subitem subitem2)
+		{
+			Drag(MouseModifiers.Left(), subitem1, subitem2);
+		}
+
+		public void Drag(MouseModifiers modifiers, Subitem subitem1, Subitem subitem2)
+		{
+			BaseChannelScreen.Drag(modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2));
+		}
+
+		public void Drag(Subitem subitem1, DPoint clientPt2)
+		{
+			Drag(MouseModifiers.Left(), subitem1, clientPt2);
+		}
+
+		public void Drag(MouseModifiers modifiers, Subitem subitem1, DPoint clientPt2)
+		{
+			BaseChannelScreen.Drag(modifiers, GetScreenPoint(subitem1), GetActionPoint(clientPt2));
+		}
+
+		public void Drag(DPoint clientPt1, Subitem subitem2)
+		{
+			Drag(MouseModifiers.Left(), clientPt1, subitem2);
+		}
+
+		public void Drag(MouseModifiers modifiers, DPoint clientPt1, Subitem subitem2)
+		{
+			BaseChannelScreen.Drag(modifiers, GetActionPoint(clientPt1), GetScreenPoint(subitem2));
+		}
+
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, DPoint clientPt1, DPoint clientPt2)
+		{
+			BaseChannelScreen.NClickDrag(clickCount, modifiers, GetActionPoint(clientPt1), GetActionPoint(clientPt2));
+		}
+
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, Subitem subitem2)
+		{
+			BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1), GetScreenPoint(subitem2));
+		}
+
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, Subitem subitem1, DPoint clientPt2)
+		{
+			BaseChannelScreen.NClickDrag(clickCount, modifiers, GetScreenPoint(subitem1), GetActionPoint(clientPt2));
+		}
+
+		public void NClickDrag(int clickCount, MouseModifiers modifiers, DPoint clientPt1, Subitem subitem2)
+		{
+			BaseChannelScreen.NClickDrag(clickCount, modifiers, GetActionPoint(clientPt1), GetScreenPoint(subitem2));
+		}
+
+		public void DragToScreenPoint(System.Drawing.Point screenPt)
+		{
+			DragToScreenPoint(MouseModifiers.Left(), screenPt);
+		}
+
+		public void DragToScreenPoint(MouseModifiers modifiers, System.Drawing.Point screenPt)
+		{
+			DragToScreenPoint(modifiers, GetClientCenter(), screenPt);
+		}
+
+		public void DragToScreenPoint(DPoint clientPt, System.Drawing.Point screenPt)
+		{
+			DragToScreenPoint(MouseModifiers.Left(), clientPt, screenPt);
+		}
+
+		public void DragToScreenPoint(MouseModifiers modifiers, DPoint clientPt, System.Drawing.Point screenPt)
+		{
+			BaseChannelScreen.DragToScreenPoint(modifiers, GetActionPoint(clientPt), screenPt);
+		}
+
+		public void DragToScreenPoint(Subitem subitem, System.Drawing.Point screenPt)
+		{
+			DragToScreenPoint(MouseModifiers.Left(), subitem, screenPt);
+		}
+
+		public void DragToScreenPoint(MouseModifiers modifiers, Subitem subitem, System.Drawing.Point screenPt)
+		{
+			BaseChannelScreen.DragToScreenPoint(modifiers, GetScreenPoint(subitem), screenPt);
+		}
+
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, System.Drawing.Point screenPt)
+		{
+			NClickDragToScreenPoint(clickCount, modifiers, GetClientCenter(), screenPt);
+		}
+
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, DPoint clientPt, System.Drawing.Point screenPt)
+		{
+			BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, GetActionPoint(clientPt), screenPt);
+		}
+
+		/// <summary>The start as a whole-pixel client point (recorded when the press named no point).</summary>
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, System.Drawing.Point clientPt, System.Drawing.Point screenPt)
+		{
+			NClickDragToScreenPoint(clickCount, modifiers, new DPoint(clientPt.X, clientPt.Y), screenPt);
+		}
+
+		public void NClickDragToScreenPoint(int clickCount, MouseModifiers modifiers, Subitem subitem, System.Drawing.Point screenPt)
+		{
+			BaseChannelScreen.NClickDragToScreenPoint(clickCount, modifiers, GetScreenPoint(subitem), screenPt);
+		}
+
+		public void Hover()
+		{
+			Hover(GetClientCenter());
+		}
+
+		public void Hover(DPoint clientPt)
+		{
+			BaseChannelScreen.Hover(0, GetActionPoint(clientPt));
+		}
+
+		public void Hover(Subitem subitem)
+		{
+			BaseChannelScreen.Hover(0, GetScreenPoint(subitem));
 		}
 
 		// ----- the visual tree --------------------------------------------------------------------
