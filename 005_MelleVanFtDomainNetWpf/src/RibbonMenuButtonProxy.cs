@@ -446,6 +446,15 @@ namespace MelleVan.Ft.Domain.Net.Wpf {
 
 
         }
+
+        /// <summary>
+        /// Plays back clickDropDown recorded with modifiers (a press other than the left button
+        /// alone), through the proxy of the inner toggle button as ClickDropDown() does.
+        /// </summary>
+        public void ClickDropDown(MouseModifiers modifiers) {
+            Visual toggleButtonChild = WpfUtil.GetDescendantByType((Visual)this.ribbonMenuButton, typeof(RibbonToggleButton));
+            ((RibbonToggleButtonProxy)domain.GetProxy(toggleButtonChild)).Click(modifiers);
+        }
         #region Record/Playback Methods
 
         #endregion  
