@@ -33,7 +33,6 @@ namespace Sybase.PowerBuilder.Win
 	/// <summary>Item of an owner-drawn menu (proxy WinOwnerdrawMenuItemProxy).</summary>
 	public class WinOwnerdrawMenuItem : MenuItem
 	{
-		public WinOwnerdrawMenuItem() { }
 		public WinOwnerdrawMenuItem(string text) : base(text) { }
 	}
 }

@@ -429,11 +429,6 @@ namespace Interop.SAPScripting
 		{
 			return AddChild(child);
 		}
-
-		public void Remove(GuiComponentClass child)
-		{
-			RemoveChild(child);
-		}
 	}
 
 	/// <summary>Helpers for building a model in code.</summary>

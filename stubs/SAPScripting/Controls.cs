@@ -91,13 +91,9 @@ namespace Interop.SAPScripting
 		}
 	}
 
-	/// <summary>btn&lt;name&gt;, or btn[n] on a toolbar (n is the function key number).</summary>
+	/// <summary>btn[n] on a toolbar (n is the function key number).</summary>
 	public class GuiButtonClass : GuiVComponentClass
 	{
-		public GuiButtonClass(string name, string text = "") : base("GuiButton", name, text)
-		{
-		}
-
 		public GuiButtonClass(int number, string text) : base("GuiButton", "btn", text)
 		{
 			index = number;
@@ -105,18 +101,12 @@ namespace Interop.SAPScripting
 
 		protected override string IdPrefix { get { return "btn"; } }
 
-		/// <summary>Screen flow of the model: called after each press.</summary>
-		public event Action<GuiButtonClass> Pressed;
-
 		public void Press()
 		{
 			if (!Changeable)
 				throw Refuse(GuiErrorIds.Disabled, "The button " + Id + " is disabled.");
 			RoundTrip();
 			Changed("M", "press");
-			Action<GuiButtonClass> handler = Pressed;
-			if (handler != null)
-				handler(this);
 		}
 	}
 
@@ -303,16 +293,11 @@ namespace Interop.SAPScripting
 		protected override string IdPrefix { get { return "cntl"; } }
 	}
 
-	/// <summary>shellcont (or shellcont[n] for a docking container): holds the shell of a control.</summary>
+	/// <summary>shellcont: holds the shell of a control.</summary>
 	public class GuiContainerShellClass : GuiVContainerClass
 	{
 		public GuiContainerShellClass() : base("GuiContainerShell", "shellcont", "")
 		{
-		}
-
-		public GuiContainerShellClass(int number) : base("GuiContainerShell", "shellcont", "")
-		{
-			index = number;
 		}
 
 		protected override string IdPrefix { get { return index >= 0 ? "shellcont" : ""; } }

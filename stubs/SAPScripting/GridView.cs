@@ -234,7 +234,6 @@ namespace Interop.SAPScripting
 		public bool GetCellCheckBoxChecked(int Row, string Column) { return CellAt(Row, Column).Checked; }
 		public int GetCellMaxLength(int Row, string Column) { return CellAt(Row, Column).MaxLength; }
 		public int GetRowTotalLevel(int Row) { CellAt(Row, null); return rowTotalLevels[Row]; }
-		public int GetColumnWidth(string Column) { return columnWidths[ColumnKey(Column)]; }
 
 		/// <summary>1 for the first column in display order.</summary>
 		public int GetColumnPosition(string Column)

@@ -329,11 +329,6 @@ namespace Interop.SAPScripting
 		public string SelectedItemNode() { return selectedItemNode; }
 		public string SelectedItemColumn() { return selectedItemColumn; }
 
-		public int GetColumnWidth(string ColumnName)
-		{
-			return columnWidths[CheckColumn(ColumnName)];
-		}
-
 		// Actions
 
 		public void ExpandNode(string NodeKey)

@@ -55,11 +55,6 @@ namespace MelleVan.Ft.Domain
 			this.hWnd = hWnd;
 		}
 
-		public IntPtr GetWindow()
-		{
-			return hWnd;
-		}
-
 		/// <summary>The channel whose runnable runs now on this thread, or null outside any.</summary>
 		public static IChannel GetCurrentChannel()
 		{

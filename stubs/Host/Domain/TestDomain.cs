@@ -32,10 +32,6 @@ namespace MelleVan.Ft.Domain
 	{
 		private readonly ArrayList proxyRegistrations = new ArrayList();
 
-		public TestDomainImplementation() : base(null)
-		{
-		}
-
 		public TestDomainImplementation(string name) : base(name)
 		{
 		}
@@ -240,13 +236,6 @@ namespace MelleVan.Ft.Domain
 
 		public DescribedObject()
 		{
-		}
-
-		public DescribedObject(Hashtable properties)
-		{
-			if (properties != null)
-				foreach (DictionaryEntry entry in properties)
-					this.properties[entry.Key] = entry.Value;
 		}
 
 		public object GetProperty(string name)

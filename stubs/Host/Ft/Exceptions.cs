@@ -8,7 +8,6 @@ namespace MelleVan.Ft
 	{
 		public MelleVanException() { }
 		public MelleVanException(string message) : base(message) { }
-		public MelleVanException(string message, System.Exception inner) : base(message, inner) { }
 	}
 
 	public partial class PropertyNotFoundException : MelleVanException

@@ -67,22 +67,5 @@ namespace MelleVan.Ft.Sys
 			lock (this)
 				return byKey[key];
 		}
-
-		public void Unregister(RegisteredObject obj)
-		{
-			lock (this)
-			{
-				if (obj.GetRegisteredId() != null)
-					byId.Remove(obj.GetRegisteredId());
-				object key = obj.RegistrationKey;
-				if (key != null && byKey[key] == obj)
-					byKey.Remove(key);
-			}
-		}
-
-		public int Count
-		{
-			get { lock (this) return byId.Count; }
-		}
 	}
 }

@@ -12,8 +12,6 @@ namespace MelleVan.Ft.Vp
 	public partial interface ITestDataTable : ITestData
 	{
 		object GetCell(int row, int column);
-		int GetRowCount();
-		int GetColumnCount();
 	}
 
 	/// <summary>Verification data laid out as a tree.</summary>
@@ -32,21 +30,17 @@ namespace MelleVan.Ft.Vp
 	public partial interface ITestDataTreeNode
 	{
 		object GetNode();
-		void SetNode(object node);
-		ITestDataTreeNode GetParent();
 		void SetParent(ITestDataTreeNode parent);
 		ITestDataTreeNode[] GetChildren();
 		void SetChildren(ITestDataTreeNode[] children);
 		int GetChildCount();
 		ITestDataTreeNode GetChild(int index);
-		bool IsMasked();
 		void SetMasked(bool masked);
 	}
 
 	/// <summary>The value of a tree node that carries properties besides its text.</summary>
 	public partial interface ITestDataTreeAttributes
 	{
-		string GetText();
 		void SetText(string text);
 	}
 }

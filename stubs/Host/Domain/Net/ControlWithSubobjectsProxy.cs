@@ -36,11 +36,6 @@ namespace MelleVan.Ft.Domain.Net
 				this.location = location;
 				SetClientSubitem(false);
 			}
-
-			public Location GetLocation()
-			{
-				return location;
-			}
 		}
 
 		/// <summary>The subitem named <paramref name="subitem"/>; the base knows the scroll-bar parts (Location).</summary>

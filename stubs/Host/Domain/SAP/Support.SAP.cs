@@ -46,7 +46,6 @@ namespace MelleVan.Ft.Object.Map
 		/// <summary>An object-map entry and the proxy of the object found for it (either may be unset).</summary>
 		public partial class MappedPair
 		{
-			public IMappedTestObject Mapped { get; set; }
 			public ProxyTestObject Found { get; set; }
 		}
 	}

@@ -184,11 +184,6 @@ namespace MelleVan.Ft.Domain.Win
 			this.vertical = vertical;
 		}
 
-		public bool IsVertical
-		{
-			get { return vertical; }
-		}
-
 		public bool Visible
 		{
 			get { return (Win32Layer.GetWindowLongPtr(hWnd, GetWindowLong.GWL_STYLE) & (vertical ? WS_VSCROLL : WS_HSCROLL)) != 0; }

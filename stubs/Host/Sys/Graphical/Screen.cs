@@ -124,12 +124,11 @@ namespace MelleVan.Ft.Sys.Graphical
 		public abstract void Emit();
 	}
 
-	/// <summary>A low-level mouse event: 1 button down, 2 button up, 3 move; the buttons and keys as MouseModifiers bits.</summary>
+	/// <summary>A low-level mouse event: 1 button down, 2 button up; the buttons and keys as MouseModifiers bits.</summary>
 	public partial class LLMouseEvent : Event
 	{
 		public const int DOWN = 1;
 		public const int UP = 2;
-		public const int MOVE = 3;
 
 		private readonly int type;
 		private readonly int modifiers;

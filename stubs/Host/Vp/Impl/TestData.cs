@@ -43,11 +43,6 @@ namespace MelleVan.Ft.Vp.Impl
 			return properties[name];
 		}
 
-		public bool IsPropertyMasked(string name)
-		{
-			return maskedProperties[name] is bool && (bool)maskedProperties[name];
-		}
-
 		public override string ToString()
 		{
 			return Convert.ToString(GetData());
@@ -82,15 +77,6 @@ namespace MelleVan.Ft.Vp.Impl
 			return elements;
 		}
 
-		public int GetElementCount()
-		{
-			return elements.Length;
-		}
-
-		public object GetElement(int index)
-		{
-			return elements[index];
-		}
 	}
 
 	/// <summary>A list of elements.</summary>
@@ -130,16 +116,6 @@ namespace MelleVan.Ft.Vp.Impl
 		{
 			return new TestDataTableRegion(row);
 		}
-
-		public bool IsAllCells()
-		{
-			return row == null;
-		}
-
-		public MelleVan.Ft.Script.Row GetRow()
-		{
-			return row;
-		}
 	}
 
 	/// <summary>A table: rows of cells, column headers, key columns and comparison regions.</summary>
@@ -164,10 +140,6 @@ namespace MelleVan.Ft.Vp.Impl
 			this.type = type;
 			this.description = description;
 		}
-
-		public string GetTitle() { return title; }
-		public string GetTestDataType() { return type; }
-		public string GetDescription() { return description; }
 
 		public override object GetData()
 		{
@@ -244,11 +216,6 @@ namespace MelleVan.Ft.Vp.Impl
 		{
 			compareBothByLeftRegions = value;
 		}
-
-		public bool GetCompareBothByLeftRegions()
-		{
-			return compareBothByLeftRegions;
-		}
 	}
 
 	/// <summary>Property values, each with a flag that says whether a comparison leaves it out (masked).</summary>
@@ -278,11 +245,6 @@ namespace MelleVan.Ft.Vp.Impl
 		public object GetProperty(string name)
 		{
 			return values[name];
-		}
-
-		public bool IsMasked(string name)
-		{
-			return masked[name] is bool && (bool)masked[name];
 		}
 
 		public ICollection GetPropertyNames()
@@ -352,9 +314,7 @@ namespace MelleVan.Ft.Vp.Impl
 
 		public object GetNode() { return node; }
 		public void SetNode(object node) { this.node = node; }
-		public ITestDataTreeNode GetParent() { return parent; }
 		public void SetParent(ITestDataTreeNode parent) { this.parent = parent; }
-		public bool IsMasked() { return masked; }
 		public void SetMasked(bool masked) { this.masked = masked; }
 
 		/// <summary>The children, as the array that was set (null when none were set).</summary>
@@ -434,7 +394,6 @@ namespace MelleVan.Ft.Vp.Impl
 		}
 
 		public string GetText() { return (string)GetData(); }
-		public string GetMnemonic() { return mnemonic; }
 		public void SetMnemonic(string mnemonic) { this.mnemonic = mnemonic; }
 		public string GetAccelerator() { return accelerator; }
 		public void SetAccelerator(string accelerator) { this.accelerator = accelerator; }

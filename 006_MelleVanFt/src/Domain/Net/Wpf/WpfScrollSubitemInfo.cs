@@ -11,31 +11,14 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 	public class WpfScrollSubitemInfo : WpfSubitemInfo
 	{
 		private NCScrollBar scrollBar;
-		private bool isVertical;
 		private string location;
 
 		public WpfScrollSubitemInfo(NCScrollBar scrollBar, bool isVertical, string location)
 		{
 			this.scrollBar = scrollBar;
-			this.isVertical = isVertical;
 			this.location = location;
 			SetClientSubitem(false);
 			SetSubitemRect(GetPartRect());
-		}
-
-		public NCScrollBar GetScrollBar()
-		{
-			return scrollBar;
-		}
-
-		public bool IsVertical()
-		{
-			return isVertical;
-		}
-
-		public string GetLocation()
-		{
-			return location;
 		}
 
 		/// <summary>The screen rectangle of the part; empty for an unknown location or a part of no size.</summary>
