@@ -122,19 +122,19 @@ namespace Tests.NetPB
 		}
 
 		[Fact]
-		public void ARecordedCellDoubleClickPlaysBackThroughTheTestObjectAtTheCellsCentre()
+		public void ARecordedDoubleClickOnAnEditableCellPlaysBackThroughTheTestObjectAtTheRecordedPointInTheCell()
 		{
 			DataWindowControl dw = Employees();
 			using (Show(dw))
 			{
-				Point at = dw.PointToScreen(new Point(10, 57));
+				Point at = dw.PointToScreen(new Point(60, 57));
 				Cursor.Position = at;
 				MethodSpecification step = RecordStep(Domain().GetProxy(dw), at, at, 2, false);
-				Assert.Equal("doubleClick(atCell(atRow(atIndex(3)), atColumn(atName(\"emp_id\"))))", step.ToString());
+				Assert.Equal("doubleClick(atCell(atRow(atIndex(3)), atColumn(atName(\"emp_name\"))), {X=25,Y=4})", step.ToString());
 
 				InputEvent[] input = Play(step);
 				Assert.Equal("doubleClick", input[0].Action);
-				Assert.Equal(new[] { Centre(dw.RectangleToScreen(new Rectangle(2, 53, 30, 14))) }, input[0].Points);
+				Assert.Equal(new[] { dw.RectangleToScreen(new Rectangle(35, 53, 100, 14)).Location + new Size(25, 4) }, input[0].Points);
 			}
 		}
 

@@ -132,10 +132,12 @@ namespace MelleVan.Ft.Domain.Net
 			return GetClippedSubitemRect(info);
 		}
 
-		/// <summary>Brings the subitem into view and gives the screen point at <paramref name="pt"/> in it, or Point.Empty when that is not shown.</summary>
+		/// <summary>The screen point at <paramref name="pt"/> in the subitem, scrolled into view first when none of it is shown and it can be; Point.Empty when that point is not shown.</summary>
 		protected virtual Point ScrollIntoView(SubitemInfo info, Point pt)
 		{
-			Rectangle shown = ScrollIntoView(info);
+			Rectangle shown = GetClippedSubitemRect(info);
+			if ((shown.Width == 0 || shown.Height == 0) && CanScrollIntoView(info, pt, info, pt))
+				shown = ScrollIntoView(info);
 			Rectangle rect = GetSubitemRect(info);
 			Point origin = info.IsClientSubitem() ? PointToScreen(rect.Location) : rect.Location + (Size)GetScreenRectangle().Location;
 			Point screenPt = new Point(origin.X + pt.X, origin.Y + pt.Y);
