@@ -41,14 +41,14 @@ namespace MelleVan.Ft.Domain.Siebel
             // the caller gives up.
             t.IsBackground = true;
             t.Start();
-            // A thread still running after the timeout is left to finish on its own; only the flag
-            // records that it overran.
+            // A thread still running after the timeout is left to finish on its own; the flag
+            // records that it overran and the submit is reported as failed.
             if (!t.Join(TimeSpan.FromSeconds(GetCASSubmitTimeOutValue())))
             {
                 submitObj.m_timed_out = true;
+                throw new TimeoutException("CAS submit did not complete within " + GetCASSubmitTimeOutValue() + " seconds.");
             }
-            // Reads the results as they stand; after a timeout they may still hold their defaults
-            // (return code 0, null value and error).
+            // The worker has finished, so its results are complete here.
             SiebelObjectProxy.HandleError(submitObj.m_ods, submitObj.m_method, submitObj.m_args, submitObj.m_ret, submitObj.m_retVal, submitObj.m_err, true);
             return null;
         }
