@@ -99,8 +99,10 @@ namespace MelleVan.Ft.Domain.Siebel
 						{
 							for(int j=multiCol.GetLowerBound(1);j<multiCol.GetUpperBound(1)+1; j++)
 							{
-								// A cell that is not a string reaches AddNodesToTree as null.
-								AddNodesToTree(theTree, multiCol[k,j] as string);
+								// A cell that is not a string is skipped.
+								string cell = multiCol[k,j] as string;
+								if ( cell != null )
+									AddNodesToTree(theTree, cell);
 							}					
 						}
 					}				
