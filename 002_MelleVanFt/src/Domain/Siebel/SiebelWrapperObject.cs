@@ -124,7 +124,10 @@ namespace MelleVan.Ft.Domain.Siebel
             debug.Debug("ODS from HTMLID:{0}", ODS);
             if (ODS != null)
             {        
-                return  Get (ODS, rect);    
+                SiebelWrapperObject found = Get (ODS, htmlId, rect);
+                if (found != null)
+                    found.m_ActiveXClassName = ActiveXClsName;
+                return found;
             }
             // The cached dump may be stale after the page changes, so it is dropped and fetched
             // again once before giving up.
@@ -135,7 +138,12 @@ namespace MelleVan.Ft.Domain.Siebel
             if (ODS == null)
                 debug.Error("Unable to find valid html element '{0}' try 2.", htmlId);
             else                
-                return Get(ODS, rect);  
+            {
+                SiebelWrapperObject found = Get(ODS, htmlId, rect);
+                if (found != null)
+                    found.m_ActiveXClassName = ActiveXClsName;
+                return found;
+            }
 
             return null;
 		}
