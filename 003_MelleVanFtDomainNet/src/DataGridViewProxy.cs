@@ -210,10 +210,9 @@ namespace MelleVan.Ft.Domain.Net
                         else if ( hitTestInfoOfResizeComponent.Type == DataGridViewHitTestType.Cell )
                         {
                             endpoint = GetSubitemForCell( hitTestInfoOfResizeComponent.ColumnIndex, hitTestInfoOfResizeComponent.RowIndex );
-                            // For a row resize recorded from a cell, the right edge is used here,
-                            // whereas the Drag override only treats BottomEdge as a vertical drag
-                            // on a cell.
-                            resizeSubitem = new List( endpoint, Location.GetRightEdge(), new Position( dgVwResizeInfo.resizeValue ) );
+                            // For a row resize recorded from a cell, the bottom edge is used, which
+                            // the Drag override replays as a vertical drag on a cell.
+                            resizeSubitem = new List( endpoint, Location.GetBottomEdge(), new Position( dgVwResizeInfo.resizeValue ) );
                         }
                     }
                     break;
@@ -1601,7 +1600,10 @@ namespace MelleVan.Ft.Domain.Net
             {
                 List pointList = ( List ) subitem;
                 if ( pointList.GetSubitemCount() != 3 )
+                {
                     base.Drag( modifiers, subitem );
+                    return;
+                }
                 int position = 0;
                 // The object is readied before any rectangle is read, so the coordinates below
                 // reflect its current state.
@@ -2910,8 +2912,16 @@ namespace MelleVan.Ft.Domain.Net
                         // GetPrevColumnElementSize used at mouse down, so both sides compare the
                         // same column.
                         DataGridViewColumn prevDgvCol = myTestObject.Columns.GetPreviousColumn(myTestObject.Columns[mouseUpInfo.ColumnIndex], DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible, DataGridViewElementStates.None);
-                        prevCol = prevDgvCol.HeaderCell.Size;
-                        currDisplayedCell = prevDgvCol.HeaderCell;
+                        if ( prevDgvCol == null )
+                        {
+                            prevCol = myTestObject.TopLeftHeaderCell.Size;
+                            currDisplayedCell = myTestObject.TopLeftHeaderCell;
+                        }
+                        else
+                        {
+                            prevCol = prevDgvCol.HeaderCell.Size;
+                            currDisplayedCell = prevDgvCol.HeaderCell;
+                        }
                     }
 
                     if ( prevCol.Width == this.mouseDownprevColumnElementSize.Width )
