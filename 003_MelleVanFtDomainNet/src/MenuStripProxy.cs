@@ -48,7 +48,7 @@ namespace MelleVan.Ft.Domain.Net
 
 		/// <summary>
 		/// Builds one root node for each top-level item. The cast assumes every item's proxy is a
-		/// ToolStripMenuItemProxy and throws otherwise.
+		/// ToolStripItemProxy and throws otherwise.
 		/// </summary>
 		protected virtual vp.ITestDataTreeNodes GetRootNodes( bool includeProperties)
 		{
@@ -56,7 +56,7 @@ namespace MelleVan.Ft.Domain.Net
 
 			for (int i = 0; i < myTestObject.Items.Count; i++)
 			{
-				ToolStripMenuItemProxy toolStripMenuItemProxy = (ToolStripMenuItemProxy)domain.GetProxy(myTestObject.Items[i], channel );
+				ToolStripItemProxy toolStripMenuItemProxy = (ToolStripItemProxy)domain.GetProxy(myTestObject.Items[i], channel );
 				rootTds[i] = GetNode(toolStripMenuItemProxy, null, includeProperties);
 			}
 			
