@@ -287,9 +287,9 @@ namespace MelleVan.Ft.Domain.Net
             }
             else if (propertyName.Equals(INDEXPROPERTY))
             {
-                // Requires the item to have a current parent. Otherwise GetCurrentParent returns
-                // null and a NullReferenceException is thrown.
-                obj = myTestObject.GetCurrentParent().Items.IndexOf(myTestObject);
+                // The strip that currently holds the item, or its owner when it has none (a
+                // drop-down never opened).
+                obj = (myTestObject.GetCurrentParent() ?? myTestObject.Owner).Items.IndexOf(myTestObject);
             }
             else
             {
@@ -311,7 +311,7 @@ namespace MelleVan.Ft.Domain.Net
         {
             Hashtable props = new HashtableEx(10);
             props[TEXTPROPERTY] = GetItemText();
-            props[INDEXPROPERTY] = myTestObject.GetCurrentParent().Items.IndexOf(myTestObject);
+            props[INDEXPROPERTY] = (myTestObject.GetCurrentParent() ?? myTestObject.Owner).Items.IndexOf(myTestObject);
 
             //if control does not have addedRecognitionProperty then call the GetMappableParent like you do
             //for the rest of children
@@ -367,8 +367,8 @@ namespace MelleVan.Ft.Domain.Net
 
 		public override ProxyTestObject GetMappableParent()
 		{
-            // Throws a NullReferenceException when the item has no current parent.
-            ToolStrip parent = myTestObject.GetCurrentParent();
+            // Falls back to the owner when the item has no current parent (its drop-down was never opened).
+            ToolStrip parent = myTestObject.GetCurrentParent() ?? myTestObject.Owner;
             Object obj = parent;
             //the ToolStrip object could be an independent object if the ToolStripDropDown is not open
             if (parent.IsDropDown)

@@ -28,10 +28,10 @@ namespace MelleVan.Ft.Domain.Net
 		public override Hashtable GetRecognitionProperties()
 		{
 			Hashtable recProps = new sys.HashtableEx(10);
-			// The index is the position within the strip that currently holds the item. It throws
-			// if the item has no current parent.
+			// The index is the position within the strip that currently holds the item, or within
+			// its owner if the item has no current parent.
 			recProps[TEXTPROPERTY]	= GetItemText();
-			recProps[INDEXPROPERTY] = myTestObject.GetCurrentParent().Items.IndexOf(myTestObject);
+			recProps[INDEXPROPERTY] = (myTestObject.GetCurrentParent() ?? myTestObject.Owner).Items.IndexOf(myTestObject);
 			// Asking the parent for its mappable children is relied on to fill in the added
 			// recognition properties, including ".classIndex", before they are copied below.
 			if(!HasAddedRecognitionProperties() || !addedRecProps.Contains(".classIndex"))
@@ -83,7 +83,7 @@ namespace MelleVan.Ft.Domain.Net
 			}
 			else if(propertyName.Equals(INDEXPROPERTY))
 			{
-				obj = myTestObject.GetCurrentParent().Items.IndexOf(myTestObject);
+				obj = (myTestObject.GetCurrentParent() ?? myTestObject.Owner).Items.IndexOf(myTestObject);
 			}
 			else
 			{
