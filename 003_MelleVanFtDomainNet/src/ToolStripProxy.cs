@@ -466,15 +466,21 @@ public class ToolStripProxy : ControlWithSubobjectsProxy {
 				item = FindToolStripItem(textSubitem, myTestObject);
 				item = FindToolStripItem(textSubitem, myTestObject);
 			}
+			if (item == null) throw new SubitemNotFoundException(subitem);
 			CheckOverFlow(item, subitem);
+			subitemInfo.SubItemHandled = item.IsOnOverflow;
 			rect = GetItemRect(item, myTestObject);
 		} else if (subitem is Text) {
 			item = FindToolStripItem(subitem, myTestObject);
+			if (item == null) throw new SubitemNotFoundException(subitem);
 			CheckOverFlow(item, subitem);
+			subitemInfo.SubItemHandled = item.IsOnOverflow;
 			rect = GetItemRect(item, myTestObject);
 		} else if (subitem is Separator) {
 			item = FindToolStripItem(subitem, myTestObject);
+			if (item == null) throw new SubitemNotFoundException(subitem);
 			CheckOverFlow(item, subitem);
+			subitemInfo.SubItemHandled = item.IsOnOverflow;
 			rect = GetItemRect(item, myTestObject);
 		} else if (subitem is Location && ((Location)subitem).GetLocation() == "OVERFLOWBUTTON") {
 			item = myTestObject.OverflowButton;
