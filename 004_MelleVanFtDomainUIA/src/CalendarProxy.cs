@@ -123,11 +123,11 @@ namespace MelleVan.Ft.Domain.UIA
                     // Is there a way to get the month from the date?
                     String itemText = element.Current.HelpText;
                     
-                    // Day buttons carry their date in HelpText; when it is empty, the calendar's
-                    // own name is recorded instead.
+                    // Day buttons carry their date in HelpText; when it is empty, the day
+                    // button's own name is recorded instead.
                     if( itemText.Equals("") || itemText.Equals((String)null) )
                     {
-                        itemText = myTestObject.Current.Name;
+                        itemText = element.Current.Name;
                     }
                         
 
@@ -343,7 +343,8 @@ namespace MelleVan.Ft.Domain.UIA
             AutomationElementCollection itemElements = myTestObject.FindAll(TreeScope.Children, condition);
             for (int itr = 0; itr < itemElements.Count; itr++)
             {
-                string dbDateText = GetDateString(itemElements[itr].Current.HelpText);
+                string dbHelpText = itemElements[itr].Current.HelpText;
+                string dbDateText = GetDateString(String.IsNullOrEmpty(dbHelpText) ? itemElements[itr].Current.Name : dbHelpText);
                 if (testDateText.Equals(dbDateText) )
                 {
                     return itemElements[itr];
