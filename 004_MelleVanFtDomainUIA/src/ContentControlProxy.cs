@@ -89,10 +89,11 @@ namespace MelleVan.Ft.Domain.UIA
         }
 
         /// <summary>
-        /// Takes only the first text part. It assumes GetContentData returns at least one entry.
+        /// Takes only the first text part. Returns an empty string when GetContentData has no entries.
         /// </summary>
         protected string GetContentDataInStringFormat(bool textOnly) {
-            return GetContentData(textOnly)[0];
+            string[] contentData = GetContentData(textOnly);
+            return (contentData != null && contentData.Length > 0) ? contentData[0] : string.Empty;
         }
 
         public override object GetProperty(String propertyName)
