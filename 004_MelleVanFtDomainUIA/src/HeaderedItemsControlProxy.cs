@@ -79,9 +79,8 @@ namespace MelleVan.Ft.Domain.UIA
 			}
 			else
 			{
-				// With no children, the fallback is this control's own Name, not the element's
-				// Name as in getItemText.
-				texts.Add(myTestObject.Current.Name);
+				// With no children, the fallback is the element's own Name, as in getItemText.
+				texts.Add(element.Current.Name);
 			}
 			while (items != null)
 			{
