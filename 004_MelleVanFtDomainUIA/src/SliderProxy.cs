@@ -25,7 +25,7 @@ namespace MelleVan.Ft.Domain.UIA
     {
         /// <summary>
         /// Set by SetRecordCache when a press lands on the thumb and holds the thumb Location. It
-        /// is never reset to null, so it persists across later gestures on this proxy.
+        /// is reset to null when a press lands elsewhere.
         /// </summary>
         protected ArrayList thumbArg;
         /// <summary>
@@ -95,7 +95,7 @@ namespace MelleVan.Ft.Domain.UIA
                 if (thumbArg != null && modifiers != 4)
                 {
                     /* Use the thumb */
-                    args = thumbArg;
+                    args = new ArrayList(thumbArg);
                     // GetActionArgs ignores the point and returns the current value as a
                     // DPosition, so the second argument is where the thumb ended up.
                     var list2 = GetActionArgs(nthPoint);
@@ -129,7 +129,7 @@ namespace MelleVan.Ft.Domain.UIA
                     if (thumbArg != null && modifiers != 4)
                     {
                         /* Use the thumb */
-                        args = thumbArg;
+                        args = new ArrayList(thumbArg);
                     }
                     else
                     {
@@ -152,8 +152,8 @@ namespace MelleVan.Ft.Domain.UIA
             }
 
             // Modifier values 0 and 1 get no MouseModifiers entry. If the first point was outside
-            // the object, args is still null here and a non-default modifier would fail on Insert.
-            if (modifiers != 0 && modifiers != 1)
+            // the object, args is still null here and is returned as null.
+            if (args != null && modifiers != 0 && modifiers != 1)
             {
                 args.Insert(0, new MouseModifiers(modifiers));
             }
@@ -179,7 +179,7 @@ namespace MelleVan.Ft.Domain.UIA
                     if (thumbArg != null && modifiers != 4)
                     {
                         /* Use the thumb */
-                        args = thumbArg;
+                        args = new ArrayList(thumbArg);
                         var list2 = GetActionArgs(lastPoint);
                         var i1_count = list2 != null ? list2.Count : 0;
                         for (var i1 = 0; i1 < i1_count; i1++)
@@ -199,7 +199,7 @@ namespace MelleVan.Ft.Domain.UIA
                         }
                     }
 
-                    // With the thumb path args is thumbArg and never null, so this guard only
+                    // With the thumb path args is a copy of thumbArg and never null, so this guard only
                     // matters for the base point path.
                     if (args == null || args.Count == 0)
                     {
@@ -212,7 +212,7 @@ namespace MelleVan.Ft.Domain.UIA
                     if (thumbArg != null && modifiers != 4)
                     {
                         /* Use the thumb */
-                        args = thumbArg;
+                        args = new ArrayList(thumbArg);
                     }
                     else
                     {
@@ -262,11 +262,16 @@ namespace MelleVan.Ft.Domain.UIA
                     }
                     else
                     {
-                        // A disabled slider falls through with args still null, so the inserts
-                        // below would fail on it.
+                        // A disabled slider falls through with args still null; null is
+                        // returned and the click set at press time stays.
                         currentMethod = "click";
                     }                    
                 }
+            }
+
+            if (args == null)
+            {
+                return null;
             }
 
             if (modifiers != 0)
@@ -282,8 +287,8 @@ namespace MelleVan.Ft.Domain.UIA
         protected virtual void SetRecordCache(ArrayList args, Point firstPoint)
         {
             Subitem currArg2 = null;
-            // thumbArg is replaced only when the press is on the thumb; otherwise it keeps
-            // whatever an earlier press stored.
+            // thumbArg is set when the press is on the thumb; otherwise it is cleared.
+            thumbArg = null;
             if (IsPointWithinThumb(firstPoint))
             {
                 thumbArg = new ArrayList();
