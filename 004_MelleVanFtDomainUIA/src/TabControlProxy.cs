@@ -215,16 +215,15 @@ namespace MelleVan.Ft.Domain.UIA
 					{				
 						String text = UIAHelper.GetConcatenatedTextData(candidate);
 						if (text.Equals(match)) {
-							// A match is returned when the text's index equals the child's
-							// position, or for index 0 at the first child with that text; for
-							// example text "B" with index 2 matches only if the child at position
-							// 2 reads "B".
-							if( matchIndex == i ||  matchIndex == 0) 
+							// The text's index counts occurrences of that text; for example text
+							// "B" with index 2 matches the third child that reads "B".
+							if( matchIndex == 0) 
 							{
 								if (FtDebug.DEBUG)
 									debug.debug("TabControlProxy, findSubItemElement return2 : " + candidate);
 								return candidate;
 							}
+							matchIndex--;
 						}
 					}
 				}
@@ -233,7 +232,7 @@ namespace MelleVan.Ft.Domain.UIA
 		}
 		
 		/// <summary>
-		/// Unlike FindSubItemElement, a Text index here counts occurrences of the same text: index
+		/// As in FindSubItemElement, a Text index here counts occurrences of the same text: index
 		/// 1 returns the second child whose text matches.
 		/// </summary>
 		private int GetIndexForSubitem(Subitem subitem) 
