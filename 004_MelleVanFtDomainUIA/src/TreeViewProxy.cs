@@ -345,9 +345,8 @@ namespace MelleVan.Ft.Domain.UIA
             }
             else
             {
-                // With no raw children the proxied control's Name is used, not the Name of
-                // element.
-                strings.Add(myTestObject.Current.Name);
+                // With no raw children the Name of element itself is used.
+                strings.Add(element.Current.Name);
             }
 
             while (contentElement != null)
