@@ -295,9 +295,10 @@ namespace MelleVan.Ft.Domain.UIA
 		/// <returns></returns>
 		public static int GetSelectionIndexFromContainer(AutomationElement element) {
 			debug.debug("get selection index for " + element.Current.ControlType.ProgrammaticName);
-			// A container is null for an element without SelectionItemPattern, and then the next
-			// line throws.
+			// A container is null for an element without SelectionItemPattern, and then -1 is
+			// returned.
 			AutomationElement container = GetSelectionItemContainer(element);
+			if (container == null) return -1;
 			debug.debug("got container for the item " + container.Current.ControlType.ProgrammaticName);
 			return GetSelectionIndexInCollection(element, GetSelectionItemsFromContainer(container));
 		}
