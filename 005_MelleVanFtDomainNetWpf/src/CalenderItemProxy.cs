@@ -107,8 +107,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
             }
 
             // Second walk up the visual tree to find the owning Calendar, which supplies
-            // DisplayMode below. If no Calendar is found, visualhit ends up null and the cast on
-            // the next line throws.
+            // DisplayMode below. If nothing was hit or no Calendar is found, visualhit ends up
+            // null and the base arguments are recorded.
             while (visualhit != null)
             {
                 if (visualhit is System.Windows.Controls.Calendar)
@@ -119,6 +119,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 {
                     visualhit = VisualTreeHelper.GetParent(visualhit);
                 }
+            }
+
+            if (visualhit == null)
+            {
+                return base.GetActionArgs(pt);
             }
 
             // In Month mode a hit on a CalendarButton is replaced with the day button whose screen
@@ -336,9 +341,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                     string yearstr = str[2];
                     _month = WpfUtil.GetMonth(monthStr);
                     int _year = Int32.Parse(yearstr);
-                    // The display date is set one year past the recorded year. For "MONTH <name>
-                    // 2020", for example, the calendar is shown at 1 January 2021 of that month.
-                    dt = new DateTime(++_year, _month, 1);
+                    // The display date is set to the first day of the recorded month and year.
+                    dt = new DateTime(_year, _month, 1);
                 }
                 if (str[0].Equals("YEAR"))
                 {
