@@ -54,9 +54,9 @@ namespace MelleVan.Ft.Domain.Net.Wpf {
         private ArrayList GetRibbonControlsData(RibbonControlAutomationPeer ribbonControlPeer, bool textOnly) {
             ArrayList tmpItemData = new ArrayList();
             List<AutomationPeer> tmpChildren = ribbonControlPeer.GetChildren();
-            // Assumes the peer has at least one child; an empty child list makes the index throw
-            // before the null check below is reached.
-            tmpChildren = tmpChildren[0].GetChildren();
+            // A peer without children has no grandchildren, so the null check below falls back
+            // to the control's own name.
+            tmpChildren = (tmpChildren != null && tmpChildren.Count > 0) ? tmpChildren[0].GetChildren() : null;
             if (tmpChildren != null) {
                 foreach (AutomationPeer ap in tmpChildren) {
                     if (textOnly) {
