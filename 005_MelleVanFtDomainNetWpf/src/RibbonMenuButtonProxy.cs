@@ -130,10 +130,10 @@ namespace MelleVan.Ft.Domain.Net.Wpf {
                 }
                 return base.FindSubitem(subitem); 
             }
-            // The later checks overwrite this instance, so a subitem that matches none of the
-            // three kinds is returned as an empty WpfSubitemInfo and the base fallback is not
+            // The later checks overwrite this value, so a subitem that matches none of the
+            // three kinds leaves it null and the base fallback is
             // reached.
-            WpfSubitemInfo subitemInfo = new WpfSubitemInfo();
+            WpfSubitemInfo subitemInfo = null;
             if (subitem as MelleVan.Ft.Script.Button != null) {
                 subitemInfo = GetOpenButtonSubItemInfo(subitem);
             }
