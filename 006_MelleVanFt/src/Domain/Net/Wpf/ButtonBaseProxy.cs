@@ -105,8 +105,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 currentMethod = "nClickDragToScreenPoint";
                 methodSpecification = SetDownPointArgs();
                 ProxyTestObject proxyAtPoint = this.GetProxyAtPoint(lastPoint);
-                methodSpecification.Add(
-                    ((FrameworkElementProxy)proxyAtPoint).GetMethodSpecForPoint(lastPoint));
+                methodSpecification.Add(proxyAtPoint != null ?
+                    ((FrameworkElementProxy)proxyAtPoint).GetMethodSpecForPoint(lastPoint) : (object)lastPoint);
             } 
             else if (!isDrag && IsPointInObject(firstPoint)) 
             {
@@ -124,6 +124,10 @@ namespace MelleVan.Ft.Domain.Net.Wpf
             else 
             {
                 if (FtDebug.DEBUG) UIElementProxy.debug.Verbose("firstpoint is not within object!");
+            }
+
+            if (methodSpecification == null) {
+                return null;
             }
 
             // Add modifiers and click count
