@@ -104,7 +104,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 				object content = element.Content;
 				// Non-string content is searched for a direct TextBlock child so the recorded text
 				// matches what the user sees; string content is used through ToString below.
-				if(!content.GetType().ToString().Equals("System.String"))
+				if(content is DependencyObject)
 				{
 					for(int index=0; index<VisualTreeHelper.GetChildrenCount(((DependencyObject)content)); index++)
 					{
@@ -951,10 +951,20 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 			
 			System.Windows.Rect rect = info.GetSubitemRect();
 
-			// The stored subitem rectangle is relative to its UI element, so its location is
-			// mapped to the screen through that element.
-			System.Windows.Rect screenRect = new System.Windows.Rect(info.GetUIElement().PointToScreen(rect.Location), rect.Size);
+			// The stored subitem rectangle is relative to the item holding its UI element, so its
+			// location is mapped to the screen through that item.
+			System.Windows.Rect screenRect = new System.Windows.Rect(GetItemContainerOf(info.GetUIElement()).PointToScreen(rect.Location), rect.Size);
 			return WpfConverter.GetNetRectangle(screenRect);
+		}
+		
+		private static Visual GetItemContainerOf(Visual element)
+		{
+			DependencyObject current = element;
+			while(current != null && !(current is ListBoxItem))
+			{
+				current = VisualTreeHelper.GetParent(current);
+			}
+			return current != null ? (Visual)current : element;
 		}
 		
 		/// <summary>Returns the data of the element using ContentControlDataFormatter.</summary>
