@@ -251,8 +251,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                     }
                 }
             }
-            // Callers that cast this result and dereference it (the moved-object drag branches)
-            // will fail when null comes back.
+            // Callers that cast this result (the moved-object drag branches) record the drop as a
+            // screen point when null comes back.
             return null;
         }
 
@@ -347,7 +347,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                     ProxyTestObject dropPtObj = GetProxyAtPoint(lastPoint);
                     ProxyTestObject proxy = (FrameworkElementProxy)dropPtObj;
 
-                    args.Add(proxy.GetMethodSpecForPoint(lastPoint));
+                    args.Add(proxy != null ? proxy.GetMethodSpecForPoint(lastPoint) : (object)lastPoint);
 
                 }
                 else if (!isDrag && IsPointInObject(firstPoint))
@@ -370,6 +370,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 {
                     if (FtDebug.DEBUG)
                         UIElementProxy.debug.Verbose("firstpoint is not within object!");
+                }
+
+                if (args == null)
+                {
+                    return null;
                 }
 
                 // Here any non-zero modifier value is recorded, including 1. Drag and click omit
@@ -629,12 +634,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                     ProxyTestObject dropPtObj = GetProxyAtPoint(nthPoint);
                     ProxyTestObject proxy = (FrameworkElementProxy)dropPtObj;
 
-                    args.Add(proxy.GetMethodSpecForPoint(nthPoint));
+                    args.Add(proxy != null ? proxy.GetMethodSpecForPoint(nthPoint) : (object)nthPoint);
 
                 }
-                // When no branch matched, args is still null and this insert would throw if
-                // modifiers are present.
-                if ((modifiers != 0) && (modifiers != 1))
+                // When no branch matched, args is still null and is returned without modifiers.
+                if ((args != null) && (modifiers != 0) && (modifiers != 1))
                 {
                     args.Insert(0, new MouseModifiers(modifiers));
                 }
@@ -1182,7 +1186,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 // Dirty fix to overcome the complex tooltip scenario where the welcome image also opens along with the 
                 // Verify tooltip switch. These have predefined tooltips on top of the verification switch, complicating
                 // the issue. Thus we need to disable them.
-                if (null == tooltipText || tooltipText.Trim().Length > 0)
+                if (null == tooltipText || tooltipText.Trim().Length == 0)
                 {
                     if (tooltipObject is ToolTip)
                     {
