@@ -140,14 +140,15 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 					// Traverse through the columns collection to determine the 
 					// clicked rectangle
 					ListViewItem[] items = GetItemsOfListView();
-					// The position in this array becomes the row index. It matches the item index
-					// only while every container before it is realized, because unrealized
-					// containers are left out of the array.
+					// The row index is taken from the container generator, so it stays the item
+					// index even when earlier containers are not realized and are left out of
+					// the array.
 					for (int i=0; i<items.Length; ++i)
 					{
 						if (items[i].Equals(clickedObject))
 						{
-							Script.Row rowObject = new Script.Row(new Script.Index(i));
+							Script.Row rowObject = new Script.Row(new Script.Index(
+								myTestObject.ItemContainerGenerator.IndexFromContainer(items[i])));
 
 							// Get the point of interest on the ListViewItem
 							ListViewAutomationPeer listViewPeer = new ListViewAutomationPeer(myTestObject);
@@ -164,7 +165,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 							// widths 50, 80 and 30 the edges are [0, 50, 130, 160], so x = 60
 							// stops at 2, and the decrement below turns that into column 1. A
 							// click left of the first edge stops at 0 and stays column 0.
-							for (counts = 0; counts < columnWidthArray.Length; ++counts)
+							for (counts = 0; counts < columnWidthArray.Length - 1; ++counts)
 							{
 								if(columnWidthArray[counts] > mousePointerX)
 									break;
@@ -285,7 +286,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 						GridViewColumn currentColumn = enum1.Current;
 						string currentHeader = 
 							GetTextContent(currentColumn.Header);
-						if (currentHeader.Equals(headerName))
+						if (string.Equals(currentHeader, headerName))
 						{
 							// Variables with respect to that GridViewColumn. 
 							// Depending upon the count, we should be able to 
@@ -348,7 +349,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 								enum1.Current;
 							string currentHeader = 
 								GetTextContent(currentColumn.Header);
-							if (currentHeader.Equals(columnName))
+							if (string.Equals(currentHeader, columnName))
 							{
 								// Variables with respect to that 
 								// GridViewColumn. Depending upon the 
