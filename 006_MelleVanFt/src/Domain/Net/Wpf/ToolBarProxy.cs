@@ -108,10 +108,9 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 				{
 					FrameworkElementAutomationPeer peer = new FrameworkElementAutomationPeer((FrameworkElement) theTestObject);
 					List<AutomationPeer> children = peer.GetChildren();
-					// Foreach casts every child to ToggleButtonAutomationPeer; a child of any
-					// other peer type throws InvalidCastException before the overflow button is
-					// reached.
-					foreach (ToggleButtonAutomationPeer child in children)
+					// Children of any peer type are examined; only the overflow button's id
+					// matches.
+					foreach (AutomationPeer child in children)
 					{
 						String id = child.GetAutomationId();
 						if (id.Equals("OverflowButton"))
