@@ -858,6 +858,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                     throw new UnsupportedSubitemException("Subitem not supported " + subitemEntry);
                 }
 
+                if (child == null)
+                {
+                    return null;
+                }
+
                 if (child != null)
                 {
                     if (i == list.GetSubitemCount() - 1)
@@ -1040,8 +1045,9 @@ namespace MelleVan.Ft.Domain.Net.Wpf
         }
 
         /// <summary>
-        /// When the item is hidden inside collapsed ancestors, each hidden ancestor's expander is
-        /// clicked, outermost first, so that the item can be shown before an action runs. The walk
+        /// When the item is hidden inside collapsed ancestors, the expander of each collapsed
+        /// ancestor up to and including the first visible one is clicked, outermost first, so that
+        /// the item can be shown before an action runs. The walk
         /// stops at the first visible ancestor or at the TreeView. The short sleep lets each
         /// expansion take effect before the next click.
         /// </summary>
@@ -1057,11 +1063,18 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 while (parent != null && (false == (parent is TreeView)))
                 {
                     parent = getParent(parent);
-                    if (parent == null || parent is TreeView || true == parent.IsVisible)
+                    if (parent == null || parent is TreeView)
                     {
                         break;
                     }
-                    parentChain.Insert(0, parent);
+                    if (false == ((TreeViewItem)parent).IsExpanded)
+                    {
+                        parentChain.Insert(0, parent);
+                    }
+                    if (true == parent.IsVisible)
+                    {
+                        break;
+                    }
                 }
 
                 for (int i = 0; i < parentChain.Count; i++)
