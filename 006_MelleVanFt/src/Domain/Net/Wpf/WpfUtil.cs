@@ -53,7 +53,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
 					continue;
 				}
 			}
-			if (element != null)
+			if (element != null && !elementRect.IsEmpty)
 			{
 				// PointToScreen throws if the top element is not connected to a presentation
 				// source, for example when it is not yet shown.
