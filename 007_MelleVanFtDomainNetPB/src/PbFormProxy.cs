@@ -127,7 +127,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 				if (bRect.Contains(clientPoint))
 				{
 					//if it is not within the client area, it is within a scrollbar
-					if (!ctl.ClientRectangle.Contains(clientPoint))
+					if (!ctl.ClientRectangle.Contains(ctl.PointToClient(point)))
 						isInScrollBar = true;
 				}
 			}
