@@ -432,13 +432,14 @@ namespace MelleVan.Ft.Domain.PBWin32
             {
 
                 // Pages down until the row is on the page; the loop also stops once the last row
-                // exceeds the scroll maximum. If paging never changes the last row while it stays
-                // within that maximum, the loop does not end.
+                // exceeds the scroll maximum, or when paging no longer changes the last row.
+                int nPrevEndRow;
                 do
                 {
+                       nPrevEndRow = nEndRow;
                        this.DataWindowScrollVertical( ScrollAction.SCROLLACTION_PAGEDOWN );
                         nEndRow = this.DescribeToInt("DataWindow.LastRowOnPage");
-                }while (nRow > nEndRow && nEndRow <= maxRows);
+                }while (nRow > nEndRow && nEndRow <= maxRows && nEndRow != nPrevEndRow);
             }
             if (nRow < nStartRow)
             {
