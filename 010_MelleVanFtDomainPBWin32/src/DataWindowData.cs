@@ -190,7 +190,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 
 
             // The parsed DIF table replaces Data only after the counts are set from the parser.
-            if (nType == (Int32)PBConstants.PBNDWSaveAsType.PBN_DataInterchangeFormat)
+            if (nType != (Int32)PBConstants.PBNDWSaveAsType.PBN_Tab)
                 Data = difData.getParsedData();
         }
 
@@ -316,7 +316,7 @@ namespace MelleVan.Ft.Domain.PBWin32
             string[] retValues = new string[nRowCount];
 
             for (int i = 0; i < nRowCount; i++)
-                retValues[i] = ((string[])Data[i])[nColNumber];
+                retValues[i] = nColNumber < ((string[])Data[i]).Length ? ((string[])Data[i])[nColNumber] : "";
 
             return retValues;
 
@@ -352,8 +352,8 @@ namespace MelleVan.Ft.Domain.PBWin32
         }
 
         /// <summary>
-        /// Reads Data directly, so a line shorter than the matched column index throws instead of
-        /// yielding an empty string.
+        /// Reads Data directly; a line shorter than the matched column index gives an empty
+        /// string, as getDataWindowRow pads.
         /// </summary>
         public string GetCellData(string columnName, int nRowNumber)
         {
@@ -365,7 +365,7 @@ namespace MelleVan.Ft.Domain.PBWin32
             for (int i = 0; i < nColCount; i++)
             {
                 if (colNames[i].Equals(columnName))
-                    return ((string[])Data[nRowNumber])[i];
+                    return i < ((string[])Data[nRowNumber]).Length ? ((string[])Data[nRowNumber])[i] : "";
             }
 
             return null;
