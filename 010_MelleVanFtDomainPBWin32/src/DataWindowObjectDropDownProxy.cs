@@ -232,7 +232,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 
 			    // get the display column value & datacolumn value
 			    case TESTDATA_SELECTED:
-			        // Same value-to-display lookup as GetSelectedText, but without the null checks
+			        // Same value-to-display lookup as GetSelectedText, including the null checks
 			        // on the fetched columns.
 			        string data_column = PBUtils.Describe(dwo.Handle,DropDownWindowName+".dddw.DataColumn");
 			        string display_column = PBUtils.Describe(dwo.Handle,DropDownWindowName+".dddw.DisplayColumn");
@@ -261,7 +261,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 				        string[] children_dataColumns = dddwData.getDataWindowColumn(data_column);
 				        string[] children_dispColumns = dddwData.getDataWindowColumn(display_column);
 
-				        for(int i=0;i<children_dataColumns.Length;i++)
+				        for(int i=0;children_dataColumns != null && children_dispColumns != null && i<children_dataColumns.Length;i++)
 				        {
 					        if(children_dataColumns[i].Equals(selectedValue))
 					        {
