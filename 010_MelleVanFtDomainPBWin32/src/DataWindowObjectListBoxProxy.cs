@@ -114,9 +114,8 @@ namespace MelleVan.Ft.Domain.PBWin32
 			    
 				// get the display column value and row no.
 				case TESTDATA_SELECTED:
-			    // The selected value is used as a 1-based position into the entry list. Example:
-			    // value "3" selects lines[2]. A non-numeric value makes Convert throw; a value of
-			    // 0 or one past the end makes the index go out of range.
+			    // The selected value is matched against the data part of each entry, and the
+			    // display part of the matching entry is returned.
 			    DataWindowData mainWindowData = new DataWindowData(dwo.Handle);
 					bool foundMatchingColumn = false;
 					string value = null; 
@@ -135,12 +134,15 @@ namespace MelleVan.Ft.Domain.PBWin32
 					string dispVal="";
 					if(foundMatchingColumn)
 					{
-						dispVal = lines[Convert.ToInt32(value)-1];
-						if (!dispVal.Equals(""))
+						foreach (string line in lines)
 						{
-							string [] temp = dispVal.Split('\t');
+							string [] temp = line.Split('\t');
 							// Only the display part before the tab is kept.
-							dispVal= temp[0];
+							if (temp.Length > 1 && temp[1].Equals(value))
+							{
+								dispVal= temp[0];
+								break;
+							}
 						}
 					}
 					data = new TestDataText(dispVal);
