@@ -371,13 +371,16 @@ namespace MelleVan.Ft.Domain.PBWin32
                 String target = tmpObjName + ".X " + tmpObjName + ".Y " + tmpObjName + ".width " + tmpObjName + ".height ";
                 String outDescribe = PBUtils.Describe(hWnd, target);
                 string[] resultsList = outDescribe.Split('\n');
-                /* Get the x,y co-ordinates of the object in terms of default units. 
+                int dwUnits;
+                if (!Int32.TryParse(PBUtils.Describe(hWnd, "DataWindow.Units"), out dwUnits))
+                    dwUnits = (int)PBUnitsforThisDW;
+                /* Get the x,y co-ordinates of the object in terms of the DataWindow's units. 
                  * Convert them to pixels so that it is compatible with the mouse co-ordinates
                  * that are returned by the Windows mouse manager */
-                int x = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[0]), PBUnitAxis.X);
-                int y = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[1]), PBUnitAxis.Y);
-                int width = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[2]), PBUnitAxis.X);
-                int height = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[3]), PBUnitAxis.Y);
+                int x = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[0]), PBUnitAxis.X, dwUnits);
+                int y = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[1]), PBUnitAxis.Y, dwUnits);
+                int width = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[2]), PBUnitAxis.X, dwUnits);
+                int height = PBUtils.UnitsToPixels(System.Convert.ToInt32(resultsList[3]), PBUnitAxis.Y, dwUnits);
                 Rectangle dwRect = GetDataWindowRect(hWnd);
 
                 targetRect = new Rectangle(x, y, width, height);
