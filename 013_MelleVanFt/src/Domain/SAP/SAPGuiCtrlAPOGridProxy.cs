@@ -249,9 +249,8 @@ namespace MelleVan.Ft.Domain.SAP
 	public virtual void SetCellValue(int column,int row,String value)
 	{
 		Object[] args = new Object[] {column,row,value};
-		// Writes the cell through a method call named CellValue, while GetCellValue reads the same
-		// name as a property.
-		Submit("CellValue", "Method", args);
+		// Writes the cell by setting the CellValue property, the same name GetCellValue reads.
+		Submit("CellValue", "SetProperty", args);
 	}
     public virtual bool GetChangeable()
 	{
