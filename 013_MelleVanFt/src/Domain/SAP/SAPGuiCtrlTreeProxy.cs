@@ -376,8 +376,7 @@ namespace MelleVan.Ft.Domain.SAP
 					if (selectedColumn.CompareTo("") != 0)
 					{
 						// Item type 2 records a double click and type 5 a link click; any other
-						// type keeps the method name "DoubleClickNode" while still passing the
-						// column argument.
+						// type records a node double click without the column argument.
 						int itemType = GetItemType(selectedNodeKey, selectedColumn);
 						String nodePath = Submit("GetNodePathByKey", "method", new Object[]{selectedNodeKey}) as String;
 						string text = GetNodeTextByPath(nodePath);
@@ -395,7 +394,7 @@ namespace MelleVan.Ft.Domain.SAP
 							List list = this.ConvertFromIndexStringToListPath(nodePath);
 							MethodSpecification methodRef = MethodSpecification.DatapoolRef(list.GetPath());
 							MethodSpecification methodCall = MethodSpecification.ScriptMethod("AtPath", new Object[]{methodRef});
-							methodArgs = new Object[]{methodCall, selectedColumn};
+							methodArgs = (itemType == 2 || itemType == 5) ? new Object[]{methodCall, selectedColumn} : new Object[]{methodCall};
 						} 
 						else 
 						{
@@ -407,7 +406,11 @@ namespace MelleVan.Ft.Domain.SAP
 							{
 								methodName = "ClickLinkByKey";
 							}
-							methodArgs = new Object[]{MethodSpecification.DatapoolRef(selectedNodeKey), selectedColumn};
+							else
+							{
+								methodName = "DoubleClickNodeByKey";
+							}
+							methodArgs = (itemType == 2 || itemType == 5) ? new Object[]{MethodSpecification.DatapoolRef(selectedNodeKey), selectedColumn} : new Object[]{MethodSpecification.DatapoolRef(selectedNodeKey)};
 						}
 					} 
 					else 
