@@ -114,7 +114,7 @@ namespace MelleVan.Ft.Domain.SAP
 							((SAPGuiVComponentProxy)children[n]).mappedPriorCtrl = prevChild;
 							// Each child is linked forward from its predecessor, so the last
 							// child's mappedNextCtrl is never set here.
-							if(prevChild != null)
+							if(prevChild is SAPGuiVComponentProxy)
 							{
 								((SAPGuiVComponentProxy)children[n-1]).mappedNextCtrl = children[n];
 							}
