@@ -318,8 +318,8 @@ namespace MelleVan.Ft.Domain.SAP
                 {
                     SAPGuiSessionProxy coco = SAPProxyFrame.GetSession();
                     // Substring(1) drops the leading separator of the first segment. An empty id
-                    // makes this throw.
-                    proxy = coco.FindById(id.Substring(1), false);
+                    // finds nothing.
+                    proxy = (id.Length > 0) ? coco.FindById(id.Substring(1), false) : null;
                     if (proxy != null)
                     {
                         if (searchForDescriptionObject)
@@ -369,7 +369,7 @@ namespace MelleVan.Ft.Domain.SAP
                 foundAtLeastOneDomain = true;
                 SAPGuiFrameWindowProxy SAPProxyFrame = (SAPGuiFrameWindowProxy)frames.Current;
                 SAPGuiSessionProxy coco = SAPProxyFrame.GetSession();
-                proxy = coco.FindById(id.Substring(1), false);
+                proxy = (id.Length > 0) ? coco.FindById(id.Substring(1), false) : null;
                 if (proxy != null)
                 {
                     SAPProxyFrame.BringWindowToFront();
@@ -511,7 +511,7 @@ namespace MelleVan.Ft.Domain.SAP
                                 IntPtr foregroundWindow = Win32Layer.GetForegroundWindow();
                                 ownerWindow = window.GetOwnerWindow();
                                 if (foregroundWindow.ToInt32().Equals(possibleProxy.GetProperty("Handle")) ||
-                                    ownerWindow.GetHandle().Equals(possibleProxy.GetProperty("Handle")))
+                                    (ownerWindow != null && ownerWindow.GetHandle().Equals(possibleProxy.GetProperty("Handle"))))
                                 {
                                     proxy = possibleProxy;
                                     break;
@@ -519,9 +519,10 @@ namespace MelleVan.Ft.Domain.SAP
                             }
 
                             ownerWindow = window.GetOwnerWindow();
-                            ownerWindow.GetWindowClassname();
+                            if (ownerWindow != null)
+                                ownerWindow.GetWindowClassname();
                             Window parentWindow = window.GetParentWindow();
-                            String parentWindowClassName = parentWindow.GetWindowClassname();
+                            String parentWindowClassName = (parentWindow != null) ? parentWindow.GetWindowClassname() : String.Empty;
 
                             long currentExtendedStyle = Win32Layer.GetWindowLongPtr(hWindow, GetWindowLong.GWL_EXSTYLE);
                             String txt = window.GetWindowCaption();
