@@ -34,7 +34,7 @@ namespace MelleVan.Ft.Object.Interfaces.SAP
         /// Unboxing to bool throws if the proxy returns null or a non-bool, unlike the as casts
         /// above.
         /// </summary>
-        public bool AddHistoryEntry(string fieldName, string val) { return (bool)proxyListener.InvokeProxy(UniqueTag, "AddHistoryEntry", "(L.String;L.String)", new object[]{fieldName, val}); }
+        public bool AddHistoryEntry(string fieldName, string val) { return (bool)proxyListener.InvokeProxy(UniqueTag, "AddHistoryEntry", "(L.String;L.String;)", new object[]{fieldName, val}); }
         public bool DropHistory() { return (bool)proxyListener.InvokeProxy(UniqueTag, "DropHistory"); }
     }
 }
