@@ -83,15 +83,14 @@ namespace MelleVan.Ft.Domain.Net.Wpf
             int idx = 0;
             // The array holds running right edges, so the first edge past clickX is the clicked
             // column. With widths 100 and 50 the edges are 100 and 150, and clickX 120 gives index
-            // 1. A click right of every column leaves idx equal to the column count.
-            for (idx = 0; idx < columnWidth.Length; idx ++)
+            // 1. A click right of every column gives the last column.
+            for (idx = 0; idx < columnWidth.Length - 1; idx ++)
             {
                 if (columnWidth[idx] > clickX)
                     break;
             }
 
-            // An empty header, including one past the last column, falls back to a numeric column
-            // index.
+            // An empty header falls back to a numeric column index.
             string columnName = GetColumnHeaderForIndex(listView, idx);
             Column column = null;
             if (!columnName.Equals(String.Empty))
