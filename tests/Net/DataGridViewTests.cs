@@ -179,6 +179,26 @@ namespace Tests.Net
 		}
 
 		[Fact]
+		public void ADragWithinTheFirstDisplayedColumnOfAScrolledGridIsRecorded()
+		{
+			DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ColumnHeadersVisible = false };
+			grid.Columns.Add("A", "");
+			grid.Columns.Add("B", "");
+			grid.Columns.Add("C", "");
+			grid.Columns[0].Width = grid.Columns[1].Width = 300;
+			for (int i = 0; i < 6; ++i)
+				grid.Rows.Add("a" + i, "b" + i, "c" + i);
+			using (Show(grid))
+			{
+				grid.FirstDisplayedScrollingColumnIndex = 2;
+				Application.DoEvents();
+				DataGridViewProxy proxy = (DataGridViewProxy)Domain().GetProxy(grid);
+				Assert.Equal("drag(atCell(atRow(atIndex(1)), atColumn(atIndex(2))), atCell(atRow(atIndex(3)), atColumn(atIndex(2))))",
+					RecordStep(proxy, Centre(CellOnScreen(grid, 2, 1)), Centre(CellOnScreen(grid, 2, 3)), 1, true).ToString());
+			}
+		}
+
+		[Fact]
 		public void ClicksOnCellsAndRowHeadersAreRecordedByKeyValuesOrIndex()
 		{
 			Form form;

@@ -1,12 +1,15 @@
 using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
+using MelleVan.Ft;
 using MelleVan.Ft.Domain;
+using MelleVan.Ft.Script;
 using MelleVan.Ft.Domain.Net;
 using MelleVan.Ft.Vp;
 using MelleVan.Ft.Vp.Impl;
 using Xunit;
 using static Tests.Net.NetHost;
+using Button = MelleVan.Ft.Script.Button;
 using Point = System.Drawing.Point;
 using Rectangle = System.Drawing.Rectangle;
 
@@ -118,6 +121,28 @@ namespace Tests.Net
 		}
 
 		[Fact]
+		public void MenuDataTakeATopLevelItemThatIsNoMenuItem()
+		{
+			menu.Items.Add(new ToolStripTextBox());
+			using (ShowStrips())
+			{
+				Assert.Equal(3, ((TestDataTree)domain.GetProxy(menu).GetTestData("menu")).GetTreeNodes().GetRootNodes().Length);
+			}
+		}
+
+		[Fact]
+		public void AnItemOfADropDownNeverOpenedIsRecognisedByItsIndexInItsOwner()
+		{
+			using (ShowStrips())
+			{
+				Assert.Null(copy.GetCurrentParent());
+				Hashtable properties = domain.GetProxy(copy).GetRecognitionProperties();
+				Assert.Equal(new object[] { "Copy", 0 }, new[] { properties["Text"], properties["ToolStripItemIndex"] });
+				Assert.Equal(0, domain.GetProxy(copy).GetProperty("ToolStripItemIndex"));
+			}
+		}
+
+		[Fact]
 		public void ItemsAreRecognisedByTextIndexAndClassIndex()
 		{
 			using (ShowStrips())
@@ -152,6 +177,18 @@ namespace Tests.Net
 				Assert.Equal("MenuStripProxy.click(atList(atText(\"File\"), atText(\"Save\")))", Click(domain.GetProxy(file.DropDown), Inside(file.DropDown, save)));
 				Assert.Equal("MenuStripProxy.click(atList(atText(\"File\"), atText(\"Save\")))", Click(domain.GetProxy(save), Inside(file.DropDown, save)));
 				file.HideDropDown();
+			}
+		}
+
+		[Fact]
+		public void ClickingAnItemThatIsNotThereReportsSubitemNotFound()
+		{
+			using (ShowStrips())
+			{
+				ToolStripProxy proxy = (ToolStripProxy)domain.GetProxy(tools);
+				Assert.Throws<SubitemNotFoundException>(() => proxy.Click(MouseModifiers.Left(), new Text("Nope")));
+				Assert.Throws<SubitemNotFoundException>(() => proxy.Click(MouseModifiers.Left(), new Button(new Text("Nope"))));
+				Assert.Throws<SubitemNotFoundException>(() => proxy.Click(MouseModifiers.Left(), new Separator(5)));
 			}
 		}
 
