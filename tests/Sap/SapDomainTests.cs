@@ -175,6 +175,9 @@ namespace Tests.Sap
 			// Ids given as patterns and labels are not searched.
 			Assert.Equal(FindResult.CAN_NOT_FIND, domain.Find(new[] { window0, Mapped("Id", new RegularExpression("/usr/txt.*", false)) }).GetStatus());
 			Assert.Equal(FindResult.CAN_NOT_FIND, domain.Find(new[] { window0, Mapped("#role", "Label", "Id", "/usr/lblUSER") }).GetStatus());
+			// A path that gives no Id before a description object.
+			Assert.Equal(FindResult.CAN_NOT_FIND, domain.Find(new[] { Mapped("#descriptionobject", true) }).GetStatus());
+			Assert.Equal(FindResult.NOT_FOUND, domain.Find(new[] { Mapped(".connectionNumber", 0, ".sessionNumber", 0) }).GetStatus());
 
 			// A description object: the mappable children of what was found so far.
 			FindResult partial = domain.Find(new[] { window0, Mapped("Id", "/usr"), Mapped("#descriptionobject", true) });
@@ -193,6 +196,7 @@ namespace Tests.Sap
 			Win32Layer.Declare(new DeclaredWindow { Handle = session0.MainWindow.Handle, ProcessId = pid, ClassName = "SAP_FRONTEND_SESSION", Text = "SAP" });
 			Win32Layer.Declare(new DeclaredWindow { Handle = session1.MainWindow.Handle, ProcessId = pid, ClassName = "SAP_FRONTEND_SESSION", Text = "SAP" });
 			Win32Layer.Declare(new DeclaredWindow { Handle = 0x900, ProcessId = pid, ClassName = "#32768" });
+			Win32Layer.Declare(new DeclaredWindow { Handle = 0x901, ProcessId = pid, ClassName = "tooltips_class32" });
 			Win32Layer.SetForegroundWindow(new IntPtr(session1.MainWindow.Handle));
 
 			ProxyTestObject frame = domain.GetTopLevelObject(new Window(session0.MainWindow.Handle));
@@ -201,6 +205,8 @@ namespace Tests.Sap
 			Assert.IsType<SAPGuiMainWindowProxy>(frame);
 			Assert.Same(session0.MainWindow, frame.GetObject());
 			Assert.Same(session1.MainWindow, menuOwner.GetObject());
+			// A window of the process with neither owner nor parent that no rule maps.
+			Assert.Null(domain.GetTopLevelObject(new Window(0x901)));
 			// A process that is neither a logon pad nor named in the option is not SAP GUI.
 			OptionManager.Remove(SAPTestDomainImplementation.SAP_APPLICATIONS_OPTION);
 			Assert.Null(new SAPTestDomainImplementation().GetTopLevelObject(new Window(session0.MainWindow.Handle)));

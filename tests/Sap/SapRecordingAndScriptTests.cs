@@ -176,6 +176,15 @@ namespace Tests.Sap
 			tree.SelectedNode = "K3";
 			MethodSpecification byKey = Proxy(tree).GetDataDrivableCommand();
 			Assert.Equal("DoubleClickNodeByKey(dpRef(\"K3\"))", byKey.ToString());
+			// A selected item that is no text or link: the node double click, without the column.
+			GuiTreeClass columnTree = Shell(new GuiTreeClass(2, 2), "CTREE");
+			columnTree.AddColumn("C1", "Done");
+			columnTree.AddNode(null, "K2", "Apple").SetItem("C1", "", GuiTreeClass.ItemCheckBox);
+			columnTree.AddNode(null, "K3", "").SetItem("C1", "", GuiTreeClass.ItemCheckBox);
+			columnTree.SelectItem("K2", "C1");
+			Assert.Equal("DoubleClickNode(AtPath(dpRef(\"Apple\")))", Proxy(columnTree).GetDataDrivableCommand().ToString());
+			columnTree.SelectItem("K3", "C1");
+			Assert.Equal("DoubleClickNodeByKey(dpRef(\"K3\"))", Proxy(columnTree).GetDataDrivableCommand().ToString());
 
 			// Played back with the datapool's value: the node double-clicked by its key.
 			new SAPGuiCtrlTreeTestObject(new SpyMappedTestObject(Proxy(tree))).DoubleClickNodeByKey("K1");

@@ -358,6 +358,9 @@ namespace Tests.Siebel
 				+ "<Obj ClassName=\"SiebPicklist\" RepositoryName=\"Type\" /></Obj></Obj></Obj></Obj>", forwarded.GetUniqueId());
 			ProxyTestObject dropped = (ProxyTestObject)new SiebelNavDropProxy(win, win.GetChannel(browserWindow.HWND), browserWindow).GetChildAtPoint(new Point(15, 25));
 			Assert.Equal(app.Type.ODS, dropped.GetUniqueId());
+
+			SiebelWrapperObject byId = SiebelWrapperObject.GetFromId(app.Type.HtmlId, "SiebPicklist", Rectangle.Empty);
+			Assert.Equal(new[] { app.Type.HtmlId, "SiebPicklist" }, new[] { byId.HtmlId, byId.ActiveXClassName });
 		}
 
 		[Fact]
