@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MelleVan.Ft;
@@ -78,6 +79,21 @@ namespace Tests.NetPB
 				Assert.Equal(new[] { PB + "PbFormProxy", PB + "WinOwnerdrawMainMenuProxy", PB + "WinOwnerdrawMenuItemProxy", PB + "RichEditControlProxy",
 					PB + "HProgressBarProxy", PB + "VProgressBarProxy", PB + "PictureBoxProxy", "MelleVan.Ft.Domain.Net.ControlProxy" },
 					Array.ConvertAll(proxies, p => p.GetType().FullName));
+			}
+		}
+
+		[Fact]
+		public void APointInAnMdiClientBelowAToolBarGivesTheClientNotItsScrollBar()
+		{
+			using (Sybase.PowerBuilder.Win.PbForm form = new Sybase.PowerBuilder.Win.PbForm { IsMdiContainer = true, Size = new Size(400, 300) })
+			{
+				form.Controls.Add(new Panel { Dock = DockStyle.Top, Height = 50 });
+				form.Show();
+				Application.DoEvents();
+				MdiClient client = form.Controls.OfType<MdiClient>().Single();
+				Point nearCorner = client.PointToScreen(new Point(client.ClientSize.Width - 5, client.ClientSize.Height - 5));
+
+				Assert.Same(client, ((ProxyTestObject)((PbFormProxy)Domain().GetProxy(form)).GetChildAtPoint(nearCorner)).GetObject());
 			}
 		}
 
