@@ -647,23 +647,23 @@ namespace MelleVan.Ft.Domain.Siebel {
 									// The same row array is reused for every Add. Whether the
 									// table copies it depends on TestDataTable.
 									object[] row = new object[buffer.GetUpperBound(0) + 1];
-									for (int You = buffer.GetLowerBound(1); You <= buffer.GetUpperBound(1); You++) {
-										for (int jy = buffer.GetLowerBound(0); jy <= buffer.GetUpperBound(0); jy++) {
-											var val = buffer[jy, You];
+									for (int sourceColumn = buffer.GetLowerBound(1); sourceColumn <= buffer.GetUpperBound(1); sourceColumn++) {
+										for (int sourceRow = buffer.GetLowerBound(0); sourceRow <= buffer.GetUpperBound(0); sourceRow++) {
+											var val = buffer[sourceRow, sourceColumn];
 											if (val == null)
 												val = string.Empty;
-											row[jy] = val;
+											row[sourceRow] = val;
 										}
 										table.Add(row);
 									}
 								} else {
 									object[] row = new object[buffer.GetUpperBound(1) + 1];
-									for (int You = buffer.GetLowerBound(0); You <= buffer.GetUpperBound(0); You++) {
-										for (int jy = buffer.GetLowerBound(1); jy <= buffer.GetUpperBound(1); jy++) {
-											var val = buffer[You, jy];
+									for (int sourceRow = buffer.GetLowerBound(0); sourceRow <= buffer.GetUpperBound(0); sourceRow++) {
+										for (int sourceColumn = buffer.GetLowerBound(1); sourceColumn <= buffer.GetUpperBound(1); sourceColumn++) {
+											var val = buffer[sourceRow, sourceColumn];
 											if (val == null)
 												val = string.Empty;
-											row[jy] = val;
+											row[sourceColumn] = val;
 										}
 										table.Add(row);
 									}
@@ -1084,10 +1084,10 @@ namespace MelleVan.Ft.Domain.Siebel {
 			String[] targetComponents = target.Split('.');
 			int sourceLen = sourceComponents.GetLength(0);
 			int targetLen = targetComponents.GetLength(0);
-			// This is the shared length, the smaller of the two counts, despite the name.
-			int maxLen = sourceLen < targetLen ? sourceLen : targetLen;
+			// The shared length, the smaller of the two counts.
+			int commonLen = sourceLen < targetLen ? sourceLen : targetLen;
 			// Look at common components
-			for (int i = 0; i < maxLen; i++) {
+			for (int i = 0; i < commonLen; i++) {
 				Int32 x = Convert.ToInt32(sourceComponents[i]);
 				Int32 y = Convert.ToInt32(targetComponents[i]);
 				if (x > y) {
