@@ -316,10 +316,10 @@ namespace MelleVan.Ft.Domain.SAP
 
                 if ((connectionNumber == curConnectionNumber) && (sessionNumber == curSessionNumber))
                 {
-                    SAPGuiSessionProxy coco = SAPProxyFrame.GetSession();
+                    SAPGuiSessionProxy session = SAPProxyFrame.GetSession();
                     // Substring(1) drops the leading separator of the first segment. An empty id
                     // finds nothing.
-                    proxy = (id.Length > 0) ? coco.FindById(id.Substring(1), false) : null;
+                    proxy = (id.Length > 0) ? session.FindById(id.Substring(1), false) : null;
                     if (proxy != null)
                     {
                         if (searchForDescriptionObject)
@@ -368,8 +368,8 @@ namespace MelleVan.Ft.Domain.SAP
             {
                 foundAtLeastOneDomain = true;
                 SAPGuiFrameWindowProxy SAPProxyFrame = (SAPGuiFrameWindowProxy)frames.Current;
-                SAPGuiSessionProxy coco = SAPProxyFrame.GetSession();
-                proxy = (id.Length > 0) ? coco.FindById(id.Substring(1), false) : null;
+                SAPGuiSessionProxy session = SAPProxyFrame.GetSession();
+                proxy = (id.Length > 0) ? session.FindById(id.Substring(1), false) : null;
                 if (proxy != null)
                 {
                     SAPProxyFrame.BringWindowToFront();

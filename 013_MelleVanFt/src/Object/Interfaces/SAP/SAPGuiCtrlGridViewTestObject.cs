@@ -102,25 +102,15 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// the same row/column layout.
         /// </summary>
         public virtual void DoubleClick(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_0 = new object[2];
-            tmp_0[0] = row;
-            tmp_0[1] = column;
-            args_0 = tmp_0;
-            signature_0 = "(IL.String;)";
-            this.InvokeProxyWithGuiDelay("DoubleClick", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("DoubleClick", "(IL.String;)", new object[] {
+                        row,
+                        column});
         }
         
         public virtual void SetCurrentCell(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_1 = new object[2];
-            tmp_1[0] = row;
-            tmp_1[1] = column;
-            args_0 = tmp_1;
-            signature_0 = "(IL.String;)";
-            this.InvokeProxyWithGuiDelay("SetCurrentCell", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("SetCurrentCell", "(IL.String;)", new object[] {
+                        row,
+                        column});
         }
         
         /// <summary>
@@ -128,24 +118,14 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// the row/column members.
         /// </summary>
         public virtual void SetColumnWidth(string column, int width) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_2 = new object[2];
-            tmp_2[0] = column;
-            tmp_2[1] = width;
-            args_0 = tmp_2;
-            signature_0 = "(L.String;I)";
-            this.InvokeProxyWithGuiDelay("SetColumnWidth", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("SetColumnWidth", "(L.String;I)", new object[] {
+                        column,
+                        width});
         }
         
         public virtual void SelectToolbarMenuItem(string id) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_3 = new object[1];
-            tmp_3[0] = id;
-            args_0 = tmp_3;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("SelectToolbarMenuItem", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("SelectToolbarMenuItem", "(L.String;)", new object[] {
+                        id});
         }
         
         public virtual void SelectionChanged() {
@@ -153,13 +133,8 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         }
         
         public virtual void SelectColumn(string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_4 = new object[1];
-            tmp_4[0] = column;
-            args_0 = tmp_4;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("SelectColumn", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("SelectColumn", "(L.String;)", new object[] {
+                        column});
         }
         
         public virtual void SelectAll() {
@@ -171,34 +146,19 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         }
         
         public virtual void PressTotalRow(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_5 = new object[2];
-            tmp_5[0] = row;
-            tmp_5[1] = column;
-            args_0 = tmp_5;
-            signature_0 = "(IL.String;)";
-            this.InvokeProxyWithGuiDelay("PressTotalRow", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("PressTotalRow", "(IL.String;)", new object[] {
+                        row,
+                        column});
         }
         
         public virtual void PressToolbarContextButton(string id) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_6 = new object[1];
-            tmp_6[0] = id;
-            args_0 = tmp_6;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("PressToolbarContextButton", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("PressToolbarContextButton", "(L.String;)", new object[] {
+                        id});
         }
         
         public virtual void PressToolbarButton(string id) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_7 = new object[1];
-            tmp_7[0] = id;
-            args_0 = tmp_7;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("PressToolbarButton", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("PressToolbarButton", "(L.String;)", new object[] {
+                        id});
         }
         
         public virtual void PressF4() {
@@ -214,13 +174,8 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         }
         
         public virtual void PressColumnHeader(string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_8 = new object[1];
-            tmp_8[0] = column;
-            args_0 = tmp_8;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("PressColumnHeader", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("PressColumnHeader", "(L.String;)", new object[] {
+                        column});
         }
         
         public virtual void PressButtonCurrentCell() {
@@ -228,14 +183,9 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         }
         
         public virtual void PressButton(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_9 = new object[2];
-            tmp_9[0] = row;
-            tmp_9[1] = column;
-            args_0 = tmp_9;
-            signature_0 = "(IL.String;)";
-            this.InvokeProxyWithGuiDelay("PressButton", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("PressButton", "(IL.String;)", new object[] {
+                        row,
+                        column});
         }
         
         /// <summary>
@@ -243,15 +193,10 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// matches "(III)", so the signature cannot reveal an order mistake.
         /// </summary>
         public virtual void MoveRows(int fromRow, int toRow, int destRow) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_10 = new object[3];
-            tmp_10[0] = fromRow;
-            tmp_10[1] = toRow;
-            tmp_10[2] = destRow;
-            args_0 = tmp_10;
-            signature_0 = "(III)";
-            this.InvokeProxyWithGuiDelay("MoveRows", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("MoveRows", "(III)", new object[] {
+                        fromRow,
+                        toRow,
+                        destRow});
         }
         
         /// <summary>
@@ -260,37 +205,22 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// under "Z".
         /// </summary>
         public virtual void ModifyCheckbox(int row, string column, bool check) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_11 = new object[3];
-            tmp_11[0] = row;
-            tmp_11[1] = column;
-            tmp_11[2] = check;
-            args_0 = tmp_11;
-            signature_0 = "(IL.String;Z)";
-            this.InvokeProxyWithGuiDelay("ModifyCheckBox", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("ModifyCheckBox", "(IL.String;Z)", new object[] {
+                        row,
+                        column,
+                        check});
         }
         
         public virtual void ModifyCell(int row, string column, string val) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_12 = new object[3];
-            tmp_12[0] = row;
-            tmp_12[1] = column;
-            tmp_12[2] = val;
-            args_0 = tmp_12;
-            signature_0 = "(IL.String;L.String;)";
-            this.InvokeProxyWithGuiDelay("ModifyCell", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("ModifyCell", "(IL.String;L.String;)", new object[] {
+                        row,
+                        column,
+                        val});
         }
         
         public virtual void InsertRows(string rows) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_13 = new object[1];
-            tmp_13[0] = rows;
-            args_0 = tmp_13;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("InsertRows", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("InsertRows", "(L.String;)", new object[] {
+                        rows});
         }
         
         /// <summary>
@@ -298,33 +228,18 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// non-string result.
         /// </summary>
         public virtual string GetToolbarButtonType(int buttonPos) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_14 = new object[1];
-            tmp_14[0] = buttonPos;
-            args_0 = tmp_14;
-            signature_0 = "(I)";
-            return ((string)(this.InvokeProxyWithGuiDelay("GetToolbarButtonType", signature_0, args_0)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetToolbarButtonType", "(I)", new object[] {
+                        buttonPos})));
         }
         
         public virtual string GetToolbarButtonText(int buttonPos) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_15 = new object[1];
-            tmp_15[0] = buttonPos;
-            args_0 = tmp_15;
-            signature_0 = "(I)";
-            return ((string)(this.InvokeProxyWithGuiDelay("GetToolbarButtonText", signature_0, args_0)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetToolbarButtonText", "(I)", new object[] {
+                        buttonPos})));
         }
         
         public virtual string GetToolbarButtonId(int buttonPos) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_16 = new object[1];
-            tmp_16[0] = buttonPos;
-            args_0 = tmp_16;
-            signature_0 = "(I)";
-            return ((string)(this.InvokeProxyWithGuiDelay("GetToolbarButtonId", signature_0, args_0)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetToolbarButtonId", "(I)", new object[] {
+                        buttonPos})));
         }
         
         /// <summary>
@@ -332,23 +247,13 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// InvalidCastException on any other boxed type.
         /// </summary>
         public virtual bool GetToolbarButtonEnabled(int buttonPos) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_17 = new object[1];
-            tmp_17[0] = buttonPos;
-            args_0 = tmp_17;
-            signature_0 = "(I)";
-            return ((bool)(this.InvokeProxyWithGuiDelay("GetToolbarButtonEnabled", signature_0, args_0)));
+            return ((bool)(this.InvokeProxyWithGuiDelay("GetToolbarButtonEnabled", "(I)", new object[] {
+                        buttonPos})));
         }
         
         public virtual bool GetToolbarButtonChecked(int buttonPos) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_18 = new object[1];
-            tmp_18[0] = buttonPos;
-            args_0 = tmp_18;
-            signature_0 = "(I)";
-            return ((bool)(this.InvokeProxyWithGuiDelay("GetToolbarButtonChecked", signature_0, args_0)));
+            return ((bool)(this.InvokeProxyWithGuiDelay("GetToolbarButtonChecked", "(I)", new object[] {
+                        buttonPos})));
         }
         
         /// <summary>
@@ -356,118 +261,63 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// InvalidCastException instead of converting.
         /// </summary>
         public virtual int GetRowTotalLevel(int row) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_19 = new object[1];
-            tmp_19[0] = row;
-            args_0 = tmp_19;
-            signature_0 = "(I)";
-            return ((int)(this.InvokeProxyWithGuiDelay("GetRowTotalLevel", signature_0, args_0)));
+            return ((int)(this.InvokeProxyWithGuiDelay("GetRowTotalLevel", "(I)", new object[] {
+                        row})));
         }
         
         public virtual string GetDisplayedColumnTitle(string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_20 = new object[1];
-            tmp_20[0] = column;
-            args_0 = tmp_20;
-            signature_0 = "(L.String;)";
-            return ((string)(this.InvokeProxyWithGuiDelay("GetDisplayedColumnTitle", signature_0, args_0)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetDisplayedColumnTitle", "(L.String;)", new object[] {
+                        column})));
         }
         
         public virtual string GetCellValue(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_21 = new object[2];
-            tmp_21[0] = row;
-            tmp_21[1] = column;
-            args_0 = tmp_21;
-            signature_0 = "(IL.String;)";
-            return ((string)(this.InvokeProxyWithGuiDelay("GetCellValue", signature_0, args_0)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetCellValue", "(IL.String;)", new object[] {
+                        row,
+                        column})));
         }
         
         public virtual int GetColumnPosition(string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_22 = new object[1];
-            tmp_22[0] = column;
-            args_0 = tmp_22;
-            signature_0 = "(L.String;)";
-            return ((int)(this.InvokeProxyWithGuiDelay("GetColumnPosition", signature_0, args_0)));
+            return ((int)(this.InvokeProxyWithGuiDelay("GetColumnPosition", "(L.String;)", new object[] {
+                        column})));
         }
         
         public virtual string GetCellType(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_23 = new object[2];
-            tmp_23[0] = row;
-            tmp_23[1] = column;
-            args_0 = tmp_23;
-            signature_0 = "(IL.String;)";
-            return ((string)(this.InvokeProxyWithGuiDelay("GetCellType", signature_0, args_0)));
+            return ((string)(this.InvokeProxyWithGuiDelay("GetCellType", "(IL.String;)", new object[] {
+                        row,
+                        column})));
         }
         
         public virtual bool GetCellCheckBoxChecked(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_24 = new object[2];
-            tmp_24[0] = row;
-            tmp_24[1] = column;
-            args_0 = tmp_24;
-            signature_0 = "(IL.String;)";
-            return ((bool)(this.InvokeProxyWithGuiDelay("GetCellCheckBoxChecked", signature_0, args_0)));
+            return ((bool)(this.InvokeProxyWithGuiDelay("GetCellCheckBoxChecked", "(IL.String;)", new object[] {
+                        row,
+                        column})));
         }
         
         public virtual int GetCellMaxLength(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_25 = new object[2];
-            tmp_25[0] = row;
-            tmp_25[1] = column;
-            args_0 = tmp_25;
-            signature_0 = "(IL.String;)";
-            return ((int)(this.InvokeProxyWithGuiDelay("GetCellMaxLength", signature_0, args_0)));
+            return ((int)(this.InvokeProxyWithGuiDelay("GetCellMaxLength", "(IL.String;)", new object[] {
+                        row,
+                        column})));
         }
         
         public virtual bool GetCellChangeable(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_26 = new object[2];
-            tmp_26[0] = row;
-            tmp_26[1] = column;
-            args_0 = tmp_26;
-            signature_0 = "(IL.String;)";
-            return ((bool)(this.InvokeProxyWithGuiDelay("GetCellChangeable", signature_0, args_0)));
+            return ((bool)(this.InvokeProxyWithGuiDelay("GetCellChangeable", "(IL.String;)", new object[] {
+                        row,
+                        column})));
         }
         
         public virtual void DuplicateRows(string rows) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_27 = new object[1];
-            tmp_27[0] = rows;
-            args_0 = tmp_27;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("DuplicateRows", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("DuplicateRows", "(L.String;)", new object[] {
+                        rows});
         }
         
         public virtual void DeselectColumn(string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_28 = new object[1];
-            tmp_28[0] = column;
-            args_0 = tmp_28;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("DeselectColumn", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("DeselectColumn", "(L.String;)", new object[] {
+                        column});
         }
         
         public virtual void DeleteRows(string rows) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_29 = new object[1];
-            tmp_29[0] = rows;
-            args_0 = tmp_29;
-            signature_0 = "(L.String;)";
-            this.InvokeProxyWithGuiDelay("DeleteRows", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("DeleteRows", "(L.String;)", new object[] {
+                        rows});
         }
         
         public virtual void CurrentCellMoved() {
@@ -483,14 +333,9 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         }
         
         public virtual void Click(int row, string column) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_30 = new object[2];
-            tmp_30[0] = row;
-            tmp_30[1] = column;
-            args_0 = tmp_30;
-            signature_0 = "(IL.String;)";
-            this.InvokeProxyWithGuiDelay("Click", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("Click", "(IL.String;)", new object[] {
+                        row,
+                        column});
         }
         
         public virtual void ShowContextMenu() {
@@ -555,28 +400,28 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// is handed on as the same instance.
         /// </summary>
         public TestObject[] FindAllByName(string name, string type) {
-            TestObject[] dummyFindByNameRet = new TestObject[0];
+            TestObject[] found = new TestObject[0];
             object result = this.InvokeProxyWithGuiDelay("FindAllByName", "(L.String;L.String;)", new object[] {
                         name,
                         type});
             if ((result is TestObject[])) {
-                dummyFindByNameRet = ((TestObject[])(result));
+                found = ((TestObject[])(result));
             }
-            return dummyFindByNameRet;
+            return found;
         }
         
         /// <summary>
         /// Same empty-array fallback as FindAllByName, with type sent as a long under "J".
         /// </summary>
         public TestObject[] FindAllByNameEx(string name, long type) {
-            TestObject[] dummyFindByNameRet = new TestObject[0];
+            TestObject[] found = new TestObject[0];
             object result = this.InvokeProxyWithGuiDelay("FindAllByNameEx", "(L.String;J)", new object[] {
                         name,
                         type});
             if ((result is TestObject[])) {
-                dummyFindByNameRet = ((TestObject[])(result));
+                found = ((TestObject[])(result));
             }
-            return dummyFindByNameRet;
+            return found;
         }
         
         public virtual void SetFocus() {

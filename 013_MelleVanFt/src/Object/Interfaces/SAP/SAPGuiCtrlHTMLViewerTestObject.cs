@@ -60,15 +60,10 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// a swapped pair would still match the signature.
         /// </summary>
         public virtual void SapEvent(string frameName, string postData, string url) {
-            object[] args_0;
-            string signature_0;
-            object[] tmp_0 = new object[3];
-            tmp_0[0] = frameName;
-            tmp_0[1] = postData;
-            tmp_0[2] = url;
-            args_0 = tmp_0;
-            signature_0 = "(L.String;L.String;L.String;)";
-            this.InvokeProxyWithGuiDelay("SapEvent", signature_0, args_0);
+            this.InvokeProxyWithGuiDelay("SapEvent", "(L.String;L.String;L.String;)", new object[] {
+                        frameName,
+                        postData,
+                        url});
         }
         
         public virtual void ShowContextMenu() {
@@ -123,25 +118,25 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// Returns an empty array, never null, when the proxy result is null or not a TestObject[].
         /// </summary>
         public TestObject[] FindAllByName(string name, string type) {
-            TestObject[] dummyFindByNameRet = new TestObject[0];
+            TestObject[] found = new TestObject[0];
             object result = this.InvokeProxyWithGuiDelay("FindAllByName", "(L.String;L.String;)", new object[] {
                         name,
                         type});
             if ((result is TestObject[])) {
-                dummyFindByNameRet = ((TestObject[])(result));
+                found = ((TestObject[])(result));
             }
-            return dummyFindByNameRet;
+            return found;
         }
         
         public TestObject[] FindAllByNameEx(string name, long type) {
-            TestObject[] dummyFindByNameRet = new TestObject[0];
+            TestObject[] found = new TestObject[0];
             object result = this.InvokeProxyWithGuiDelay("FindAllByNameEx", "(L.String;J)", new object[] {
                         name,
                         type});
             if ((result is TestObject[])) {
-                dummyFindByNameRet = ((TestObject[])(result));
+                found = ((TestObject[])(result));
             }
-            return dummyFindByNameRet;
+            return found;
         }
         
         public virtual void SetFocus() {

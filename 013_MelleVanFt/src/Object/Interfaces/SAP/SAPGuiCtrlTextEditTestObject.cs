@@ -135,25 +135,25 @@ namespace MelleVan.Ft.Object.Interfaces.SAP {
         /// SAPGuiCtrlTextEditTestObject.FindAllByNameEx behaves the same.
         /// </summary>
         public TestObject[] FindAllByName(string name, string type) {
-            TestObject[] dummyFindByNameRet = new TestObject[0];
+            TestObject[] found = new TestObject[0];
             object result = this.InvokeProxyWithGuiDelay("FindAllByName", "(L.String;L.String;)", new object[] {
                         name,
                         type});
             if ((result is TestObject[])) {
-                dummyFindByNameRet = ((TestObject[])(result));
+                found = ((TestObject[])(result));
             }
-            return dummyFindByNameRet;
+            return found;
         }
         
         public TestObject[] FindAllByNameEx(string name, long type) {
-            TestObject[] dummyFindByNameRet = new TestObject[0];
+            TestObject[] found = new TestObject[0];
             object result = this.InvokeProxyWithGuiDelay("FindAllByNameEx", "(L.String;J)", new object[] {
                         name,
                         type});
             if ((result is TestObject[])) {
-                dummyFindByNameRet = ((TestObject[])(result));
+                found = ((TestObject[])(result));
             }
-            return dummyFindByNameRet;
+            return found;
         }
         
         public virtual void SetFocus() {
