@@ -983,19 +983,18 @@ namespace MelleVan.Ft.Domain.Net
                 string cellValue,colText;
                 bool headerPopulated = false;
                 DataGridViewCell dgvCell;
-                int row;
+                int columnSlot;
                 foreach ( DataGridViewRow dgvRow in myTestObject.SelectedRows )
                 {
-                    row = -1;
+                    columnSlot = -1;
                     arr = new object[columnCount];
                     foreach ( DataGridViewColumn dgvCol in myTestObject.Columns )
                     {
                         if ( dgvCol.Visible )
                         {
-                            // Despite its name, 'row' is the output column slot: the count of
-                            // visible columns seen so far in Columns collection order, not display
-                            // order.
-                            row++;
+                            // The output column slot: the count of visible columns seen so far
+                            // in Columns collection order, not display order.
+                            columnSlot++;
                             try
                             {
                                 dgvCell = null;
@@ -1007,13 +1006,13 @@ namespace MelleVan.Ft.Domain.Net
                                 // current cell are captured as shown.
                                 if(dgvCell != null && dgvCell.EditedFormattedValue != null && !RegisteredConverters.IsRegisteredClassName(dgvCell.FormattedValueType))
                                     cellValue = dgvCell.EditedFormattedValue.ToString();
-                                arr[row] = cellValue;
+                                arr[columnSlot] = cellValue;
                                                             
                            if ( !headerPopulated )
                            {
                                     if(dgvCol.HeaderText != null)
                                         colText = dgvCol.HeaderText;
-                                    vpData.SetColumnHeader( row, colText );
+                                    vpData.SetColumnHeader( columnSlot, colText );
                            }
                         }
                         catch (Exception e)

@@ -56,8 +56,8 @@ namespace MelleVan.Ft.Domain.Net
 
 			for (int i = 0; i < myTestObject.Items.Count; i++)
 			{
-				ToolStripItemProxy toolStripMenuItemProxy = (ToolStripItemProxy)domain.GetProxy(myTestObject.Items[i], channel );
-				rootTds[i] = GetNode(toolStripMenuItemProxy, null, includeProperties);
+				ToolStripItemProxy toolStripItemProxy = (ToolStripItemProxy)domain.GetProxy(myTestObject.Items[i], channel );
+				rootTds[i] = GetNode(toolStripItemProxy, null, includeProperties);
 			}
 			
 			return new impl.TestDataTreeNodes(rootTds);

@@ -540,13 +540,13 @@ namespace MelleVan.Ft.Domain.UIA
 				return new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height);
 			}
 		}
-		public static System.Drawing.Point GetNetPoint(System.Windows.Point rect) {			
+		public static System.Drawing.Point GetNetPoint(System.Windows.Point point) {			
 			// Fractions are truncated toward zero: (4.9, -1.5) becomes (4, -1).
-			return new System.Drawing.Point((int)rect.X, (int)rect.Y);
+			return new System.Drawing.Point((int)point.X, (int)point.Y);
 		}
 		
-		public static Point GetWpfPoint(System.Drawing.Point rect) {			
-			return new Point((double)rect.X, (double)rect.Y);
+		public static Point GetWpfPoint(System.Drawing.Point point) {			
+			return new Point(point.X, point.Y);
 		}
 	}
 }

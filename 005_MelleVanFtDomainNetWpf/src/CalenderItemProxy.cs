@@ -410,8 +410,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 {
                     info.SetUIElement(btnctrl);
                     ButtonAutomationPeer btnPeer = new ButtonAutomationPeer(btnctrl);
-                    System.Windows.Point climickablepoint = btnPeer.GetClickablePoint();
-                    System.Windows.Point ptTemp = myTestObject.PointFromScreen(climickablepoint);
+                    System.Windows.Point clickablePoint = btnPeer.GetClickablePoint();
+                    System.Windows.Point ptTemp = myTestObject.PointFromScreen(clickablePoint);
                     // The subitem rect is a 2x2 box around the clickable point, in this item's
                     // coordinates, so replay clicks at the point UI Automation reports.
                     info.SetSubitemRect(new Rect(new System.Windows.Point(ptTemp.X - 1, ptTemp.Y - 1), new System.Windows.Point(ptTemp.X + 1, ptTemp.Y + 1)));
@@ -436,11 +436,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                     && month == ((DateTime)dcontext).Year))
                 {
                     info.SetUIElement(clnbtnctrl);
-                    CalendarButtonAutomationPeer climikablepeer = new CalendarButtonAutomationPeer(clnbtnctrl);
+                    CalendarButtonAutomationPeer buttonPeer = new CalendarButtonAutomationPeer(clnbtnctrl);
                     // Unlike the other overloads, this keeps the peer's screen bounding rectangle
                     // as it is. GetClippedSubitemRect returns it without clipping for
                     // CalendarButton elements.
-                    info.SetSubitemRect(climikablepeer.GetBoundingRectangle());
+                    info.SetSubitemRect(buttonPeer.GetBoundingRectangle());
                 }
             }
             return info;
@@ -458,16 +458,15 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 int _year = ((Date)subitem).GetYear();
                 // Throws when the recorded day, month and year do not form a valid date.
                 DateTime dt = new DateTime(_year, _month, _day);
-                int bdre = ((DateTime)dcontext).Day;
 
                 // The match is on the full date, so a day button showing the same day number from
                 // a neighbouring month does not match.
                 if (dt == ((DateTime)dcontext))
                 {
                     info.SetUIElement(clndrItmsctrl);
-                    CalendarButtonAutomationPeer climikablepeer = new CalendarButtonAutomationPeer(clndrItmsctrl);
-                    System.Windows.Point climickablepoint = climikablepeer.GetClickablePoint();
-                    System.Windows.Point ptTemp = myTestObject.PointFromScreen(climickablepoint);
+                    CalendarButtonAutomationPeer buttonPeer = new CalendarButtonAutomationPeer(clndrItmsctrl);
+                    System.Windows.Point clickablePoint = buttonPeer.GetClickablePoint();
+                    System.Windows.Point ptTemp = myTestObject.PointFromScreen(clickablePoint);
                     info.SetSubitemRect(new Rect(new System.Windows.Point(ptTemp.X - 1, ptTemp.Y - 1), new System.Windows.Point(ptTemp.X + 1, ptTemp.Y + 1)));
                 }
             }
@@ -559,24 +558,24 @@ namespace MelleVan.Ft.Domain.Net.Wpf
             switch (testDataType)
             {
                 case "selectedDate":
-                    DateTime sldate;
+                    DateTime shownDate;
                     try
                     {
                         if (((System.Windows.Controls.Calendar)calendarctrl).SelectedDate.HasValue)
                         {
-                            sldate = ((System.Windows.Controls.Calendar)calendarctrl).SelectedDate.Value;
+                            shownDate = ((System.Windows.Controls.Calendar)calendarctrl).SelectedDate.Value;
                         }
                         else
                         {
                             // With no date selected, the displayed date is reported instead.
-                            sldate = ((System.Windows.Controls.Calendar)calendarctrl).DisplayDate;
+                            shownDate = ((System.Windows.Controls.Calendar)calendarctrl).DisplayDate;
                         }
                     }
                     catch (Exception e)
                     {
                         throw new UnableToPerformActionException("MonthCalendarProxy.SetState" + e.Message);
                     }
-                    string stValue = sldate.ToLongDateString();
+                    string stValue = shownDate.ToLongDateString();
                     data = new TestDataText(stValue);
                     return data;
 

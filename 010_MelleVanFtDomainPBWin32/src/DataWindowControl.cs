@@ -681,10 +681,10 @@ namespace MelleVan.Ft.Domain.PBWin32
             // "trailer.1" are matched on the part before the dot.
             szBand = PBN_DataWindowGetBandAtPointer(HWND, str, (UInt32)CLASSNAMEMAX).ToString();
 			
-			string strt = str.ToString() ; 		
+			string reply = str.ToString() ; 		
 			// An empty reply means no band is under the pointer and the result stays None.
-			if ( strt.Trim().CompareTo("") !=0 ) {
-				string[] colRowType = strt.Split('\t');
+			if ( reply.Trim().CompareTo("") !=0 ) {
+				string[] colRowType = reply.Split('\t');
 
 				if ( colRowType[0].CompareTo("detail") == 0 ) rv = BandType.Detail ;
 				else if ( colRowType[0].CompareTo("background") == 0 ) rv = BandType.Background ;
@@ -698,7 +698,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 					else if ( bandNo[0].CompareTo("tree") == 0 ) rv = BandType.TreeLevel ;
 
 				}//end if ( colRowType[0].Equals("summary") )
-			}//end if ( strt.Trim().Equals("") ==0 )
+			}//end if ( reply.Trim().Equals("") ==0 )
 			return rv;
 		}//end function GetBandAtPointer();
 

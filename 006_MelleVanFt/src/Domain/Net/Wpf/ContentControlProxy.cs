@@ -147,30 +147,30 @@ namespace MelleVan.Ft.Domain.Net.Wpf {
 			if (cc.HasContent) {
 				System.Windows.Controls.Image imageSubItem = null;
 				Point ccPoint = cc.PointFromScreen(screenPt);
-				IInputElement ubitem = cc.InputHitTest(ccPoint);
-				if (ubitem is FrameworkElement) {
+				IInputElement hitElement = cc.InputHitTest(ccPoint);
+				if (hitElement is FrameworkElement) {
 					object ccContent = cc.Content;
-					if (ubitem is TextBlock) {
+					if (hitElement is TextBlock) {
 						if (ccContent is Panel) {
 							Panel thePanel = (Panel)ccContent;
 							// A TextBlock under the pointer becomes a Text subitem at once, so the
 							// general content lookup below is skipped.
-							if (thePanel.Children.Contains((TextBlock)ubitem)) {
-								subitem = new Text(((TextBlock)ubitem).Text);
+							if (thePanel.Children.Contains((TextBlock)hitElement)) {
+								subitem = new Text(((TextBlock)hitElement).Text);
 							}
 						}
-					} else if (ubitem is System.Windows.Controls.Image) {
+					} else if (hitElement is System.Windows.Controls.Image) {
 						if (ccContent is Panel) {
 							Panel thePanel = (Panel)ccContent;
-							if (thePanel.Children.Contains((System.Windows.Controls.Image)ubitem)) {
+							if (thePanel.Children.Contains((System.Windows.Controls.Image)hitElement)) {
 								// An Image is only remembered here. If the general lookup below
 								// also returns an Image subitem, that subitem is replaced with one
 								// built from this image's tag.
-								imageSubItem = (System.Windows.Controls.Image)ubitem;
+								imageSubItem = (System.Windows.Controls.Image)hitElement;
 							}
 						}
 					}
-				} else if (ubitem is FrameworkContentElement) {
+				} else if (hitElement is FrameworkContentElement) {
 				}
 				if (subitem == null) {
 					subitem = GetSubitemInContentControl(cc);
