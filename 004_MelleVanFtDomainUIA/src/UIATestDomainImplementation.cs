@@ -50,7 +50,7 @@ namespace MelleVan.Ft.Domain.UIA
 		{
 			if (theObject == null)
 				return null;
-			if (theObject == (object)this)
+			if (theObject == this)
 				return GetDomainProxy();
 			return proxyMap.GetProxy(this, theObject);
 		}

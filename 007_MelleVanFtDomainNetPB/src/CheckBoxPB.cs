@@ -266,7 +266,7 @@ namespace MelleVan.Ft.Domain.Net.PB
 			}
 
 			//check for double-click
-			else if (clickCount == 2 && !action.IsDrag())
+			else if (clickCount == DOUBLE_CLICK && !action.IsDrag())
 			{
 				if (clickArgs == null)
 					clickArgs = GetActionArgs(downPoint);
@@ -336,19 +336,19 @@ namespace MelleVan.Ft.Domain.Net.PB
 				case MouseEventState.MOUSE_DOWN:
 					// A single press is recorded as "click" at once. POST_UP then upgrades it to
 					// clickToState, but only when the release falls inside the control.
-					if (action.GetClickCount() == 1)
+					if (action.GetClickCount() == SINGLE_CLICK)
 						ProcessPreDownMouseEvent(action);
 					break;
 
 				case MouseEventState.MOUSE_UP:
 					// Single clicks without a drag are left to POST_UP; only multi-clicks and
 					// drags are decoded on the up event.
-					if (action.GetClickCount() != 1 || action.IsDrag())
+					if (action.GetClickCount() != SINGLE_CLICK || action.IsDrag())
 						ProcessPreUpMouseEvent(action);
 					break;
 
 				case MouseEventState.POST_UP:
-					if (action.GetClickCount() == 1 && IsPointInObject(upPoint))
+					if (action.GetClickCount() == SINGLE_CLICK && IsPointInObject(upPoint))
 						ProcessPostUpMouseEvent(action);
 					break;
 

@@ -128,8 +128,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 		public int dwUnits 
 		{
 			get { 
-				int i = (int)this.PBUnitsforThisDW; 
-				return i;
+				return (int)this.PBUnitsforThisDW; 
 				}
 		}
 		
@@ -165,7 +164,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 
 			// Only the default unit system is converted; any other unit value is returned
 			// unchanged as if it were already pixels.
-			if ( (int)this.PBUnitsforThisDW!=(int)Units.PBUnits){
+			if ( this.PBUnitsforThisDW!=Units.PBUnits){
                 if (FtDebug.DEBUG)
                     debug.Debug("Not converting {0} UnitsToPixel", nPBUnitsValue);
 				return nPBUnitsValue ;

@@ -280,8 +280,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 				CommonControlLayer.ImageList_GetIconSize( hImageList,  ref size.x, ref size.y);
 			}
 			
-			object retSize = (object)size;
-			return retSize;
+			return size;
 		}
 
 		private void DrawRect(object obj, System.Drawing.Color color)

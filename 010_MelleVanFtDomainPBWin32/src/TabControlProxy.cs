@@ -41,12 +41,12 @@ namespace MelleVan.Ft.Domain.PBWin32
             : base(domain, channel, theTestControl)
         {
             // The window handle is stored once at construction, and every tab query below uses it.
-            HWND = ((IWinControl)(object)theTestObject).HWND;
+            HWND = ((IWinControl)theTestObject).HWND;
         }
 
         public override string GetDescriptiveName()
         {
-            return PBUtils.PBNGetObjectClassName(((IWinControl)(object)theTestObject).HWND);
+            return PBUtils.PBNGetObjectClassName(((IWinControl)theTestObject).HWND);
         }
 
         public override string GetRole()

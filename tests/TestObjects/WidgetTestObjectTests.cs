@@ -56,7 +56,7 @@ namespace Tests.TestObjects
 			tree.expand(new Text("Root"));
 			tree.collapse(new Text("Root"));
 			var menu = new DojoMenuTestObject(proxy.Mapped());
-			menu.Click(new MouseModifiers(1), new Text("File->Open"));
+			menu.Click(MouseModifiers.Left(), new Text("File->Open"));
 			menu.Hover(new Index(2));
 			new DojoAccordionTestObject(proxy.Mapped()).Select("Pane 2");
 			var tabs = new DojoTabContainerTestObject(proxy.Mapped());

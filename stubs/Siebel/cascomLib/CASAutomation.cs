@@ -323,7 +323,7 @@ namespace Interop.cascomLib
 			CASRecordEventHandler handler = Record;
 			if (handler == null)
 				return;
-			object pArgs = args.Length == 0 ? null : args.Length == 1 ? args[0] : (object)args.Clone();
+			object pArgs = args.Length == 0 ? null : args.Length == 1 ? args[0] : args.Clone();
 			handler(ods, method, ref pArgs);
 		}
 

@@ -174,7 +174,7 @@ namespace MelleVan.Ft.Domain.Siebel
 					// process as this process's main window.
 					int origPid = Process.GetProcessById(window.GetPid()).Id;
 
-					Window origWin = new Window((long)(IntPtr)hwnd);
+					Window origWin = new Window((long)hwnd);
 
 					int recPid = Process.GetProcessById(origWin.GetPid()).Id;
 

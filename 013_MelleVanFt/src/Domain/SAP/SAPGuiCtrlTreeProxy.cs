@@ -58,7 +58,7 @@ namespace MelleVan.Ft.Domain.SAP
 				// The recorded key is turned into the tree's index path (segments joined by a
 				// backslash) so that replay can address the node by its titles rather than by a
 				// key.
-				String nodePath = ((object)component).GetType().InvokeMember("GetNodePathByKey", BindingFlags.InvokeMethod, null, component, new object[] { nodeKey } ) as String;
+				String nodePath = component.GetType().InvokeMember("GetNodePathByKey", BindingFlags.InvokeMethod, null, component, new object[] { nodeKey } ) as String;
 				String text = GetNodeTextByPath(nodePath);
 				Boolean useKeyMethod = false;
 
@@ -451,7 +451,7 @@ namespace MelleVan.Ft.Domain.SAP
 			GuiCollection keyCol = null;
 			try 
 			{
-				keyCol = ((object)tree).GetType().InvokeMember("GetSubNodesCol", BindingFlags.InvokeMethod, null, tree, new object[]{parent}) as GuiCollection;
+				keyCol = tree.GetType().InvokeMember("GetSubNodesCol", BindingFlags.InvokeMethod, null, tree, new object[]{parent}) as GuiCollection;
 			}
 			catch (Exception e)
 			{
@@ -461,7 +461,7 @@ namespace MelleVan.Ft.Domain.SAP
 			for (int i = 0; i < keyCol.Length; i++) 
 			{
 				String nodeText = null;
-				nodeText =((object)tree).GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new Object[]{(keyCol.Item(i) as String)}) as String;
+				nodeText =tree.GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new Object[]{(keyCol.Item(i) as String)}) as String;
 				key = keyCol.Item(i) as String;
 				// Matching is on exact, case-sensitive text, so the first of several nodes with
 				// the same text wins.
@@ -491,7 +491,7 @@ namespace MelleVan.Ft.Domain.SAP
 			GuiCollection keyCol = null;
 			try 
 			{
-				keyCol = ((object)theTestObject).GetType().InvokeMember("GetNodesCol", BindingFlags.InvokeMethod, null, theTestObject, null) as GuiCollection;
+				keyCol = theTestObject.GetType().InvokeMember("GetNodesCol", BindingFlags.InvokeMethod, null, theTestObject, null) as GuiCollection;
 			}
 			catch (Exception e)
 			{
@@ -500,7 +500,7 @@ namespace MelleVan.Ft.Domain.SAP
 			for (int i = 0; i < keyCol.Length; i++) 
 			{
 				String nodeText = null;
-				nodeText =((object)theTestObject).GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, theTestObject, new Object[]{(keyCol.Item(i) as String)}) as String;
+				nodeText =theTestObject.GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, theTestObject, new Object[]{(keyCol.Item(i) as String)}) as String;
 				key = keyCol.Item(i) as String;
 				if (nodeText.CompareTo(node) == 0)
 				{
@@ -566,11 +566,11 @@ namespace MelleVan.Ft.Domain.SAP
 			Text text = (Text)nodePath.GetSubitem(0);
 			string titles = text.GetText();
 			GuiShell tree = theTestObject as GuiShell;
-			GuiCollection keys = ((object)tree).GetType().InvokeMember("GetNodesCol", BindingFlags.InvokeMethod, null, tree, null) as GuiCollection;
+			GuiCollection keys = tree.GetType().InvokeMember("GetNodesCol", BindingFlags.InvokeMethod, null, tree, null) as GuiCollection;
 			for(int i = 0; i < keys.Length;i++) 
 			{
 				String key = keys.Item(i) as String; 
-				String titleFromKey = ((object)tree).GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new object[] { keys.Item(i) as String }) as String; 
+				String titleFromKey = tree.GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new object[] { keys.Item(i) as String }) as String; 
 				if (titleFromKey.CompareTo(titles) == 0)
 				{
 					node = key;
@@ -585,14 +585,14 @@ namespace MelleVan.Ft.Domain.SAP
 	//Find the remaining subnodes level by level
 			for(int idx = 1; idx < depth; idx++) 
 			{
-				keys = ((object)tree).GetType().InvokeMember("GetSubNodesCol", BindingFlags.InvokeMethod, null, tree, new object[] { node }) as GuiCollection;
+				keys = tree.GetType().InvokeMember("GetSubNodesCol", BindingFlags.InvokeMethod, null, tree, new object[] { node }) as GuiCollection;
 				node = "";
 				for(int i = 0; i < keys.Length;i++) 
 				{
 					try
 					{
 						string key = keys.Item(i) as String; 
-						string titleFromKey = ((object)tree).GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new object[] { keys.Item(i) as String }) as string; 
+						string titleFromKey = tree.GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new object[] { keys.Item(i) as String }) as string; 
 						titles = ((Text)nodePath.GetSubitem(idx)).GetText();
 						if (titleFromKey.CompareTo(titles) == 0)
 						{							
@@ -652,14 +652,14 @@ namespace MelleVan.Ft.Domain.SAP
 			{
 				int selectionMode = this.GetSelectionMode(); 
 		
-				GuiCollection rootNodes = ((object)tree).GetType().InvokeMember("GetNodesCol", BindingFlags.InvokeMethod, null, tree, null) as GuiCollection;
+				GuiCollection rootNodes = tree.GetType().InvokeMember("GetNodesCol", BindingFlags.InvokeMethod, null, tree, null) as GuiCollection;
 				TestDataTreeNode root = new TestDataTreeNode(null, "Root", null, true);
 				TestDataTreeNode[] children = new TestDataTreeNode[rootNodes.Length];
 				for (int i = 0; i < rootNodes.Length; i++) 
 				{
 					// Create an TestDataTreeNode to represent the node and add it to the tree
 					string key = rootNodes.Item(i) as String;
-					String nodeText = ((object)tree).GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new Object[]{(rootNodes.Item(i) as String)}) as String;
+					String nodeText = tree.GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new Object[]{(rootNodes.Item(i) as String)}) as String;
 					// Nodes without text are titled by their key so they are never left without a
 					// name in the captured tree.
 					if (nodeText != null && nodeText.CompareTo("") != 0)
@@ -692,7 +692,7 @@ namespace MelleVan.Ft.Domain.SAP
 		{
 			try
 			{
-				GuiCollection childCol = ((object)tree).GetType().InvokeMember("GetSubNodesCol", BindingFlags.InvokeMethod, null, tree, new object[]{key}) as GuiCollection;
+				GuiCollection childCol = tree.GetType().InvokeMember("GetSubNodesCol", BindingFlags.InvokeMethod, null, tree, new object[]{key}) as GuiCollection;
 				TestDataTreeNode[] children = new TestDataTreeNode[childCol.Length];
 				// Iterate through children, adding to the tree    
 				for (int i = 0; i < childCol.Length; i++) 
@@ -727,7 +727,7 @@ namespace MelleVan.Ft.Domain.SAP
 
 			String keyToUse = key;
 			// get the text, to use as the child's key.
-			String nodeText = ((object)tree).GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new Object[]{key}) as String;
+			String nodeText = tree.GetType().InvokeMember("GetNodeTextByKey", BindingFlags.InvokeMethod, null, tree, new Object[]{key}) as String;
 			if (nodeText != null && nodeText.CompareTo("") != 0)
 			{
 				keyToUse = nodeText;
@@ -781,15 +781,15 @@ namespace MelleVan.Ft.Domain.SAP
 			{
 				if (methodType.ToLower().CompareTo("method") == 0)
 				{
-					return ((object)theTestObject).GetType().InvokeMember(method, BindingFlags.InvokeMethod, null, theTestObject, pArgs);
+					return theTestObject.GetType().InvokeMember(method, BindingFlags.InvokeMethod, null, theTestObject, pArgs);
 				}
 				else if (methodType.ToLower().CompareTo("setproperty") == 0)
 				{
-					return ((object)theTestObject).GetType().InvokeMember(method, BindingFlags.SetProperty, null, theTestObject, pArgs); 
+					return theTestObject.GetType().InvokeMember(method, BindingFlags.SetProperty, null, theTestObject, pArgs); 
 				}
 				else if (methodType.ToLower().CompareTo("getproperty") == 0)
 				{
-					return ((object)theTestObject).GetType().InvokeMember(method, BindingFlags.GetProperty, null, theTestObject, pArgs); 
+					return theTestObject.GetType().InvokeMember(method, BindingFlags.GetProperty, null, theTestObject, pArgs); 
 				}
 			}
 			catch (Exception e)

@@ -65,12 +65,12 @@ namespace MelleVan.Ft.Domain.SAP
 
         public virtual void ScrollToLeft()
         {
-            ((GuiTab)(object)theTestObject).ScrollToLeft();
+            ((GuiTab)theTestObject).ScrollToLeft();
         }
 
         public virtual void Select()
         {
-            ((GuiTab)(object)theTestObject).Select();
+            ((GuiTab)theTestObject).Select();
         }
 
 

@@ -99,7 +99,7 @@ namespace MelleVan.Ft.Domain.SAP
 
                     // Each column is wrapped in its own proxy through the proxy map, so the result
                     // is an array of test objects rather than raw scripting objects.
-                    GuiCollection guiCollection = ((GuiTableControl)(object)theTestObject).Columns;
+                    GuiCollection guiCollection = ((GuiTableControl)theTestObject).Columns;
                     ProxyTestObject[] para = new ProxyTestObject[((ISapGenericCollection)guiCollection).Length];
 
                     for (int i = 0; i < ((ISapGenericCollection)guiCollection).Length; i++)
@@ -111,7 +111,7 @@ namespace MelleVan.Ft.Domain.SAP
                     break;
                 case PROPERTY_ROWS:
 
-                    GuiCollection guiCollection1 = ((GuiTableControl)(object)theTestObject).Rows;
+                    GuiCollection guiCollection1 = ((GuiTableControl)theTestObject).Rows;
                     ProxyTestObject[] para1 = new ProxyTestObject[((ISapGenericCollection)guiCollection1).Length];
                     for (int i = 0; i < ((ISapGenericCollection)guiCollection1).Length; i++)
                     {
@@ -122,12 +122,12 @@ namespace MelleVan.Ft.Domain.SAP
                     break;
                 case PROPERTY_COLSELECTMODE:
 
-                    val = ((GuiTableControl)(object)theTestObject).ColSelectMode;
+                    val = ((GuiTableControl)theTestObject).ColSelectMode;
                     break;
                 
                 case PROPERTY_ROWSELECTMODE:
 
-                    val = ((GuiTableControl)(object)theTestObject).RowSelectMode;
+                    val = ((GuiTableControl)theTestObject).RowSelectMode;
                     break;
                 
                 case PROPERTY_VERT_POS:
@@ -135,7 +135,7 @@ namespace MelleVan.Ft.Domain.SAP
                     // -1 is returned when the table has no vertical scroll bar, so callers can
                     // tell "no scroll bar" apart from position 0.
                     val = -1;
-                    GuiScrollbar vpScrollBar = ((GuiTableControl)(object)theTestObject).VerticalScrollbar;
+                    GuiScrollbar vpScrollBar = ((GuiTableControl)theTestObject).VerticalScrollbar;
                     if (vpScrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)vpScrollBar).Position;
@@ -145,7 +145,7 @@ namespace MelleVan.Ft.Domain.SAP
 
                     // -1 is returned when the table has no horizontal scroll bar.
                     val = -1;
-                    GuiScrollbar hpscrollBar = ((GuiTableControl)(object)theTestObject).HorizontalScrollbar;
+                    GuiScrollbar hpscrollBar = ((GuiTableControl)theTestObject).HorizontalScrollbar;
                     if (hpscrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)hpscrollBar).Position;
@@ -154,7 +154,7 @@ namespace MelleVan.Ft.Domain.SAP
                 case PROPERTY_VERT_MAX:
 
                     val = -1;
-                    GuiScrollbar vpMaxScrollBar = ((GuiTableControl)(object)theTestObject).VerticalScrollbar;
+                    GuiScrollbar vpMaxScrollBar = ((GuiTableControl)theTestObject).VerticalScrollbar;
                     if (vpMaxScrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)vpMaxScrollBar).Maximum;
@@ -163,7 +163,7 @@ namespace MelleVan.Ft.Domain.SAP
                 case PROPERTY_VERT_MIN:
 
                     val = -1;
-                    GuiScrollbar vpMinScrollBar = ((GuiTableControl)(object)theTestObject).VerticalScrollbar;
+                    GuiScrollbar vpMinScrollBar = ((GuiTableControl)theTestObject).VerticalScrollbar;
                     if (vpMinScrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)vpMinScrollBar).Minimum;
@@ -172,7 +172,7 @@ namespace MelleVan.Ft.Domain.SAP
                 case PROPERTY_HORZ_MAX:
 
                     val = -1;
-                    GuiScrollbar hpMaxscrollBar = ((GuiTableControl)(object)theTestObject).HorizontalScrollbar;
+                    GuiScrollbar hpMaxscrollBar = ((GuiTableControl)theTestObject).HorizontalScrollbar;
                     if (hpMaxscrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)hpMaxscrollBar).Maximum;
@@ -181,7 +181,7 @@ namespace MelleVan.Ft.Domain.SAP
                 case PROPERTY_HORZ_MIN:
 
                     val = -1;
-                    GuiScrollbar hpMinscrollBar = ((GuiTableControl)(object)theTestObject).HorizontalScrollbar;
+                    GuiScrollbar hpMinscrollBar = ((GuiTableControl)theTestObject).HorizontalScrollbar;
                     if (hpMinscrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)hpMinscrollBar).Minimum;
@@ -190,7 +190,7 @@ namespace MelleVan.Ft.Domain.SAP
                 case PROPERTY_VERT_PAGESIZE:
 
                     val = -1;
-                    GuiScrollbar VpscrollBar = ((GuiTableControl)(object)theTestObject).VerticalScrollbar;
+                    GuiScrollbar VpscrollBar = ((GuiTableControl)theTestObject).VerticalScrollbar;
                     if (VpscrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)VpscrollBar).PageSize;
@@ -199,7 +199,7 @@ namespace MelleVan.Ft.Domain.SAP
                 case PROPERTY_HORZ_PAGESIZE:
 
                     val = -1;
-                    GuiScrollbar scrollBar = ((GuiTableControl)(object)theTestObject).HorizontalScrollbar;
+                    GuiScrollbar scrollBar = ((GuiTableControl)theTestObject).HorizontalScrollbar;
                     if (scrollBar == null)
                         break;
                     val = ((ISapScrollbarTarget)scrollBar).PageSize;
@@ -249,14 +249,14 @@ namespace MelleVan.Ft.Domain.SAP
                 
                 case PROPERTY_VERT_POS:
 
-                    GuiScrollbar vpScrollBar = ((GuiTableControl)(object)theTestObject).VerticalScrollbar;
+                    GuiScrollbar vpScrollBar = ((GuiTableControl)theTestObject).VerticalScrollbar;
                     if(vpScrollBar != null)
                        ((ISapScrollbarTarget)vpScrollBar).Position = int.Parse(val.ToString());
                     break;
                 
                 case PROPERTY_HORZ_POS:
 
-                    GuiScrollbar horizontalScrollbar = ((GuiTableControl)(object)theTestObject).HorizontalScrollbar;
+                    GuiScrollbar horizontalScrollbar = ((GuiTableControl)theTestObject).HorizontalScrollbar;
                     if(horizontalScrollbar != null)
                        ((ISapScrollbarTarget)horizontalScrollbar).Position = int.Parse(val.ToString());
                     break;
@@ -377,7 +377,7 @@ namespace MelleVan.Ft.Domain.SAP
                                         // index, so replay finds it even if the columns have
                                         // moved. A column index out of range or a non-column
                                         // element ends in the catch block.
-                                        GuiTableColumn column = ((GuiTableControl)(object)theTestObject).Columns.ElementAt(columnIndex) as GuiTableColumn;
+                                        GuiTableColumn column = ((GuiTableControl)theTestObject).Columns.ElementAt(columnIndex) as GuiTableColumn;
                                         Text txt = new Text(column.Title);
                                         sapEventArgs.Insert(0, new ColumnHeader(txt));
                                         continue;
@@ -386,7 +386,7 @@ namespace MelleVan.Ft.Domain.SAP
                                     {
                                         methodName = "SetColumnWidth";
                                         sapEventArgs.RemoveAt(0);
-                                        GuiTableColumn column = ((GuiTableControl)(object)theTestObject).Columns.ElementAt(columnIndex) as GuiTableColumn;
+                                        GuiTableColumn column = ((GuiTableControl)theTestObject).Columns.ElementAt(columnIndex) as GuiTableColumn;
                                         Text txt = new Text(column.Title);
                                         // No continue here: the width value from command index 2
                                         // is appended below as the second argument of
@@ -490,7 +490,7 @@ namespace MelleVan.Ft.Domain.SAP
             if(columnTitles != null && colIndex < columnTitles.Length)
               return columnTitles[colIndex];
             
-            GuiCollection guiCollection = ((GuiTableControl)(object)theTestObject).Columns;
+            GuiCollection guiCollection = ((GuiTableControl)theTestObject).Columns;
             int count = ((ISapGenericCollection)guiCollection).Count;
             columnTitles = new string[count];
             for(int i = 0; i < count; i++)
@@ -525,7 +525,7 @@ namespace MelleVan.Ft.Domain.SAP
                     return GetRowsData(true);
                 case TESTDATA_SELECTED_COLUMNS:
                     ArrayList titles = new ArrayList();
-                    GuiCollection columns = ((GuiTableControl)(object)theTestObject).Columns;
+                    GuiCollection columns = ((GuiTableControl)theTestObject).Columns;
                     for (int i = 0; i < ((ISapGenericCollection)columns).Length; i++)
                     {
                         GuiTableColumn column = (GuiTableColumn)((ISapGenericCollection)columns).ElementAt(i);
@@ -544,7 +544,7 @@ namespace MelleVan.Ft.Domain.SAP
         private TestDataTable GetRowsData(bool selectedOnly)
         {
             TestDataTable table = new TestDataTable();
-            GuiTableControl tableControl = (GuiTableControl)(object)theTestObject;
+            GuiTableControl tableControl = (GuiTableControl)theTestObject;
             int columnCount = ((ISapGenericCollection)tableControl.Columns).Length;
             for (int c = 0; c < columnCount; c++)
             {
@@ -583,7 +583,7 @@ namespace MelleVan.Ft.Domain.SAP
                 Index index = row.GetIndex();
                 int i = index.GetIndex();
 
-                ((GuiTableRow)(object)((GuiTableControl)(object)theTestObject).GetAbsoluteRow(i)).Selected = true;
+                ((GuiTableControl)theTestObject).GetAbsoluteRow(i).Selected = true;
             }
             else
                 throw new UnsupportedSubitemException(subitem);
@@ -602,7 +602,7 @@ namespace MelleVan.Ft.Domain.SAP
                 Index index = row.GetIndex();
                 int i = index.GetIndex();
 
-                ((GuiTableRow)(object)((GuiTableControl)(object)theTestObject).GetAbsoluteRow(i)).Selected = false;
+                ((GuiTableControl)theTestObject).GetAbsoluteRow(i).Selected = false;
             }
             else
                 throw new UnsupportedSubitemException(subitem);
@@ -631,7 +631,7 @@ namespace MelleVan.Ft.Domain.SAP
                     columnTitle = text.GetText();
                 }
 
-                GuiCollection guiCollection = ((GuiTableControl)(object)theTestObject).Columns;
+                GuiCollection guiCollection = ((GuiTableControl)theTestObject).Columns;
                 for (int i = 0; i < ((ISapGenericCollection)guiCollection).Length; i++)
                 {
                     GuiTableColumn tc = (((ISapGenericCollection)guiCollection))
@@ -665,7 +665,7 @@ namespace MelleVan.Ft.Domain.SAP
                     columnTitle = text.GetText();
                 }
 
-                GuiCollection guiCollection = ((GuiTableControl)(object)theTestObject).Columns;
+                GuiCollection guiCollection = ((GuiTableControl)theTestObject).Columns;
                 for (int i = 0; i < ((ISapGenericCollection)guiCollection).Length; i++)
                 {
                     GuiTableColumn tc = (((ISapGenericCollection)guiCollection))
@@ -702,7 +702,7 @@ namespace MelleVan.Ft.Domain.SAP
                     columnTitle = text.GetText();
                 }
 
-                GuiCollection guiCollection = ((GuiTableControl)(object)theTestObject).Columns;
+                GuiCollection guiCollection = ((GuiTableControl)theTestObject).Columns;
                 for (int i = 0; i < ((ISapGenericCollection)guiCollection).Length; i++)
                 {
                     GuiTableColumn tc = (((ISapGenericCollection)guiCollection))
@@ -730,7 +730,7 @@ namespace MelleVan.Ft.Domain.SAP
                 Position position = (Position)subitem;
                 int pos = position.GetPosition();
 
-                ((ISapScrollbarTarget)((GuiTableControl)(object)theTestObject).VerticalScrollbar).Position = pos;
+                ((ISapScrollbarTarget)((GuiTableControl)theTestObject).VerticalScrollbar).Position = pos;
             }
             else
                 throw new UnsupportedSubitemException(subitem);
@@ -747,7 +747,7 @@ namespace MelleVan.Ft.Domain.SAP
                 Position position = (Position)subitem;
                 int pos = position.GetPosition();
 
-                ((ISapScrollbarTarget)((GuiTableControl)(object)theTestObject).HorizontalScrollbar).Position = pos;
+                ((ISapScrollbarTarget)((GuiTableControl)theTestObject).HorizontalScrollbar).Position = pos;
             }
             else
                 throw new UnsupportedSubitemException(subitem);
@@ -764,7 +764,7 @@ namespace MelleVan.Ft.Domain.SAP
         /// <param name="permutation">the permutation string</param>
         public virtual  void ReorderTable(string permutation)
         {     
-            ((GuiTableControl)(object)theTestObject).ReorderTable(permutation);
+            ((GuiTableControl)theTestObject).ReorderTable(permutation);
 
         }
 
@@ -774,7 +774,7 @@ namespace MelleVan.Ft.Domain.SAP
         /// </summary>		
         public virtual void ConfigureLayout()
         {
-            ((GuiTableControl)(object)theTestObject).ConfigureLayout();
+            ((GuiTableControl)theTestObject).ConfigureLayout();
         }
 
         /// <summary>
@@ -785,7 +785,7 @@ namespace MelleVan.Ft.Domain.SAP
         /// <returns>a ProxyTestObject</returns>
         public virtual ProxyTestObject GetAbsoluteRow(int index)
         {
-            GuiTableRow row = ((GuiTableControl)(object)theTestObject).GetAbsoluteRow(index);
+            GuiTableRow row = ((GuiTableControl)theTestObject).GetAbsoluteRow(index);
             // The row is returned wrapped in a proxy from the proxy map, not as the raw scripting
             // row.
             return domain.GetProxyMap().GetProxy(domain, channel, row);
@@ -797,7 +797,7 @@ namespace MelleVan.Ft.Domain.SAP
         /// </summary>	
         public virtual void SelectAllColumns()
         {
-            ((GuiTableControl)(object)theTestObject).SelectAllColumns();
+            ((GuiTableControl)theTestObject).SelectAllColumns();
         }
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace MelleVan.Ft.Domain.SAP
             // The SAP GUI version number must be at least 640; below that this throws
             // UnsupportedMethodException and reports the version found.
             if(SAPUtils.SAPGuiVersion() >= 640)
-               ((GuiTableControl)(object)theTestObject).DeselectAllColumns();
+               ((GuiTableControl)theTestObject).DeselectAllColumns();
             else throw new UnsupportedMethodException("DeselectAllColumns()", "SAPGuiVersion : " + SAPUtils.SAPGuiVersion());
         }
 

@@ -47,7 +47,7 @@ namespace MelleVan.Ft.Domain.SAP
                 
                 case PROPERTY_SELECTED:
 
-                    val = ((GuiTableRow)(object)theTestObject).Selected;
+                    val = ((GuiTableRow)theTestObject).Selected;
                     break;
                 
                 default:
@@ -70,7 +70,7 @@ namespace MelleVan.Ft.Domain.SAP
                 
                 case PROPERTY_SELECTED:
 
-                    ((GuiTableRow)(object)theTestObject).Selected = bool.Parse(val.ToString());
+                    ((GuiTableRow)theTestObject).Selected = bool.Parse(val.ToString());
                     break;
                 
                 default:

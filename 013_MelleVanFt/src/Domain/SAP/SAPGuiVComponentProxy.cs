@@ -57,7 +57,7 @@ namespace MelleVan.Ft.Domain.SAP
 		{
 			// Flag bits: 1 disabled, 2 not showing, 8 busy. A busy session reports only busy, so
 			// enabled and showing are not checked while it is busy.
-			long flags = (long)0;
+			long flags = 0;
 			SAPGuiVComponentProxy topParent = GetTopMappableParent() as SAPGuiVComponentProxy;
 			if(topParent != null) 
 			{

@@ -437,7 +437,7 @@ namespace MelleVan.Ft.Domain.SAP
         /// </summary>
         public override ProxyTestObject GetProxy(Object theObject)
         {
-            if (theObject != (object)this)
+            if (theObject != this)
                 return this.GetProxy(theObject, null);
             else
                 return GetDomainProxy();

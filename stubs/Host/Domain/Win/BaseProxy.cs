@@ -154,7 +154,7 @@ namespace MelleVan.Ft.Domain.Win
 				method = "nClick";
 				args.InsertRange(0, new object[] { action.GetClickCount(), new MouseModifiers(down.GetModifiers()) });
 			}
-			else if (down.GetModifiers() != 0 && down.GetModifiers() != 1)
+			else if (down.GetModifiers() != 0 && down.GetModifiers() != MouseModifiers.LEFT)
 				args.Insert(0, new MouseModifiers(down.GetModifiers()));
 			action.SetActionMethodSpecification(MethodSpecification.ProxyMethod(this, method, args.ToArray()));
 		}

@@ -32,7 +32,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                  treatTemplatedParentAsParent = true;
             if (treatTemplatedParentAsParent && fe.TemplatedParent != null)
             {
-                testobj = (DependencyObject)fe.TemplatedParent;
+                testobj = fe.TemplatedParent;
             }
             // Inside an ItemsControl, the item container holding this presenter's data context
             // takes the place of the control itself.

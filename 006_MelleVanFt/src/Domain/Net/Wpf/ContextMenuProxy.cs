@@ -36,11 +36,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
             {
                 if (fe.Parent != null)
                 {
-                        testobj = (DependencyObject)fe.Parent;
+                        testobj = fe.Parent;
                 }
                 else if (fe.TemplatedParent != null)
                 {
-                        testobj = (DependencyObject)fe.TemplatedParent;
+                        testobj = fe.TemplatedParent;
                 }
                 
             }
@@ -48,11 +48,11 @@ namespace MelleVan.Ft.Domain.Net.Wpf
             {
                 if (fe.TemplatedParent != null)
                 {
-                    testobj = (DependencyObject)fe.TemplatedParent;
+                    testobj = fe.TemplatedParent;
                 }
                 else if (fe.Parent != null)
                 {
-                    testobj = (DependencyObject)fe.Parent;
+                    testobj = fe.Parent;
                 }
             }
             // With neither a logical nor a templated parent, GetParentControl(fe) decides the

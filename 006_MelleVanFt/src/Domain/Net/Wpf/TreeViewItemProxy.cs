@@ -751,7 +751,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                 UIElement el = subitemInfo.GetUIElement();
                 if (el is TreeViewItem)
                 {
-                    rect = GetClickableRect((FrameworkElement)(TreeViewItem)el);
+                    rect = GetClickableRect((TreeViewItem)el);
                 }
                 else
                 {
@@ -881,7 +881,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                             childHeaderRect = subitemInfo.GetSubitemRect();
                             if (childHeaderRect == Rect.Empty)
                             {
-                                childHeaderRect = GetClickableRect((FrameworkElement)(TreeViewItem)child);
+                                childHeaderRect = GetClickableRect((TreeViewItem)child);
                             }
                         }
                         
