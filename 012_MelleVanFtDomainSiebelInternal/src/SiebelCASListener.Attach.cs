@@ -21,7 +21,7 @@ namespace MelleVan.Ft.Domain.Siebel.Internal
             if (events != null)
             {
                 debug.Verbose("SiebelCASListener Attach - listening for DocumentComplete on HWND {0}", browser.HWND);
-                events.DocumentComplete += new DocumentCompleteEventHandler(this.WebBrowserDocumentComplete);
+                events.DocumentComplete += new DWebBrowserEvents2_DocumentCompleteEventHandler(this.WebBrowserDocumentComplete);
             }
         }
     }

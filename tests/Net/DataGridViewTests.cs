@@ -17,7 +17,7 @@ namespace Tests.Net
 {
 	/// <summary>
 	/// DataGridView jobs on a shown grid. Mono's grid lacks the visible-column walks the proxy uses
-	/// for column headers (see the Mono gaps in README), so these grids show no column headers and the
+	/// for column headers (see what Mono's WinForms lacks, in README), so these grids show no column headers and the
 	/// recorded columns have no header text: those paths don't reach the missing members.
 	/// </summary>
 	[Collection("WinForms")]

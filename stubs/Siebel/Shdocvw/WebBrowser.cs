@@ -22,14 +22,14 @@ namespace Interop.Shdocvw
 	/// Called when a document has finished loading; <paramref name="pDisp"/> is the browser that
 	/// loaded it, <paramref name="URL"/> its address.
 	/// </summary>
-	public delegate void DocumentCompleteEventHandler(object pDisp, ref object URL);
+	public delegate void DWebBrowserEvents2_DocumentCompleteEventHandler(object pDisp, ref object URL);
 
 	/// <summary>
 	/// The browser's events that a listener hooks.
 	/// </summary>
 	public interface DWebBrowserEvents2_Event
 	{
-		event DocumentCompleteEventHandler DocumentComplete;
+		event DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete;
 	}
 
 	/// <summary>
@@ -54,7 +54,7 @@ namespace Interop.Shdocvw
 
 		public int Top { get; set; }
 
-		public event DocumentCompleteEventHandler DocumentComplete;
+		public event DWebBrowserEvents2_DocumentCompleteEventHandler DocumentComplete;
 
 		/// <summary>
 		/// Shows <paramref name="document"/> as the page at <paramref name="url"/>, then tells the
@@ -63,7 +63,7 @@ namespace Interop.Shdocvw
 		public void Navigate(string url, object document)
 		{
 			Document = document;
-			DocumentCompleteEventHandler handler = DocumentComplete;
+			DWebBrowserEvents2_DocumentCompleteEventHandler handler = DocumentComplete;
 			if (handler != null)
 			{
 				object u = url;
