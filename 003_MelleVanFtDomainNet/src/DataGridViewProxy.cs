@@ -210,10 +210,9 @@ namespace MelleVan.Ft.Domain.Net
                         else if ( hitTestInfoOfResizeComponent.Type == DataGridViewHitTestType.Cell )
                         {
                             endpoint = GetSubitemForCell( hitTestInfoOfResizeComponent.ColumnIndex, hitTestInfoOfResizeComponent.RowIndex );
-                            // For a row resize recorded from a cell, the right edge is used here,
-                            // whereas the Drag override only treats BottomEdge as a vertical drag
-                            // on a cell.
-                            resizeSubitem = new List( endpoint, Location.GetRightEdge(), new Position( dgVwResizeInfo.resizeValue ) );
+                            // For a row resize recorded from a cell, the bottom edge is used, which
+                            // the Drag override replays as a vertical drag on a cell.
+                            resizeSubitem = new List( endpoint, Location.GetBottomEdge(), new Position( dgVwResizeInfo.resizeValue ) );
                         }
                     }
                     break;
@@ -984,19 +983,18 @@ namespace MelleVan.Ft.Domain.Net
                 string cellValue,colText;
                 bool headerPopulated = false;
                 DataGridViewCell dgvCell;
-                int row;
+                int columnSlot;
                 foreach ( DataGridViewRow dgvRow in myTestObject.SelectedRows )
                 {
-                    row = -1;
+                    columnSlot = -1;
                     arr = new object[columnCount];
                     foreach ( DataGridViewColumn dgvCol in myTestObject.Columns )
                     {
                         if ( dgvCol.Visible )
                         {
-                            // Despite its name, 'row' is the output column slot: the count of
-                            // visible columns seen so far in Columns collection order, not display
-                            // order.
-                            row++;
+                            // The output column slot: the count of visible columns seen so far
+                            // in Columns collection order, not display order.
+                            columnSlot++;
                             try
                             {
                                 dgvCell = null;
@@ -1008,13 +1006,13 @@ namespace MelleVan.Ft.Domain.Net
                                 // current cell are captured as shown.
                                 if(dgvCell != null && dgvCell.EditedFormattedValue != null && !RegisteredConverters.IsRegisteredClassName(dgvCell.FormattedValueType))
                                     cellValue = dgvCell.EditedFormattedValue.ToString();
-                                arr[row] = cellValue;
+                                arr[columnSlot] = cellValue;
                                                             
                            if ( !headerPopulated )
                            {
                                     if(dgvCol.HeaderText != null)
                                         colText = dgvCol.HeaderText;
-                                    vpData.SetColumnHeader( row, colText );
+                                    vpData.SetColumnHeader( columnSlot, colText );
                            }
                         }
                         catch (Exception e)
@@ -1601,7 +1599,10 @@ namespace MelleVan.Ft.Domain.Net
             {
                 List pointList = ( List ) subitem;
                 if ( pointList.GetSubitemCount() != 3 )
+                {
                     base.Drag( modifiers, subitem );
+                    return;
+                }
                 int position = 0;
                 // The object is readied before any rectangle is read, so the coordinates below
                 // reflect its current state.
@@ -2910,8 +2911,16 @@ namespace MelleVan.Ft.Domain.Net
                         // GetPrevColumnElementSize used at mouse down, so both sides compare the
                         // same column.
                         DataGridViewColumn prevDgvCol = myTestObject.Columns.GetPreviousColumn(myTestObject.Columns[mouseUpInfo.ColumnIndex], DataGridViewElementStates.Displayed | DataGridViewElementStates.Visible, DataGridViewElementStates.None);
-                        prevCol = prevDgvCol.HeaderCell.Size;
-                        currDisplayedCell = prevDgvCol.HeaderCell;
+                        if ( prevDgvCol == null )
+                        {
+                            prevCol = myTestObject.TopLeftHeaderCell.Size;
+                            currDisplayedCell = myTestObject.TopLeftHeaderCell;
+                        }
+                        else
+                        {
+                            prevCol = prevDgvCol.HeaderCell.Size;
+                            currDisplayedCell = prevDgvCol.HeaderCell;
+                        }
                     }
 
                     if ( prevCol.Width == this.mouseDownprevColumnElementSize.Width )

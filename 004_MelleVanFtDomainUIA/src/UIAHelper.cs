@@ -295,9 +295,10 @@ namespace MelleVan.Ft.Domain.UIA
 		/// <returns></returns>
 		public static int GetSelectionIndexFromContainer(AutomationElement element) {
 			debug.debug("get selection index for " + element.Current.ControlType.ProgrammaticName);
-			// A container is null for an element without SelectionItemPattern, and then the next
-			// line throws.
+			// A container is null for an element without SelectionItemPattern, and then -1 is
+			// returned.
 			AutomationElement container = GetSelectionItemContainer(element);
+			if (container == null) return -1;
 			debug.debug("got container for the item " + container.Current.ControlType.ProgrammaticName);
 			return GetSelectionIndexInCollection(element, GetSelectionItemsFromContainer(container));
 		}
@@ -539,13 +540,13 @@ namespace MelleVan.Ft.Domain.UIA
 				return new Rectangle((int)rect.X, (int)rect.Y, (int)rect.Width, (int)rect.Height);
 			}
 		}
-		public static System.Drawing.Point GetNetPoint(System.Windows.Point rect) {			
+		public static System.Drawing.Point GetNetPoint(System.Windows.Point point) {			
 			// Fractions are truncated toward zero: (4.9, -1.5) becomes (4, -1).
-			return new System.Drawing.Point((int)rect.X, (int)rect.Y);
+			return new System.Drawing.Point((int)point.X, (int)point.Y);
 		}
 		
-		public static Point GetWpfPoint(System.Drawing.Point rect) {			
-			return new Point((double)rect.X, (double)rect.Y);
+		public static Point GetWpfPoint(System.Drawing.Point point) {			
+			return new Point(point.X, point.Y);
 		}
 	}
 }

@@ -128,8 +128,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 		public int dwUnits 
 		{
 			get { 
-				int i = (int)this.PBUnitsforThisDW; 
-				return i;
+				return (int)this.PBUnitsforThisDW; 
 				}
 		}
 		
@@ -165,7 +164,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 
 			// Only the default unit system is converted; any other unit value is returned
 			// unchanged as if it were already pixels.
-			if ( (int)this.PBUnitsforThisDW!=(int)Units.PBUnits){
+			if ( this.PBUnitsforThisDW!=Units.PBUnits){
                 if (FtDebug.DEBUG)
                     debug.Debug("Not converting {0} UnitsToPixel", nPBUnitsValue);
 				return nPBUnitsValue ;
@@ -432,13 +431,14 @@ namespace MelleVan.Ft.Domain.PBWin32
             {
 
                 // Pages down until the row is on the page; the loop also stops once the last row
-                // exceeds the scroll maximum. If paging never changes the last row while it stays
-                // within that maximum, the loop does not end.
+                // exceeds the scroll maximum, or when paging no longer changes the last row.
+                int nPrevEndRow;
                 do
                 {
+                       nPrevEndRow = nEndRow;
                        this.DataWindowScrollVertical( ScrollAction.SCROLLACTION_PAGEDOWN );
                         nEndRow = this.DescribeToInt("DataWindow.LastRowOnPage");
-                }while (nRow > nEndRow && nEndRow <= maxRows);
+                }while (nRow > nEndRow && nEndRow <= maxRows && nEndRow != nPrevEndRow);
             }
             if (nRow < nStartRow)
             {
@@ -680,10 +680,10 @@ namespace MelleVan.Ft.Domain.PBWin32
             // "trailer.1" are matched on the part before the dot.
             szBand = PBN_DataWindowGetBandAtPointer(HWND, str, (UInt32)CLASSNAMEMAX).ToString();
 			
-			string strt = str.ToString() ; 		
+			string reply = str.ToString() ; 		
 			// An empty reply means no band is under the pointer and the result stays None.
-			if ( strt.Trim().CompareTo("") !=0 ) {
-				string[] colRowType = strt.Split('\t');
+			if ( reply.Trim().CompareTo("") !=0 ) {
+				string[] colRowType = reply.Split('\t');
 
 				if ( colRowType[0].CompareTo("detail") == 0 ) rv = BandType.Detail ;
 				else if ( colRowType[0].CompareTo("background") == 0 ) rv = BandType.Background ;
@@ -697,7 +697,7 @@ namespace MelleVan.Ft.Domain.PBWin32
 					else if ( bandNo[0].CompareTo("tree") == 0 ) rv = BandType.TreeLevel ;
 
 				}//end if ( colRowType[0].Equals("summary") )
-			}//end if ( strt.Trim().Equals("") ==0 )
+			}//end if ( reply.Trim().Equals("") ==0 )
 			return rv;
 		}//end function GetBandAtPointer();
 

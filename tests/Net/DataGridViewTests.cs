@@ -17,7 +17,7 @@ namespace Tests.Net
 {
 	/// <summary>
 	/// DataGridView jobs on a shown grid. Mono's grid lacks the visible-column walks the proxy uses
-	/// for column headers (see the Mono gaps in README), so these grids show no column headers and the
+	/// for column headers (see what Mono's WinForms lacks, in README), so these grids show no column headers and the
 	/// recorded columns have no header text: those paths don't reach the missing members.
 	/// </summary>
 	[Collection("WinForms")]
@@ -175,6 +175,26 @@ namespace Tests.Net
 				x = cell.Left + cell.Width / 2;
 				Assert.Equal(new[] { new Point(x, cell.Bottom - 1), new Point(x, cell.Bottom - 1 + 30 - cell.Height) }, input[1].Points);
 				Assert.Throws<UnsupportedSubitemException>(() => proxy.Drag(MouseModifiers.Left(), new List(new RowHeader(new Index(1)), Location.GetRightEdge(), new Position(40))));
+			}
+		}
+
+		[Fact]
+		public void ADragWithinTheFirstDisplayedColumnOfAScrolledGridIsRecorded()
+		{
+			DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ColumnHeadersVisible = false };
+			grid.Columns.Add("A", "");
+			grid.Columns.Add("B", "");
+			grid.Columns.Add("C", "");
+			grid.Columns[0].Width = grid.Columns[1].Width = 300;
+			for (int i = 0; i < 6; ++i)
+				grid.Rows.Add("a" + i, "b" + i, "c" + i);
+			using (Show(grid))
+			{
+				grid.FirstDisplayedScrollingColumnIndex = 2;
+				Application.DoEvents();
+				DataGridViewProxy proxy = (DataGridViewProxy)Domain().GetProxy(grid);
+				Assert.Equal("drag(atCell(atRow(atIndex(1)), atColumn(atIndex(2))), atCell(atRow(atIndex(3)), atColumn(atIndex(2))))",
+					RecordStep(proxy, Centre(CellOnScreen(grid, 2, 1)), Centre(CellOnScreen(grid, 2, 3)), 1, true).ToString());
 			}
 		}
 
