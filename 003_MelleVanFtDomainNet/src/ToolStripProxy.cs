@@ -466,19 +466,16 @@ public class ToolStripProxy : ControlWithSubobjectsProxy {
 				item = FindToolStripItem(textSubitem, myTestObject);
 				item = FindToolStripItem(textSubitem, myTestObject);
 			}
-			if (item == null) throw new SubitemNotFoundException(subitem);
 			CheckOverFlow(item, subitem);
 			subitemInfo.SubItemHandled = item.IsOnOverflow;
 			rect = GetItemRect(item, myTestObject);
 		} else if (subitem is Text) {
 			item = FindToolStripItem(subitem, myTestObject);
-			if (item == null) throw new SubitemNotFoundException(subitem);
 			CheckOverFlow(item, subitem);
 			subitemInfo.SubItemHandled = item.IsOnOverflow;
 			rect = GetItemRect(item, myTestObject);
 		} else if (subitem is Separator) {
 			item = FindToolStripItem(subitem, myTestObject);
-			if (item == null) throw new SubitemNotFoundException(subitem);
 			CheckOverFlow(item, subitem);
 			subitemInfo.SubItemHandled = item.IsOnOverflow;
 			rect = GetItemRect(item, myTestObject);
@@ -515,6 +512,8 @@ public class ToolStripProxy : ControlWithSubobjectsProxy {
 	}
 
 	public void CheckOverFlow(ToolStripItem toolStripItem, Subitem subitem) {
+		// A subitem that matched no item of the strip is reported as not found.
+		if (toolStripItem == null) throw new SubitemNotFoundException(subitem);
 		System.Windows.Forms.ToolStrip parent = myTestObject;
 		// For an item on the overflow, the overflow drop-down is opened and the item is clicked
 		// through the proxy of its current parent, which is the overflow drop-down.

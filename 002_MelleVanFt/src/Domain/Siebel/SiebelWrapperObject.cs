@@ -105,6 +105,18 @@ namespace MelleVan.Ft.Domain.Siebel
 			return Get (ODS, null, rect);
 		}
 
+		/// <summary>
+		/// Constructs a SiebelWrapperObject from the ODS string, carrying the ActiveX class name
+		/// that the proxy map falls back to when the ODS gives no class name.
+		/// </summary>
+		static SiebelWrapperObject Get (string ODS, string HtmlId, string ActiveXClsName, Rectangle rect)
+		{
+			SiebelWrapperObject found = Get (ODS, HtmlId, rect);
+			if (found != null)
+				found.m_ActiveXClassName = ActiveXClsName;
+			return found;
+		}
+
 		static public void SetObjectDump (string casODS)
 		{
 			// Clearing the parsed document forces ConstructODSFromDump to reparse the new dump
@@ -124,10 +136,7 @@ namespace MelleVan.Ft.Domain.Siebel
             debug.Debug("ODS from HTMLID:{0}", ODS);
             if (ODS != null)
             {        
-                SiebelWrapperObject found = Get (ODS, htmlId, rect);
-                if (found != null)
-                    found.m_ActiveXClassName = ActiveXClsName;
-                return found;
+                return Get (ODS, htmlId, ActiveXClsName, rect);
             }
             // The cached dump may be stale after the page changes, so it is dropped and fetched
             // again once before giving up.
@@ -138,12 +147,7 @@ namespace MelleVan.Ft.Domain.Siebel
             if (ODS == null)
                 debug.Error("Unable to find valid html element '{0}' try 2.", htmlId);
             else                
-            {
-                SiebelWrapperObject found = Get(ODS, htmlId, rect);
-                if (found != null)
-                    found.m_ActiveXClassName = ActiveXClsName;
-                return found;
-            }
+                return Get(ODS, htmlId, ActiveXClsName, rect);
 
             return null;
 		}
