@@ -127,6 +127,7 @@ namespace Tests.Siebel
 			Assert.Equal(new[] { "Name", "Active", "Type", "NewRecord", "Start Date", "Territories" }, Array.ConvertAll(form.GetChildren(), p => p.GetDescriptiveName()));
 			SiebelObjectProxy name = (SiebelObjectProxy)form.GetChildren()[0];
 			Assert.Equal("Account List View", name.GetParent().GetParent().GetDescriptiveName());
+			Assert.Equal("Siebel Sales", name.GetTopParent().GetTopParent().GetDescriptiveName());
 
 			app.Name.UIName = "Account Name";
 			app.Name["IsRequired"] = true;
@@ -371,6 +372,11 @@ namespace Tests.Siebel
 			IEnumerator top = Domain.GetTopLevelObjects();
 			Assert.True(top.MoveNext());
 			Assert.Equal("Siebel Sales", ((ProxyTestObject)top.Current).GetDescriptiveName());
+
+			CASObject name = Cas.Root.Add("SiebText", "Name");
+			SiebelWrapperObject.SetObjectDump(null);
+			Assert.Contains("RepositoryName=\"Siebel Sales\"", SiebelWrapperObject.GetFromId(name.HtmlId, "SiebText", Rectangle.Empty).ODS);
+			Assert.Equal("Siebel Sales", RFTConfig.GetStringValue("DefaultSiebelApplicationName", null));
 		}
 	}
 }

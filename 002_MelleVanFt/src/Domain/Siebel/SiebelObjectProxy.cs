@@ -237,9 +237,8 @@ namespace MelleVan.Ft.Domain.Siebel {
 
 		public override ProxyTestObject GetTopParent() {
 			Log("GetTopParent -");
-			ProxyTestObject topParent = this.GetParent();
-			// This follows GetParent until it returns null. If this object has no parent,
-			// topParent is null and the first call throws NullReferenceException.
+			ProxyTestObject topParent = this;
+			// This follows GetParent until it returns null; an object with no parent is its own top.
 			while (topParent.GetParent() != null) {
 				topParent = topParent.GetParent();
 			}

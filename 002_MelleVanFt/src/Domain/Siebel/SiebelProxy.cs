@@ -1114,9 +1114,9 @@ namespace MelleVan.Ft.Domain.Siebel
 
         if (application == null || application == string.Empty || application.Length == 0)
         {
-          // The indexer returns null when the attribute is absent, so this line throws in that
-          // case. The catch below logs it and the node is returned as it was.
-          casElement.Attributes["RepositoryName"].Value = GetSiebelApplicationNameFromRegistry("Siebel Universal Agent");
+          // The stored name is given to the node, and written back below in place of the empty one.
+          application = GetSiebelApplicationNameFromRegistry("Siebel Universal Agent");
+          casElement.SetAttribute("RepositoryName", application);
         }
         SetSiebelApplicationNameInRegistry(application);
       }
