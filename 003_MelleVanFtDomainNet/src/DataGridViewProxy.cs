@@ -382,8 +382,7 @@ namespace MelleVan.Ft.Domain.Net
             else if ( subitem is Text )
             {
                 // Text resolves to the headerIndex-th visible column with that exact header text,
-                // in display order. If no such column exists, headerIndex is used as a raw column
-                // index.
+                // in display order. If no such column exists, the column is not found (-1).
                 string headerText = ( ( Text ) subitem ).GetText();
                 int headerIndex = ( ( Text ) subitem ).GetIndex();
                 if(headerIndex < 0 )
@@ -394,7 +393,7 @@ namespace MelleVan.Ft.Domain.Net
                 if ( dgCol != null )
                     columnIndex = dgCol.Index;
                 else
-                    columnIndex = headerIndex;
+                    columnIndex = -1;
             }
             return columnIndex;
         }

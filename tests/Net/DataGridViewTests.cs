@@ -102,6 +102,7 @@ namespace Tests.Net
 				Assert.Equal(new[] { Centre(CellOnScreen(grid, 2, 1)), Centre(CellOnScreen(grid, 1, 0)), Centre(CellOnScreen(grid, -1, 2)) },
 					Array.ConvertAll(input, e => e.Points[0]));
 				Assert.Throws<SubitemNotFoundException>(() => proxy.Click(MouseModifiers.Left(), new Cell(new Row("ID"), new Column(new Index(1)))));
+				Assert.Throws<SubitemNotFoundException>(() => proxy.Click(MouseModifiers.Left(), new Cell(new Row(new Index(0)), new Column(new Text("Nope")))));
 				Assert.Throws<InvalidSubitemException>(() => proxy.Click(MouseModifiers.Left(), new Cell(new Row(new Index(0)), new Column(new Index(9)))));
 			}
 		}
