@@ -297,15 +297,12 @@ namespace MelleVan.Ft.Domain.Net.PB
 			Point downPoint = new Point(mouseDownEvent.GetX(),
 				mouseDownEvent.GetY());
 
-			if (clickArgs == null)
-				clickArgs = GetActionArgs(downPoint);
+			clickArgs = GetActionArgs(downPoint);
 
 			ArrayList args = SetClickArgs(mouseUpEvent.GetModifiers());
 
-			// Only the first mouse-down fills initState, so later presses cannot overwrite the
-			// baseline that the drag test compares against.
-			if (initState == null)
-				initState = GetState();
+			// Each mouse-down fills initState, the baseline that the drag test compares against.
+			initState = GetState();
 			preDownState = GetScriptCommandFlags();
 			currentMethod = "click";
 			SetMethodSpecification(action, currentMethod, args, 

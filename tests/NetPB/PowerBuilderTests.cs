@@ -211,6 +211,8 @@ namespace Tests.NetPB
 				Assert.Equal("CheckBoxPB.doubleClick({X=60,Y=12})", Record(proxy, centre, centre, 2, false));
 				Assert.Equal("CheckBoxPB.dragToState(" + State.Selected() + ")", Record(proxy, from, centre, 1, true, () => box.Checked = true));
 				Assert.Equal("CheckBoxPB.clickToState(" + State.NotSelected() + ")", Record(proxy, centre, centre, 1, false, () => box.Checked = false));
+				box.Checked = true;
+				Assert.Equal("CheckBoxPB.drag({X=20,Y=12}, {X=60,Y=12})", Record(proxy, from, centre, 1, true));
 			}
 		}
 
