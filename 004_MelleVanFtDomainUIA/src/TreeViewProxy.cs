@@ -55,22 +55,26 @@ namespace MelleVan.Ft.Domain.UIA
             {
 				string strSubitem;
 				ArrayList curChildren;
-                // Index and Image subitems are cast to Text here, so they only work when they are
-                // Text instances.
+                // An Index names the item by its position among the tree items; an Image names
+                // nothing that the tree items show.
                 if (subitem is Text || subitem is Index || subitem is Image)
                 {
-                    strSubitem = ((Text)subitem).GetText();
+                    if (subitem is Image)
+                        throw new UnsupportedSubitemException(subitem);
+                    strSubitem = subitem is Text ? ((Text)subitem).GetText() : null;
                     curChildren = UIAHelper.GetChildren(myTestObject);
+                    int itemIndex = -1;
                     for (int i = 0; i < curChildren.Count; i++)
                     {
                         // Only direct TreeItem children are matched, so a single subitem never
                         // reaches nested items.
                         if (String.Equals(((AutomationElement)curChildren[i]).Current.ControlType.ProgrammaticName,"ControlType.TreeItem"))
                         {
+                            itemIndex++;
                             string headerText = GetHeaderText(((AutomationElement)curChildren[i]));
 							// Every matching child is acted on, not just the first, so duplicate
 							// headers are all expanded or collapsed.
-							if (headerText.Equals(strSubitem))
+							if (subitem is Index ? itemIndex == ((Index)subitem).GetIndex() : headerText.Equals(strSubitem))
                             {
                                 ExpandCollapsePattern pattern = AutomationHelper.GetControlPattern(((AutomationElement)curChildren[i]), ExpandCollapsePattern.Pattern) as ExpandCollapsePattern;
                                 ExpandCollapseState state = pattern.Current.ExpandCollapseState;

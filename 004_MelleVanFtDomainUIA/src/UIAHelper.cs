@@ -67,9 +67,8 @@ namespace MelleVan.Ft.Domain.UIA
 				classname);
 
 			//loop until the required window come into existance
-			while (elementWithMatchingClassName == null) {
-				// FindAll returns an empty collection rather than null when nothing matches, so
-				// this loop runs once and the result may be empty.
+			while (elementWithMatchingClassName == null || elementWithMatchingClassName.Count == 0) {
+				// FindAll returns an empty collection rather than null when nothing matches.
 				elementWithMatchingClassName = AutomationElement.RootElement.FindAll (TreeScope.Descendants, classCondition);
 			}
 
