@@ -328,7 +328,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                   if (isBottomedge)
                   {
                       index--;
-                      rowobj = dataGridRows.ElementAt(index);
+                      rowobj = dataGridRows.Find(row => row.GetIndex() == index);
                       DataGridRowHeader rowheader = WpfUtil.GetVisualChild<DataGridRowHeader>((DataGridRow)rowobj);
                       obj = rowheader;
                   }
@@ -439,9 +439,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                           if (((Thumb)visualhit).VerticalAlignment == System.Windows.VerticalAlignment.Top)
                           {
                               isBottomedge = true;
-                              // Only rows with a container in the visual tree are collected. The
-                              // list index matches the item index only while no earlier row has
-                              // been virtualized away.
+                              // Only rows with a container in the visual tree are collected; the
+                              // row above is found among them by its item index.
                               List<DataGridRow> datagridrows=WpfUtil.GetVisualChildCollection<DataGridRow>((DataGrid)theTestObject);
                               dataGridRows = datagridrows;
                           }
@@ -550,8 +549,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
               initHitTestInfo = VisualTreeHelper.HitTest((Visual)theTestObject, screen_pos);
           }
           /// <summary>
-          /// Resets per-gesture state before each new press. isLeftedge, isBottomedge, headerobj
-          /// and dataGridRows are not reset here.
+          /// Resets per-gesture state before each new press. headerobj and dataGridRows are not
+          /// reset here.
           /// </summary>
           private void InitializeMembers()
           {
@@ -568,6 +567,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
               isSelectButton = false;
               isColumnResize = false;
               isRowResize = false;
+              isLeftedge = false;
+              isBottomedge = false;
               scrollSearchFinished = false;
               vScrollBar = null;
               hScrollBar = null;
@@ -664,14 +665,16 @@ namespace MelleVan.Ft.Domain.Net.Wpf
               {
                   DataGridCellInfo gridCellInfo = (DataGridCellInfo)selectedCells.Current;
                   FrameworkElement cellContent = gridCellInfo.Column.GetCellContent(gridCellInfo.Item);
+                  // A cell virtualized out of view has no content, and its row no place in the output.
+                  if (cellContent == null)
+                      continue;
                   var dataGridCell = (DataGridCell)cellContent.Parent;
                   
 
                   var columnDisplayIndex = gridCellInfo.Column.DisplayIndex;               
-                  // rowIndex is the bound item's position in Items, read from the cell's
-                  // non-public RowDataItem property, while the value array is sized by realized
-                  // rows.
-                  var rowIndex = GetRowIndex(dataGridCell);
+                  // The bound item's position in Items, read from the cell's non-public
+                  // RowDataItem property, gives its row container, placed among the realized rows.
+                  var rowIndex = dataGridrows.IndexOf((DataGridRow)grid1.ItemContainerGenerator.ContainerFromIndex(GetRowIndex(dataGridCell)));
                                     
                   object obj = null;
                   try
@@ -1156,9 +1159,8 @@ namespace MelleVan.Ft.Domain.Net.Wpf
               for (int i = 0; i < dataGridrows.Count; i++)
               {
                   DataGridRow row = dataGridrows.ElementAt(i);
-                  currentRow++;
-                  // The row is matched by its position among realized rows. The requested index is
-                  // assumed to be relative to the rows currently generated.
+                  currentRow = row.GetIndex();
+                  // The realized row is matched by its item index, the index that is recorded.
                   if (rowIndex == currentRow)
                   {                 
                      info.SetRowIndex(rowIndex);
@@ -1268,7 +1270,7 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                   // row and column into view forces the cells presenter to be built.
                   if (presenter == null)
                   {
-                      grid.ScrollIntoView(row, grid.Columns[column]);
+                      grid.ScrollIntoView(row.Item, grid.Columns[column]);
                       presenter = WpfUtil.GetVisualChild<DataGridCellsPresenter>(row);
                   }                  
                   // Cells are taken by position in the row's cells presenter, which follows the
@@ -1392,6 +1394,9 @@ namespace MelleVan.Ft.Domain.Net.Wpf
                       }
                       columnIdx++;
                   }
+                  // No match: every column was passed over.
+                  if (columnIdx == dataGridColumns.Count)
+                      columnIndex = -1;
               }
               return columnIndex;
           }
